@@ -1,0 +1,23 @@
+using WinDashboard.SetControls;
+
+namespace WinDashboard.Dashboard
+{
+    /// <summary>
+    /// All three methods have empty bodies, so calling them does nothing.
+    /// </summary>
+    class Language
+    {
+        Helper helper { get; set; }
+        internal static void ExportAll(string workbookPath)
+        {
+        }
+
+        internal static void ExportNew(string workbookPath, string checkLanguage)
+        {
+        }
+
+        internal static void Import(string workbookPath)
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using HwParameters;
+using WinDashboard.Dashboard;
+using System.Windows.Forms;
+using WinDashboard.UserControls;
+using static WinDashboard.HelperControls.Enums;
+
+namespace WinDashboard.SetControls
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    class RadioButton
+    {     
+    }
+}
