@@ -439,6 +439,8 @@ namespace HwParameters
         public Parameters()
         {
             this.ParameterCollection = new System.Collections.ObjectModel.Collection<Parameter>();
+            this.ActivePageParameters = new ConcurrentDictionary<string, Collection<ParameterLight>>();
+            this.ActiveParametersPLC = new Dictionary<string, Collection<ParameterPLC>>();
         }
 
         #endregion
