@@ -19,11 +19,16 @@ using C1.Win.C1Ribbon;
 using WinDashboard.Dashboard.Classes;
 using WinDashboard.Symbols;
 using WinDashboard.SetControls;
-using WinDashboard.Convert;
 using WinDashboard.Import;
 using C1.Win.C1Input;
 using Btn_Size = WinDashboard.Dashboard.Enums.Btn_Size;
 using filterType = WinDashboard.Dashboard.Enums.filterType;
+using Gauge2 = WinDashboard.SetControls.Gauge2;
+using Gauge3 = WinDashboard.SetControls.Gauge3;
+using Gauge4 = WinDashboard.SetControls.Gauge4;
+using Gauge5 = WinDashboard.SetControls.Gauge5;
+using Gauge7 = WinDashboard.SetControls.Gauge7;
+using Gauge9 = WinDashboard.SetControls.Gauge9;
 
 namespace WinDashboard
 {

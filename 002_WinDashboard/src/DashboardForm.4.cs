@@ -19,6 +19,7 @@ using static WinDashboard.Dashboard.Global;
 using static WinDashboard.Dashboard.Global.HwAdaptApiHelper;
 using static WinDashboard.Dashboard.Translation;
 using Version = WinDashboard.CommonData.Version;
+using BulbImage = WinDashboard.UserControls.BulbImage;
 
 namespace WinDashboard
 {

@@ -15,6 +15,7 @@ using Label = System.Windows.Forms.Label;
 using C1.C1Zip;
 using CheckBox = System.Windows.Forms.CheckBox;
 using ComboBox = System.Windows.Forms.ComboBox;
+using Listbox = WinDashboard.Dashboard.Listbox;
 
 namespace WinDashboard
 {

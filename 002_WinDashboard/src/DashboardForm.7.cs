@@ -1,6 +1,6 @@
 using C1.Win.C1Command;
 using C1.Win.C1Ribbon;
-using HWParameters;
+using HwParameters;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using WinDashboard.Dashboard;
 using WinDashboard.Properties;
 using WinDashboard.UserControls;
+using Enums = WinDashboard.Dashboard.Enums;
 
 namespace WinDashboard
 {
@@ -345,7 +346,7 @@ namespace WinDashboard
                 // A gauge with AddScale is also listed when Parameter2Number is null or not in
                 // MainParameters. The null test runs first, so Convert.ToInt32 never sees null.
                 // Such gauges get their status from SetItemStatusAddScale.
-                foreach (Gauge1 g in pg.Gauge1s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Dashboard.Gauge1 g in pg.Gauge1s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -353,7 +354,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Gauge2 g in pg.Gauge2s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Dashboard.Gauge2 g in pg.Gauge2s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -361,7 +362,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Gauge3 g in pg.Gauge3s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Dashboard.Gauge3 g in pg.Gauge3s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -369,7 +370,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Gauge4 g in pg.Gauge4s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Dashboard.Gauge4 g in pg.Gauge4s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -377,7 +378,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Gauge5 g in pg.Gauge5s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Dashboard.Gauge5 g in pg.Gauge5s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -386,7 +387,7 @@ namespace WinDashboard
                     }
                 }
                 // Gauge6 has no AddScale test and is listed only by oi.
-                foreach (Gauge6 g in pg.Gauge6s.Where(x => oi(x.Parameter)).ToList())
+                foreach (Dashboard.Gauge6 g in pg.Gauge6s.Where(x => oi(x.Parameter)).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -399,7 +400,7 @@ namespace WinDashboard
                 // Textboxes, Listboxes, Comboboxes and Labels are enumerated without that check.
                 if (pg.Gauge7s != null)
                 {
-                    foreach (Gauge7 g in pg.Gauge7s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                    foreach (Dashboard.Gauge7 g in pg.Gauge7s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                     {
                         AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                         if (g.Selected == true)
@@ -410,7 +411,7 @@ namespace WinDashboard
                 }
                 if (pg.Gauge9s != null)
                 {
-                    foreach (Gauge9 g in pg.Gauge9s.Where(x => oi(x.Parameter)).ToList())
+                    foreach (Dashboard.Gauge9 g in pg.Gauge9s.Where(x => oi(x.Parameter)).ToList())
                     {
                         AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                         if (g.Selected == true)
@@ -421,7 +422,7 @@ namespace WinDashboard
                 }
                 if (pg.Gauge10s != null)
                 {
-                    foreach (Gauge10 g in pg.Gauge10s.Where(x => oi(x.Parameter)).ToList())
+                    foreach (Dashboard.Gauge10 g in pg.Gauge10s.Where(x => oi(x.Parameter)).ToList())
                     {
                         AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                         if (g.Selected == true)
@@ -455,7 +456,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Combobox o in pg.Comboboxes.Where(x => oi(x.Parameter)).ToList())
+                foreach (Dashboard.Combobox o in pg.Comboboxes.Where(x => oi(x.Parameter)).ToList())
                 {
                     AddNewNode(o.Id, o.Name, o.Type.ToString(), bActivePage, SetItemStatus(o.Parameter, false), ref lstTreeNodes);
                     if (o.Selected == true)
@@ -528,7 +529,7 @@ namespace WinDashboard
                 }
                 if (pg.LTLcontainers != null)
                 {
-                    foreach (LTLcontainer o in pg.LTLcontainers.Where(x => oi(x.Parameter)).ToList())
+                    foreach (Dashboard.LTLcontainer o in pg.LTLcontainers.Where(x => oi(x.Parameter)).ToList())
                     {
                         AddNewNode(o.Id, o.Name, o.Type.ToString(), bActivePage, SetItemStatus(o.Parameter, false), ref lstTreeNodes);
                         if (o.Selected == true)
@@ -539,7 +540,7 @@ namespace WinDashboard
                 }
                 if (pg.LNLcontainers != null)
                 {
-                    foreach (LNLcontainer o in pg.LNLcontainers.Where(x => oi(x.Parameter)).ToList())
+                    foreach (Dashboard.LNLcontainer o in pg.LNLcontainers.Where(x => oi(x.Parameter)).ToList())
                     {
                         AddNewNode(o.Id, o.Name, o.Type.ToString(), bActivePage, SetItemStatus(o.Parameter, false), ref lstTreeNodes);
                         if (o.Selected == true)

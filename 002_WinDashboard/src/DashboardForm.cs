@@ -15,6 +15,7 @@ using WinDashboard.Dashboard;
 using WinDashboard.Properties;
 using WinDashboard.SetControls;
 using WinDashboard.UserControls;
+using Enums = WinDashboard.Dashboard.Enums;
 #endregion
 
 namespace WinDashboard

@@ -502,31 +502,31 @@ namespace WinDashboard.Dashboard
 				return;
 			// Composite controls get the tooltip on each child, since a tooltip on the container
 			// does not show while hovering over its children.
-			if (n.GetType() == typeof(LNLcontainer))
+			if (n.GetType() == typeof(UserControls.LNLcontainer))
 			{
-				var temp = (LNLcontainer)n;
+				var temp = (UserControls.LNLcontainer)n;
 				toolTip.SetToolTip(temp.numericEdit1, text);
 				toolTip.SetToolTip(temp.label1, text);
 				toolTip.SetToolTip(temp.label2, text);
 			}
-			else if (n.GetType() == typeof(LTLcontainer))
+			else if (n.GetType() == typeof(UserControls.LTLcontainer))
 			{
-				var temp = (LTLcontainer)n;
+				var temp = (UserControls.LTLcontainer)n;
 				toolTip.SetToolTip(temp.textBox1, text);
 				toolTip.SetToolTip(temp.label1, text);
 				toolTip.SetToolTip(temp.label2, text);
 			}
-			else if (n.GetType() == typeof(Combobox))
+			else if (n.GetType() == typeof(UserControls.Combobox))
 			{
-				toolTip.SetToolTip(((Combobox)n).c1ComboBox1, text);
+				toolTip.SetToolTip(((UserControls.Combobox)n).c1ComboBox1, text);
 			}
-			else if (n.GetType() == typeof(FlowLayoutPanel))
+			else if (n.GetType() == typeof(UserControls.FlowLayoutPanel))
 			{
-				n = (FlowLayoutPanel)n;
+				n = (UserControls.FlowLayoutPanel)n;
 				// The radio buttons are found by designer name inside flowLayoutPanel1; First
 				// throws if any of them is missing.
-				toolTip.SetToolTip((RadioButton)n.Controls.Find("flowLayoutPanel1", false).First().Controls.Find("radioButton1", false).First(), text);
-				toolTip.SetToolTip((RadioButton)n.Controls.Find("flowLayoutPanel1", false).First().Controls.Find("radioButton2", false).First(), text);
+				toolTip.SetToolTip((System.Windows.Forms.RadioButton)n.Controls.Find("flowLayoutPanel1", false).First().Controls.Find("radioButton1", false).First(), text);
+				toolTip.SetToolTip((System.Windows.Forms.RadioButton)n.Controls.Find("flowLayoutPanel1", false).First().Controls.Find("radioButton2", false).First(), text);
 				toolTip.SetToolTip((System.Windows.Forms.FlowLayoutPanel)n.Controls.Find("flowLayoutPanel1", false).First(), text);
 				toolTip.SetToolTip(n, text);
 			}
@@ -538,18 +538,18 @@ namespace WinDashboard.Dashboard
 			{
 				toolTip.SetToolTip(((ParameterTextBox)n).textBox1, text);
 			}
-			else if (n.GetType() == typeof(OnOff))
+			else if (n.GetType() == typeof(UserControls.OnOff))
 			{
-				n = (OnOff)n;
+				n = (UserControls.OnOff)n;
 				// The child order (two labels, then the track bar) is taken from the control's
 				// layout.
 				toolTip.SetToolTip((System.Windows.Forms.Label)n.Controls[0], text);
 				toolTip.SetToolTip((System.Windows.Forms.Label)n.Controls[1], text);
 				toolTip.SetToolTip((System.Windows.Forms.TrackBar)n.Controls[2], text);
 			}
-			else if (n.GetType() == typeof(Label))
+			else if (n.GetType() == typeof(UserControls.Label))
 			{
-				n = (Label)n;
+				n = (UserControls.Label)n;
 				toolTip.SetToolTip((System.Windows.Forms.Label)n.Controls[0], text);
 			}
 			else

@@ -6,6 +6,16 @@ using System.Windows.Forms;
 using WinDashboard.Dashboard;
 using WinDashboard.UserControls;
 using Control = System.Windows.Forms.Control;
+using Gauge1 = WinDashboard.UserControls.Gauge1;
+using Gauge2 = WinDashboard.UserControls.Gauge2;
+using Gauge3 = WinDashboard.UserControls.Gauge3;
+using Gauge4 = WinDashboard.UserControls.Gauge4;
+using Gauge5 = WinDashboard.UserControls.Gauge5;
+using Gauge6 = WinDashboard.UserControls.Gauge6;
+using Gauge7 = WinDashboard.UserControls.Gauge7;
+using Gauge9 = WinDashboard.UserControls.Gauge9;
+using Gauge10 = WinDashboard.UserControls.Gauge10;
+using NumericUpDown = System.Windows.Forms.NumericUpDown;
 
 namespace WinDashboard.PropertyForms
 {

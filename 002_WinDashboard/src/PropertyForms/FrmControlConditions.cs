@@ -207,7 +207,7 @@ namespace WinDashboard.PropertyForms
                 conditions.FillCurrentConditions(this.c1FlexGrid1, this.currentPage, this.Id, false);
                 // BackColor rules keep Color values in PropValue. Every other property keeps the
                 // strings True and False.
-                if (c1Combo2.Text != Enums.ConditionProperties.BackColor.ToString())
+                if (c1Combo2.Text != Dashboard.Enums.ConditionProperties.BackColor.ToString())
                 {
                     c1FlexGrid1.Cols["PropValue"].DataType = typeof(string);
                 }
@@ -291,12 +291,12 @@ namespace WinDashboard.PropertyForms
             try
             {
                 int row = this.c1FlexGrid1.Row;
-                if (this.c1FlexGrid1[row, "ControlProperty"].ToString() != Enums.ConditionProperties.BackColor.ToString())
+                if (this.c1FlexGrid1[row, "ControlProperty"].ToString() != Dashboard.Enums.ConditionProperties.BackColor.ToString())
                 {
                     if (!FGFunctions.isEmptyCell(this.c1FlexGrid1[row, "PropValue"]) && !FGFunctions.isEmptyCell(this.c1FlexGrid1[row, "ControlProperty"]) && (!FGFunctions.isEmptyCell(this.c1FlexGrid1[row, "ParamNumber"])))
                     {
                         if (
-                            this.getParameterType(Convert.ToInt32(this.c1FlexGrid1[row, "ParamNumber"]))== Enums.ParamTypes.Boolean.ToString())
+                            this.getParameterType(Convert.ToInt32(this.c1FlexGrid1[row, "ParamNumber"]))== Dashboard.Enums.ParamTypes.Boolean.ToString())
                         {
                             // The search runs from row 1 for a row with the same number and
                             // property and the opposite value.
@@ -350,7 +350,7 @@ namespace WinDashboard.PropertyForms
             if (isPropertyChanged == true)
             {
                 this.c1FlexGrid1[this.c1FlexGrid1.Row, "PropValue"] = string.Empty;
-                if (this.c1FlexGrid1[this.c1FlexGrid1.Row, this.c1FlexGrid1.Col].ToString() == Enums.ConditionProperties.BackColor.ToString())
+                if (this.c1FlexGrid1[this.c1FlexGrid1.Row, this.c1FlexGrid1.Col].ToString() == Dashboard.Enums.ConditionProperties.BackColor.ToString())
                 {
                     this.c1FlexGrid1.Cols["PropValue"].ComboList = "...";
                     this.c1FlexGrid1.Cols["PropValue"].DataType = typeof(Color);
@@ -1028,7 +1028,7 @@ namespace WinDashboard.PropertyForms
                         // The editor follows the row's property: a True/False list, or for
                         // BackColor a button that opens the color dialog in
                         // C1FlexGrid1_CellButtonClick.
-                        if (this.c1FlexGrid1[r, "ControlProperty"].ToString() != Enums.ConditionProperties.BackColor.ToString())
+                        if (this.c1FlexGrid1[r, "ControlProperty"].ToString() != Dashboard.Enums.ConditionProperties.BackColor.ToString())
                         {
                             this.c1FlexGrid1.Cols["PropValue"].ComboList = "True|False";
                             this.c1FlexGrid1.Cols["PropValue"].DataType = typeof(string);
@@ -1477,7 +1477,7 @@ namespace WinDashboard.PropertyForms
             try
             {
                 string s = Clipboard.GetData("Condition").ToString();
-                if (s.Contains(Enums.ConditionProperties.BackColor.ToString()))
+                if (s.Contains(Dashboard.Enums.ConditionProperties.BackColor.ToString()))
                 {
                     this.c1FlexGrid1.Cols["PropValue"].DataType = typeof(Color);
 
@@ -1713,7 +1713,7 @@ namespace WinDashboard.PropertyForms
 
                     if (!FGFunctions.isEmptyCell(this.c1FlexGrid1[i, "ParamNumber"]))
                     {
-                        if (this.c1FlexGrid1[i, "ControlProperty"].ToString() != Enums.ConditionProperties.BackColor.ToString())
+                        if (this.c1FlexGrid1[i, "ControlProperty"].ToString() != Dashboard.Enums.ConditionProperties.BackColor.ToString())
                         {
                             Condition tmp = new Condition();
                             tmp.ControlName = this.c1Combo1.Text;
@@ -1725,7 +1725,7 @@ namespace WinDashboard.PropertyForms
                             // again.
                             if (tmpConditions.Where(x => x.ControlName.ToString() == tmp.ControlName.ToString() && x.ParamNumber == tmp.ParamNumber && x.ControlProperty.ToString() == tmp.ControlProperty.ToString() && x.PropValue.ToString() == tmp.PropValue.ToString()).FirstOrDefault() == null)
                             {
-                                if (this.getParameterType(Convert.ToInt32(this.c1FlexGrid1[i, "ParamNumber"])) == Enums.ParamTypes.Boolean.ToString())
+                                if (this.getParameterType(Convert.ToInt32(this.c1FlexGrid1[i, "ParamNumber"])) == Dashboard.Enums.ParamTypes.Boolean.ToString())
                                 {
                                     // The search starts one row below i, that is, among rows that
                                     // stood above row i before the reversal. A bit-parameter row
@@ -1829,19 +1829,19 @@ namespace WinDashboard.PropertyForms
                 {
                     if (returnP.bBit)
                     {
-                        return Enums.ParamTypes.Boolean.ToString();
+                        return Dashboard.Enums.ParamTypes.Boolean.ToString();
                     }
                     else if (returnP.bText)
                     {
-                        return Enums.ParamTypes.String.ToString();
+                        return Dashboard.Enums.ParamTypes.String.ToString();
                     }
                     else if (returnP.bHexValue)
                     {
-                        return Enums.ParamTypes.Hex.ToString();
+                        return Dashboard.Enums.ParamTypes.Hex.ToString();
                     }
                     else
                     {
-                        return Enums.ParamTypes.Decimal.ToString();
+                        return Dashboard.Enums.ParamTypes.Decimal.ToString();
                     }
                 }
                 else
@@ -2232,7 +2232,7 @@ namespace WinDashboard.PropertyForms
 
             if (Id == 0)
             {
-                if (this.c1Combo2.Text != Enums.ConditionProperties.BackColor.ToString())
+                if (this.c1Combo2.Text != Dashboard.Enums.ConditionProperties.BackColor.ToString())
                 {
                     this.c1FlexGrid1.Cols["PropValue"].ComboList = "True|False";
                     this.c1FlexGrid1.Cols["PropValue"].DataType = typeof(string);

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using UserControl = WinDashboard.UserControls;
 using DB = WinDashboard.Dashboard;
 using WinDashboard.Dashboard;
+using Enums = WinDashboard.Dashboard.Enums;
 
 namespace WinDashboard.SetControls
 {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using HwParameters;
 using WinDashboard.Dashboard;
 using WinDashboard.UserControls;
-using static WinDashboard.HelperControls.Enums;
+using WinDashboard.HelperControls.Enums;
 
 namespace WinDashboard.SetControls
 {

@@ -7,6 +7,7 @@ using WinDashboard.HelperControls;
 using WinDashboard.Dashboard;
 using WinDashboard.UserControls;
 using WinDashboard.Dashboard.Enums;
+using Enums = WinDashboard.Dashboard.Enums;
 
 namespace WinDashboard.SetControls
 {
@@ -44,7 +45,7 @@ namespace WinDashboard.SetControls
                 // On paste the copy's location is offset by Global.pastePoint so the new gauge
                 // does not sit exactly over the original. Otherwise the free spot found for the
                 // page is used.
-                Point pastePoint = bPaste ? Point.Add(dashObjCopy.Location, Global.pastePoint) : newPoint; //bei copy-paste wird x/y leicht versetzt kopiert
+                Point pastePoint = bPaste ? Point.Add(dashObjCopy.Location, (Size)Global.pastePoint) : newPoint; //bei copy-paste wird x/y leicht versetzt kopiert
 
                 // bPaste is passed as true on both paths, so the control always starts at
                 // pastePoint rather than the 50/50 default. On a new gauge, pastePoint holds the
@@ -76,7 +77,7 @@ namespace WinDashboard.SetControls
                     // A new gauge is placed with the panel scrolled to the origin. This keeps its
                     // panel and model coordinates equal, so no correction is needed.
                     actPanel.AutoScrollPosition = new Point(0, 0);
-                    Global.selectionType = Enums.SelectionType.Create;
+                    Global.selectionType = HelperControls.Enums.SelectionType.Create;
                     Functions.SetDashObjName(actPage, newObj);
 
                 }
@@ -155,7 +156,7 @@ namespace WinDashboard.SetControls
                 var newGauge = GetGauge(gaugeObj, o);
                 // Converts the stored unscrolled location into current panel coordinates. This is
                 // the inverse of the subtraction done in Create.
-                newGauge.Location = Point.Add(gaugeObj.Location, actPanel.AutoScrollPosition); //zurückrechnen, da droptarget nicht berücksichtigt
+                newGauge.Location = Point.Add(gaugeObj.Location, (Size)actPanel.AutoScrollPosition); //zurückrechnen, da droptarget nicht berücksichtigt
 
                 //zur page zufügen
                 var actPage = Global.MainDashboard.PageList.Where(x => x.Id == dashObjChange.pageId).FirstOrDefault();

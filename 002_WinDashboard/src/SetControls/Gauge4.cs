@@ -7,6 +7,7 @@ using WinDashboard.HelperControls;
 using WinDashboard.Dashboard;
 using WinDashboard.UserControls;
 using WinDashboard.Dashboard.Enums;
+using Enums = WinDashboard.Dashboard.Enums;
 
 namespace WinDashboard.SetControls
 {
@@ -39,7 +40,7 @@ namespace WinDashboard.SetControls
                 bool bPaste = dashObjCopy != null;
                 Point newPoint = Functions.SetMatchedLocation(actPage, ObjectType.Gauge4);
                 // Pastes are offset by Global.pastePoint from the copied gauge's location.
-                Point pastePoint = bPaste ? Point.Add(dashObjCopy.Location, Global.pastePoint) : newPoint; //bei copy-paste wird x/y leicht versetzt kopiert
+                Point pastePoint = bPaste ? Point.Add(dashObjCopy.Location, (Size)Global.pastePoint) : newPoint; //bei copy-paste wird x/y leicht versetzt kopiert
 
                 // bPaste is always true here. For a new gauge, pastePoint holds the matched
                 // location.
@@ -65,7 +66,7 @@ namespace WinDashboard.SetControls
                     // Resetting the scroll keeps panel and model coordinates equal for a new
                     // gauge.
                     actPanel.AutoScrollPosition = new Point(0, 0);
-                    Global.selectionType = Enums.SelectionType.Create;
+                    Global.selectionType = HelperControls.Enums.SelectionType.Create;
                     Functions.SetDashObjName(actPage, newObj);
 
                 }
@@ -148,7 +149,7 @@ namespace WinDashboard.SetControls
                 // GetGauge gives the control a new GUID Tag and applies the model's values to it.
                 var newGauge = GetGauge(gaugeObj, o);
                 // Converts the unscrolled stored location back into current panel coordinates.
-                newGauge.Location = Point.Add(gaugeObj.Location, actPanel.AutoScrollPosition); //zurückrechnen, da droptarget nicht berücksichtigt
+                newGauge.Location = Point.Add(gaugeObj.Location, (Size)actPanel.AutoScrollPosition); //zurückrechnen, da droptarget nicht berücksichtigt
 
                 //zur page zufügen
                 var actPage = Global.MainDashboard.PageList.Where(x => x.Id == dashObjChange.pageId).FirstOrDefault();

@@ -9,7 +9,7 @@ using WinDashboard.HelperControls;
 using Gauge = WinDashboard.UserControls.Gauge9;
 using gaugeObject = WinDashboard.Dashboard.Gauge9;
 using WinDashboard.Properties;
-using static WinDashboard.Dashboard.Enums;
+using WinDashboard.Dashboard.Enums;
 using System.Drawing;
 
 namespace WinDashboard.SetControls

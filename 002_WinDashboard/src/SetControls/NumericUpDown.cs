@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using WinDashboard.UserControls;
 using WinDashboard.HelperControls;
+using Enums = WinDashboard.HelperControls.Enums;
 using WinDashboard.Dashboard;
 using WinDashboard.Properties;
 using WinDashboardCommon;
@@ -21,7 +22,7 @@ namespace WinDashboard.SetControls
     internal class NumericUpDown
 	{
         //-----------------------------------------------------------------------------------------------------
-        internal  WinDashboard.UserControls.NumericEdit Create (WinDashboard.Helper o, WinDashboard.Dashboard.NumericUpDown dashObjCopy = null, bool bClone = false)
+        internal  WinDashboard.UserControls.NumericEdit Create (Helper o, WinDashboard.Dashboard.NumericUpDown dashObjCopy = null, bool bClone = false)
         {
             // Any exception is shown in a message box and null is returned, so callers must handle
             // a null control.
@@ -308,7 +309,7 @@ namespace WinDashboard.SetControls
             }
         }
         //-----------------------------------------------------------------------------------------------------
-        private WinDashboard.UserControls.NumericEdit setupNumericUpDown(WinDashboard.Helper o, Point pastePoint = default(Point), bool bPaste = false)
+        private WinDashboard.UserControls.NumericEdit setupNumericUpDown(Helper o, Point pastePoint = default(Point), bool bPaste = false)
         {
             try
             {

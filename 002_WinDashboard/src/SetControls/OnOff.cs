@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using WinDashboard;
 using WinDashboard.UserControls;
 using WinDashboard.HelperControls;
+using Enums = WinDashboard.HelperControls.Enums;
 using WinDashboard.Dashboard;
 using WinDashboard.Properties;
 using WinDashboardCommon;

@@ -2,7 +2,7 @@ using HwParameters;
 using WinDashboard.Dashboard;
 using System.Windows.Forms;
 using WinDashboard.UserControls;
-using static WinDashboard.HelperControls.Enums;
+using WinDashboard.HelperControls.Enums;
 
 namespace WinDashboard.SetControls
 {

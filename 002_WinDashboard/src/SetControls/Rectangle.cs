@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using WinDashboard.Dashboard;
 using WinDashboard.UserControls;
-using static WinDashboard.HelperControls.Enums;
+using WinDashboard.HelperControls.Enums;
 
 namespace WinDashboard.SetControls
 {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using WinDashboard.UserControls;
 using WinDashboard.Dashboard;
 using WinDashboard.HelperControls;
-using static WinDashboard.HelperControls.Enums;
+using WinDashboard.HelperControls.Enums;
 using Rect = WinDashboard.UserControls.Rhombus;
 using dashboardRect = WinDashboard.Dashboard.Rhombus;
 using WinDashboard.Properties;

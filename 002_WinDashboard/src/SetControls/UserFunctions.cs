@@ -3,7 +3,7 @@ using System.Linq;
 using WinDashboard.Dashboard;
 using WinDashboard.UserControls;
 using WinDashboard.SetControls;
-using static WinDashboard.Dashboard.Constants;
+using static WinDashboard.Constants;
 using HwParameters;
 using Button = WinDashboard.Dashboard.Button;
 using System.Collections.ObjectModel;
@@ -39,7 +39,7 @@ namespace WinDashboard.SetControls
                 string[] paramsArray;
 
                 Pages activePage = Functions.FindPageOfControl(sender);
-                var button = (Button)Functions.GetDashObjectbyId((sender as UserControls.Button).Tag.ToString(), activePage);
+                var button = (Dashboard.Button)Functions.GetDashObjectbyId((sender as UserControls.Button).Tag.ToString(), activePage);
                
                 if (button != null)
                 {
