@@ -36,9 +36,9 @@ namespace WinDashboard.Dashboard
 		/// Builds a 6x6 handle centred on (x, y). For example, (100, 40) gives the rectangle X=97,
 		/// Y=37, 6 wide and 6 high.
 		/// </summary>
-		private static Rectangle CreateRectSizableNode(int x, int y)
+		private static System.Drawing.Rectangle CreateRectSizableNode(int x, int y)
 		{
-			Rectangle rectSizableNode = new Rectangle(x - 3, y - 3, 6, 6);
+			System.Drawing.Rectangle rectSizableNode = new System.Drawing.Rectangle(x - 3, y - 3, 6, 6);
 			return rectSizableNode;
 		}
 
@@ -47,7 +47,7 @@ namespace WinDashboard.Dashboard
 		/// the rectangle's edges and middles at half width or height, using integer division.
 		/// Unknown values give an empty rectangle.
 		/// </summary>
-		internal static Rectangle GetRect(PosSizableRect p)
+		internal static System.Drawing.Rectangle GetRect(PosSizableRect p)
 		{
 			switch (p)
 			{
@@ -72,7 +72,7 @@ namespace WinDashboard.Dashboard
 					// it does not overlap the LeftUp handle.
 					return CreateRectSizableNode(Global.controlRectangle.X + 15, Global.controlRectangle.Y - 5);
 				default:
-					return new Rectangle();
+					return new System.Drawing.Rectangle();
 			}
 		}
 
@@ -156,7 +156,7 @@ namespace WinDashboard.Dashboard
 
 			// Single-line controls and horizontal lines only get width handles, because their
 			// height is not user-resizable.
-			if (Global.SelectedControls[0].GetType() == typeof(LNLcontainer) || Global.SelectedControls[0].GetType() == typeof(LTLcontainer) || Global.SelectedControls[0].GetType() == typeof(ParameterTextBox) || Global.SelectedControls[0].GetType() == typeof(NumericEdit) || Global.SelectedControls[0].GetType() == typeof(Combobox) || (Global.SelectedControls[0].GetType() == typeof(Line) && ((Line)Global.SelectedControls[0]).LineType == LineTypes.Horz))
+			if (Global.SelectedControls[0].GetType() == typeof(UserControls.LNLcontainer) || Global.SelectedControls[0].GetType() == typeof(UserControls.LTLcontainer) || Global.SelectedControls[0].GetType() == typeof(ParameterTextBox) || Global.SelectedControls[0].GetType() == typeof(NumericEdit) || Global.SelectedControls[0].GetType() == typeof(UserControls.Combobox) || (Global.SelectedControls[0].GetType() == typeof(UserControls.Line) && ((UserControls.Line)Global.SelectedControls[0]).LineType == LineTypes.Horiz))
 			{
 				posVisible = false;
 				Global.listPosSizableRect.Add(PosSizableRect.LeftMiddle);
@@ -164,18 +164,18 @@ namespace WinDashboard.Dashboard
 			}
 			// These controls get no handles at all, since posVisible is cleared and nothing is
 			// added.
-			if (Global.SelectedControls[0].GetType() == typeof(BulbImage) || Global.SelectedControls[0].GetType() == typeof(OnOff) || Global.SelectedControls[0].GetType() == typeof(C1.Win.C1Input.C1CheckBox))
+			if (Global.SelectedControls[0].GetType() == typeof(UserControls.BulbImage) || Global.SelectedControls[0].GetType() == typeof(UserControls.OnOff) || Global.SelectedControls[0].GetType() == typeof(C1.Win.C1Input.C1CheckBox))
 			{
 				posVisible = false;
 			}
-			if (Global.SelectedControls[0].GetType() == typeof(Line) && ((Line)Global.SelectedControls[0]).LineType == LineTypes.Vert)
+			if (Global.SelectedControls[0].GetType() == typeof(UserControls.Line) && ((UserControls.Line)Global.SelectedControls[0]).LineType == LineTypes.Vert)
 			{
 				posVisible = false;
 				Global.listPosSizableRect.Add(PosSizableRect.BottomMiddle);
 				Global.listPosSizableRect.Add(PosSizableRect.UpMiddle);
 			}
 			// A freeform line gets only the two diagonal corner handles.
-			if (Global.SelectedControls[0].GetType() == typeof(Line) && ((Line)Global.SelectedControls[0]).LineType == LineTypes.Other)
+			if (Global.SelectedControls[0].GetType() == typeof(UserControls.Line) && ((UserControls.Line)Global.SelectedControls[0]).LineType == LineTypes.Other)
 			{
 				posVisible = false;
 				Global.listPosSizableRect.Add(PosSizableRect.LeftUp);
@@ -460,12 +460,12 @@ namespace WinDashboard.Dashboard
 							}
 							else
 							{
-								if (Global.SelectedControls[0].GetType() == typeof(LTLcontainer))
+								if (Global.SelectedControls[0].GetType() == typeof(UserControls.LTLcontainer))
 								{
 									((C1.Win.C1SplitContainer.C1SplitterPanel)(Global.SelectedControls[0].Controls[0].Controls[0])).Width += Global.SelectedControls[0].Left - x;
 								}
 
-								if (Global.SelectedControls[0].GetType() == typeof(LNLcontainer))
+								if (Global.SelectedControls[0].GetType() == typeof(UserControls.LNLcontainer))
 								{
 									((C1.Win.C1SplitContainer.C1SplitterPanel)(Global.SelectedControls[0].Controls[0].Controls[0])).Width += Global.SelectedControls[0].Left - x;
 								}
@@ -510,12 +510,12 @@ namespace WinDashboard.Dashboard
 						}
 						else
 						{
-							if (Global.SelectedControls[0].GetType() == typeof(LTLcontainer))
+							if (Global.SelectedControls[0].GetType() == typeof(UserControls.LTLcontainer))
 							{
 								((C1.Win.C1SplitContainer.C1SplitterPanel)(Global.SelectedControls[0].Controls[0].Controls[0])).Width += Global.SelectedControls[0].Left - x;
 							}
 
-							if (Global.SelectedControls[0].GetType() == typeof(LNLcontainer))
+							if (Global.SelectedControls[0].GetType() == typeof(UserControls.LNLcontainer))
 							{
 								((C1.Win.C1SplitContainer.C1SplitterPanel)(Global.SelectedControls[0].Controls[0].Controls[0])).Width += Global.SelectedControls[0].Left - x;
 							}
@@ -555,12 +555,12 @@ namespace WinDashboard.Dashboard
 							}
 							else
 							{
-								if (Global.SelectedControls[0].GetType() == typeof(LTLcontainer))
+								if (Global.SelectedControls[0].GetType() == typeof(UserControls.LTLcontainer))
 								{
 									((C1.Win.C1SplitContainer.C1SplitterPanel)(Global.SelectedControls[0].Controls[0].Controls[0])).Width += Global.SelectedControls[0].Left - x;
 								}
 
-								if (Global.SelectedControls[0].GetType() == typeof(LNLcontainer))
+								if (Global.SelectedControls[0].GetType() == typeof(UserControls.LNLcontainer))
 								{
 									((C1.Win.C1SplitContainer.C1SplitterPanel)(Global.SelectedControls[0].Controls[0].Controls[0])).Width += Global.SelectedControls[0].Left - x;
 								}
@@ -639,7 +639,7 @@ namespace WinDashboard.Dashboard
 					}
 					else
 					{
-						if (Global.SelectedControls[0] is Label)
+						if (Global.SelectedControls[0] is UserControls.Label)
 						{
 							Global.SelectedControls[0].Size = new Size(Global.SelectedControls[0].Width, height + 2);
 						}
@@ -716,7 +716,7 @@ namespace WinDashboard.Dashboard
 					}
 					else
 					{
-						if (Global.SelectedControls[0] is ParameterTextBox || Global.SelectedControls[0] is Label || Global.SelectedControls[0] is FlowLayoutPanel)
+						if (Global.SelectedControls[0] is ParameterTextBox || Global.SelectedControls[0] is UserControls.Label || Global.SelectedControls[0] is UserControls.FlowLayoutPanel)
 						{
 							Global.SelectedControls[0].Size = new Size(width + 2, Global.SelectedControls[0].Height);
 						}

@@ -66,8 +66,8 @@ namespace WinDashboard.UserControls
 				int num = point.X - 4;
 				int num2 = point.Y - 4;
 				int width = Dashboard.Global.SelectedControls[0].Bounds.Width + 8;
-				Rectangle bounds = Dashboard.Global.SelectedControls[0].Bounds;
-				Dashboard.Global.controlRectangle = new Rectangle(num, num2, width, bounds.Height + 8);
+				System.Drawing.Rectangle bounds = Dashboard.Global.SelectedControls[0].Bounds;
+				Dashboard.Global.controlRectangle = new System.Drawing.Rectangle(num, num2, width, bounds.Height + 8);
 				Dashboard.Global.prevState = state;
 				switch (state)
 				{
@@ -76,7 +76,7 @@ namespace WinDashboard.UserControls
 						isVisibleSelection = true;
 						foreach (HelperControls.Enums.PosPoint value in Enum.GetValues(typeof(HelperControls.Enums.PosPoint)))
 						{
-							Label label2 = new Label();
+							System.Windows.Forms.Label label2 = new System.Windows.Forms.Label();
 							label2.Name = "Line " + value;
 							label2.BorderStyle = BorderStyle.None;
 							label2.BackColor = Color.LightGreen;
@@ -91,12 +91,12 @@ namespace WinDashboard.UserControls
 						{
 							if (item != HelperControls.Enums.PosSizableRect.None)
 							{
-								Label label3 = new Label();
+								System.Windows.Forms.Label label3 = new System.Windows.Forms.Label();
 								label3.Name = "Label " + item;
 								label3.BorderStyle = BorderStyle.FixedSingle;
 								label3.BackColor = Color.White;
-								Label label4 = label3;
-								Rectangle rect = Dashboard.ResizeRectangle.GetRect(item);
+								System.Windows.Forms.Label label4 = label3;
+								System.Drawing.Rectangle rect = Dashboard.ResizeRectangle.GetRect(item);
 								label4.Location = rect.Location;
 								if (item == HelperControls.Enums.PosSizableRect.Move)
 								{
@@ -124,13 +124,13 @@ namespace WinDashboard.UserControls
 						{
 							if (item2 != HelperControls.Enums.PosSizableRect.None)
 							{
-								(label.Controls.Find("Label " + item2, searchAllChildren: false)?.FirstOrDefault() as Label).Visible = false;
+								(label.Controls.Find("Label " + item2, searchAllChildren: false)?.FirstOrDefault() as System.Windows.Forms.Label).Visible = false;
 							}
 						}
 						foreach (HelperControls.Enums.PosPoint value2 in Enum.GetValues(typeof(HelperControls.Enums.PosPoint)))
 						{
-							(label.Controls.Find("Line " + value2, searchAllChildren: false)?.FirstOrDefault() as Label).Location = Dashboard.ResizeRectangle.GetLocation(value2, point);
-							(label.Controls.Find("Line " + value2, searchAllChildren: false)?.FirstOrDefault() as Label).Visible = false;
+							(label.Controls.Find("Line " + value2, searchAllChildren: false)?.FirstOrDefault() as System.Windows.Forms.Label).Location = Dashboard.ResizeRectangle.GetLocation(value2, point);
+							(label.Controls.Find("Line " + value2, searchAllChildren: false)?.FirstOrDefault() as System.Windows.Forms.Label).Visible = false;
 						}
 						break;
 					case HelperControls.Enums.SizableRectAction.Show:
@@ -139,17 +139,17 @@ namespace WinDashboard.UserControls
 						{
 							if (item3 != HelperControls.Enums.PosSizableRect.None)
 							{
-								Label label5 = (label.Controls.Find("Label " + item3, searchAllChildren: false)?.FirstOrDefault() as Label);
-								Rectangle rect = Dashboard.ResizeRectangle.GetRect(item3);
+								System.Windows.Forms.Label label5 = (label.Controls.Find("Label " + item3, searchAllChildren: false)?.FirstOrDefault() as System.Windows.Forms.Label);
+								System.Drawing.Rectangle rect = Dashboard.ResizeRectangle.GetRect(item3);
 								label5.Location = rect.Location;
 								label5.Visible = true;
 							}
 						}
 						foreach (HelperControls.Enums.PosPoint value3 in Enum.GetValues(typeof(HelperControls.Enums.PosPoint)))
 						{
-							(label.Controls.Find("Line " + value3, searchAllChildren: false).FirstOrDefault() as Label).Location = Dashboard.ResizeRectangle.GetLocation(value3, point);
-							(label.Controls.Find("Line " + value3, searchAllChildren: false).FirstOrDefault() as Label).Size = Dashboard.ResizeRectangle.GetSize(value3);
-							(label.Controls.Find("Line " + value3, searchAllChildren: false).FirstOrDefault() as Label).Visible = true;
+							(label.Controls.Find("Line " + value3, searchAllChildren: false).FirstOrDefault() as System.Windows.Forms.Label).Location = Dashboard.ResizeRectangle.GetLocation(value3, point);
+							(label.Controls.Find("Line " + value3, searchAllChildren: false).FirstOrDefault() as System.Windows.Forms.Label).Size = Dashboard.ResizeRectangle.GetSize(value3);
+							(label.Controls.Find("Line " + value3, searchAllChildren: false).FirstOrDefault() as System.Windows.Forms.Label).Visible = true;
 						}
 						break;
 					case HelperControls.Enums.SizableRectAction.Delete:
@@ -165,7 +165,7 @@ namespace WinDashboard.UserControls
 						{
 							label.Controls.RemoveByKey("Line " + value4);
 						}
-						Dashboard.Global.controlRectangle = new Rectangle(0, 0, 0, 0);
+						Dashboard.Global.controlRectangle = new System.Drawing.Rectangle(0, 0, 0, 0);
 						Dashboard.Global.listPosSizableRect.Clear();
 						break;
 					default:
@@ -197,8 +197,8 @@ namespace WinDashboard.UserControls
 		{
 			try
 			{
-				Label label = (Label)sender;
-				form.Cursor = Dashboard.ResizeRectangle.GetCursor((HelperControls.Enums.PosSizableRect)((Label)sender).Tag);
+				System.Windows.Forms.Label label = (System.Windows.Forms.Label)sender;
+				form.Cursor = Dashboard.ResizeRectangle.GetCursor((HelperControls.Enums.PosSizableRect)((System.Windows.Forms.Label)sender).Tag);
 				if (Dashboard.Global.SelectedControls.Count == 0)
 				{
 					return;
@@ -245,7 +245,7 @@ namespace WinDashboard.UserControls
 							break;
 					}
 
-					Dashboard.Global.controlRectangle = new Rectangle(x, y, num, num2);
+					Dashboard.Global.controlRectangle = new System.Drawing.Rectangle(x, y, num, num2);
 					label.Location = new Point(num3, num4);
 					Dashboard.Functions.GetForm(this).ShowSizeLocationInStatus(Dashboard.Global.SelectedControls[0]);
 				}
@@ -263,7 +263,7 @@ namespace WinDashboard.UserControls
 				if (Dashboard.Global.IsEditMode && e.Button == MouseButtons.Left)
 				{
 					Dashboard.Global.bIsMove = true;
-					Dashboard.Global.nodeSelected = (HelperControls.Enums.PosSizableRect)((Label)sender).Tag;
+					Dashboard.Global.nodeSelected = (HelperControls.Enums.PosSizableRect)((System.Windows.Forms.Label)sender).Tag;
 					Dashboard.ResizeRectangle._oldX = Dashboard.ResizeRectangle._oldLocation.X;
 					Dashboard.ResizeRectangle._oldY = Dashboard.ResizeRectangle._oldLocation.Y;
                     Dashboard.ResizeRectangle._oldCursorPoint = Dashboard.Functions.GetParent(Dashboard.Global.SelectedControls[0]).PointToClient(Cursor.Position);

@@ -45,9 +45,9 @@ namespace WinDashboard.UserControls
 
 		private C1SplitterPanel c1SplitterPanel3;
 
-		internal Label label1;
+		internal System.Windows.Forms.Label label1;
 
-		internal Label label2;
+		internal System.Windows.Forms.Label label2;
 
 		internal NumericEdit numericEdit1;
 
