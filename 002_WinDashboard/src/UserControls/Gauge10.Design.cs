@@ -133,7 +133,7 @@ namespace WinDashboard.UserControls
     protected override void OnPaint(PaintEventArgs e)
     {
       Graphics graph = e.Graphics;
-      Image bmpG = c1Gauge1.GetImage();
+      System.Drawing.Image bmpG = c1Gauge1.GetImage();
       graph.DrawImage(bmpG, 0, 0);
       bmpG.Dispose();
 

@@ -305,7 +305,7 @@ namespace WinDashboard.UserControls
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			Graphics graphics = e.Graphics;
-			Image image = this.c1Gauge1.GetImage(base.Width - 2, base.Height - 2);
+			System.Drawing.Image image = this.c1Gauge1.GetImage(base.Width - 2, base.Height - 2);
 			graphics.DrawImage(image, 1, 1, image.Width - 1, image.Height - 1);
 			// A new image is made on every paint, so it is disposed here.
 			image.Dispose();

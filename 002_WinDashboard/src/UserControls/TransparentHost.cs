@@ -17,7 +17,7 @@ namespace WinDashboard.UserControls
         private Form _ownerForm;
         private Bitmap _bitmap;
         private Bitmap _foreBmp;
-        private Rectangle _foreClip;
+        private System.Drawing.Rectangle _foreClip;
         private int _width;
         private int _height;
         private int _x;
@@ -125,9 +125,9 @@ namespace WinDashboard.UserControls
             set { _pointerLength = value; }
         }
 
-        private Enums.DBC1GaugePointerShape _pointerShape;
+        private Dashboard.Enums.DBC1GaugePointerShape _pointerShape;
 
-        public Enums.DBC1GaugePointerShape PointerShape
+        public Dashboard.Enums.DBC1GaugePointerShape PointerShape
         {
             get { return _pointerShape; }
             set { _pointerShape = value; }
@@ -347,8 +347,8 @@ namespace WinDashboard.UserControls
             // Only the part of the child inside the host area is copied, and a child fully outside
             // is skipped. Example: a host of 100x50 and a child at (-10,5) sized 30x20 give
             // winRect (0,5,20,20), copied from source (10,0).
-            Rectangle rect = control.Bounds;
-            Rectangle winRect = new Rectangle(0, 0, _width, _height);
+            System.Drawing.Rectangle rect = control.Bounds;
+            System.Drawing.Rectangle winRect = new System.Drawing.Rectangle(0, 0, _width, _height);
             winRect.Intersect(rect);
             if (winRect.Width == 0 || winRect.Height == 0)
                 return;
@@ -368,13 +368,13 @@ namespace WinDashboard.UserControls
                 // color acts as a color key, and pixels of exactly that color become fully
                 // transparent.
                 if (colorKey.A < 255) // semi transparency support
-                    g.DrawImage(bitmap, winRect.X, winRect.Y, new Rectangle(winRect.X - rect.X, winRect.Y - rect.Y, winRect.Width, winRect.Height), GraphicsUnit.Pixel);
+                    g.DrawImage(bitmap, winRect.X, winRect.Y, new System.Drawing.Rectangle(winRect.X - rect.X, winRect.Y - rect.Y, winRect.Width, winRect.Height), GraphicsUnit.Pixel);
                 else // 100% transparency support
                 {
                     using (var attributes = new ImageAttributes())
                     {
                         attributes.SetColorKey(colorKey, colorKey);
-                        g.DrawImage(bitmap, new Rectangle(winRect.X, winRect.Y, winRect.Width, winRect.Height), winRect.X - rect.X, winRect.Y - rect.Y, winRect.Width, winRect.Height, GraphicsUnit.Pixel, attributes);
+                        g.DrawImage(bitmap, new System.Drawing.Rectangle(winRect.X, winRect.Y, winRect.Width, winRect.Height), winRect.X - rect.X, winRect.Y - rect.Y, winRect.Width, winRect.Height, GraphicsUnit.Pixel, attributes);
                     }
                 }
             }
@@ -382,8 +382,8 @@ namespace WinDashboard.UserControls
 
         public void DrawControl(Control control, Color colorKey)
         {
-            Rectangle rect = control.Bounds;
-            Rectangle winRect = new Rectangle(0, 0, _width, _height);
+            System.Drawing.Rectangle rect = control.Bounds;
+            System.Drawing.Rectangle winRect = new System.Drawing.Rectangle(0, 0, _width, _height);
             winRect.Intersect(rect);
             if (winRect.Width == 0 || winRect.Height == 0)
                 return;
@@ -400,13 +400,13 @@ namespace WinDashboard.UserControls
                 using (Graphics g = Graphics.FromImage(_bitmap))
                 {
                     if (colorKey.A < 255) // semi transparency support
-                        g.DrawImage(bitmap, winRect.X, winRect.Y, new Rectangle(winRect.X - rect.X, winRect.Y - rect.Y, winRect.Width, winRect.Height), GraphicsUnit.Pixel);
+                        g.DrawImage(bitmap, winRect.X, winRect.Y, new System.Drawing.Rectangle(winRect.X - rect.X, winRect.Y - rect.Y, winRect.Width, winRect.Height), GraphicsUnit.Pixel);
                     else // 100% transparency support
                     {
                         using (var attributes = new ImageAttributes())
                         {
                             attributes.SetColorKey(colorKey, colorKey);
-                            g.DrawImage(bitmap, new Rectangle(winRect.X, winRect.Y, winRect.Width, winRect.Height), winRect.X - rect.X, winRect.Y - rect.Y, winRect.Width, winRect.Height, GraphicsUnit.Pixel, attributes);
+                            g.DrawImage(bitmap, new System.Drawing.Rectangle(winRect.X, winRect.Y, winRect.Width, winRect.Height), winRect.X - rect.X, winRect.Y - rect.Y, winRect.Width, winRect.Height, GraphicsUnit.Pixel, attributes);
                         }
                     }
                 }
@@ -532,8 +532,8 @@ namespace WinDashboard.UserControls
         {
             Control ctrlParent = _hostParent;
             Point absPosition = IsWindows8 ? new Point(Left, Top) : ctrlParent.PointToScreen(new Point(_x, _y));
-            Rectangle rtUpdate = new Rectangle(absPosition.X, absPosition.Y, _width, _height);
-            Rectangle rtClient;
+            System.Drawing.Rectangle rtUpdate = new System.Drawing.Rectangle(absPosition.X, absPosition.Y, _width, _height);
+            System.Drawing.Rectangle rtClient;
             if (IsWindows8)
                 rtClient = ctrlParent.ClientRectangle;
             else
@@ -558,7 +558,7 @@ namespace WinDashboard.UserControls
             // clipRect is the visible area in bitmap coordinates. Example: the window is at screen
             // (100,200) with size 150x80 and the visible client area ends at x=180. Then rtUpdate
             // is (100,200,80,80) and clipRect is (0,0,80,80).
-            Rectangle clipRect = new Rectangle(rtUpdate.Left - absPosition.X, rtUpdate.Top - absPosition.Y, width, height);
+            System.Drawing.Rectangle clipRect = new System.Drawing.Rectangle(rtUpdate.Left - absPosition.X, rtUpdate.Top - absPosition.Y, width, height);
 
             Bitmap bitmap = _bitmap;
             Bitmap foreBmp = _foreBmp;
@@ -579,7 +579,7 @@ namespace WinDashboard.UserControls
             {
                 // Resetting _foreClip forces the foreground copy below to be rebuilt from the new
                 // render.
-                _foreClip = Rectangle.Empty;
+                _foreClip = System.Drawing.Rectangle.Empty;
                 using (Graphics graphics = Graphics.FromImage(bitmap))
                 {
                     graphics.Clear(Color.Transparent);
