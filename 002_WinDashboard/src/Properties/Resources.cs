@@ -1,0 +1,157 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.IO;
+
+namespace WinDashboard.Properties
+{
+    /// <summary>
+    /// The program's resources, written as code: element names and dialog texts, the gauge
+    /// layouts read by C1Gauge.Load, and placeholder images made on first use (blank icons,
+    /// lamps as a plain disc of their colour). The old names (X1) equal the current ones (X), so
+    /// Conditions.TranslateControlsInConditions leaves names unchanged.
+    /// </summary>
+    internal static class Resources
+    {
+        internal static string Bulb => "Bulb";
+        internal static string Bulb1 => Bulb;
+        internal static string BulbImage => "BulbImage";
+        internal static string Button => "Button";
+        internal static string Button1 => Button;
+        internal static string Checkbox => "Checkbox";
+        internal static string Checkbox1 => Checkbox;
+        internal static string Circle => "Circle";
+        internal static string Circle1 => Circle;
+        internal static string Combobox => "Combobox";
+        internal static string Combobox1 => Combobox;
+        internal static string FlowLayoutPanel => "FlowLayoutPanel";
+        internal static string FlowLayoutPanel1 => FlowLayoutPanel;
+        internal static string GageDial => "GageDial";
+        internal static string GageDial1 => GageDial;
+        internal static string GaugeHalfRound => "GaugeHalfRound";
+        internal static string GaugeHalfRound1 => GaugeHalfRound;
+        internal static string GaugeHalfRoundR => "GaugeHalfRoundR";
+        internal static string GaugeHalfRoundR1 => GaugeHalfRoundR;
+        internal static string GaugeRound => "GaugeRound";
+        internal static string GaugeRound1 => GaugeRound;
+        internal static string GroupRadioButton => "GroupRadioButton";
+        internal static string GroupRadioButton1 => GroupRadioButton;
+        internal static string HLine => "HLine";
+        internal static string HLine1 => HLine;
+        internal static string Image => "Image";
+        internal static string Image1 => Image;
+        internal static string Label => "Label";
+        internal static string Label1 => Label;
+        internal static string Line => "Line";
+        internal static string Line1 => Line;
+        internal static string Lineal => "Lineal";
+        internal static string Lineal1 => Lineal;
+        internal static string Listbox => "Listbox";
+        internal static string Listbox1 => Listbox;
+        internal static string NumericUpDown => "NumericUpDown";
+        internal static string NumericUpDown1 => NumericUpDown;
+        internal static string OnOff => "OnOff";
+        internal static string OnOff1 => OnOff;
+        internal static string Page => "Page";
+        internal static string Page1 => Page;
+        internal static string Rectangle => "Rectangle";
+        internal static string Rectangle1 => Rectangle;
+        internal static string Rhombus => "Rhombus";
+        internal static string Synchroscope => "Synchroscope";
+        internal static string Textbox => "Textbox";
+        internal static string Textbox1 => Textbox;
+        internal static string Thermometer => "Thermometer";
+        internal static string Thermometer1 => Thermometer;
+        internal static string VLine => "VLine";
+        internal static string VLine1 => VLine;
+        internal static string VLineal => "VLineal";
+        internal static string VLineal1 => VLineal;
+
+        internal static string Overview => "Overview";
+        internal static string GroupName => "Group";
+        internal static string DefaultFileDsh => "Dashboard.dsh";
+        internal static string DashboardSave => "Save dashboard";
+        internal static string ParameterNotSet => "No parameter is assigned to this element.";
+        internal static string ToolTipHelp => "Help";
+        internal static string ToolTipMinimizeRibbon => "Minimize the ribbon";
+
+        internal static Image CopyHS => Blank(nameof(CopyHS), 16);
+        internal static Image CutHS => Blank(nameof(CutHS), 16);
+        internal static Image PasteHS => Blank(nameof(PasteHS), 16);
+        internal static Image DeleteHS => Blank(nameof(DeleteHS), 16);
+        internal static Image Cross => Blank(nameof(Cross), 17);
+        internal static Image Group => Blank(nameof(Group), 16);
+
+        internal static Bitmap yellow_16 => Lamp(nameof(yellow_16), 16, Color.Gold);
+        internal static Bitmap yellow_24 => Lamp(nameof(yellow_24), 24, Color.Gold);
+        internal static Bitmap yellow_32 => Lamp(nameof(yellow_32), 32, Color.Gold);
+        internal static Bitmap yellow_48 => Lamp(nameof(yellow_48), 48, Color.Gold);
+        internal static Bitmap red_16 => Lamp(nameof(red_16), 16, Color.Red);
+        internal static Bitmap red_24 => Lamp(nameof(red_24), 24, Color.Red);
+        internal static Bitmap red_32 => Lamp(nameof(red_32), 32, Color.Red);
+        internal static Bitmap red_48 => Lamp(nameof(red_48), 48, Color.Red);
+        internal static Bitmap blau_16 => Lamp(nameof(blau_16), 16, Color.RoyalBlue);
+        internal static Bitmap blau_24 => Lamp(nameof(blau_24), 24, Color.RoyalBlue);
+        internal static Bitmap blau_32 => Lamp(nameof(blau_32), 32, Color.RoyalBlue);
+        internal static Bitmap blau_48 => Lamp(nameof(blau_48), 48, Color.RoyalBlue);
+        internal static Bitmap green_light_16 => Lamp(nameof(green_light_16), 16, Color.LimeGreen);
+        internal static Bitmap green_light_24 => Lamp(nameof(green_light_24), 24, Color.LimeGreen);
+        internal static Bitmap green_light_32 => Lamp(nameof(green_light_32), 32, Color.LimeGreen);
+        internal static Bitmap green_light_48 => Lamp(nameof(green_light_48), 48, Color.LimeGreen);
+        internal static Bitmap grey_d_16 => Lamp(nameof(grey_d_16), 16, Color.DimGray);
+        internal static Bitmap grey_d_24 => Lamp(nameof(grey_d_24), 24, Color.DimGray);
+        internal static Bitmap grey_d_32 => Lamp(nameof(grey_d_32), 32, Color.DimGray);
+        internal static Bitmap grey_d_48 => Lamp(nameof(grey_d_48), 48, Color.DimGray);
+
+        /// <summary>
+        /// A 32x32 cursor file (.cur) whose pixels are all transparent.
+        /// </summary>
+        internal static byte[] move_m
+        {
+            get
+            {
+                MemoryStream stream = new MemoryStream();
+                using (BinaryWriter w = new BinaryWriter(stream))
+                {
+                    // File header: reserved, type 2 (cursor), one image.
+                    w.Write((short)0); w.Write((short)2); w.Write((short)1);
+                    // Directory entry: 32x32, 2 colours, hot spot 16,16, 304 bytes at offset 22.
+                    w.Write((byte)32); w.Write((byte)32); w.Write((byte)2); w.Write((byte)0);
+                    w.Write((short)16); w.Write((short)16); w.Write(304); w.Write(22);
+                    // BITMAPINFOHEADER: height counts the colour and the mask rows, 1 bit a pixel.
+                    w.Write(40); w.Write(32); w.Write(64); w.Write((short)1); w.Write((short)1);
+                    w.Write(0); w.Write(256); w.Write(0); w.Write(0); w.Write(0); w.Write(0);
+                    // Palette (black, white), colour rows all 0, mask rows all 1 (transparent).
+                    w.Write(0); w.Write(0x00FFFFFF);
+                    w.Write(new byte[128]);
+                    for (int i = 0; i < 128; i++) w.Write((byte)0xFF);
+                }
+                return stream.ToArray();
+            }
+        }
+
+        private static readonly Dictionary<string, Bitmap> images = new Dictionary<string, Bitmap>();
+
+        private static Bitmap Blank(string name, int size) => Lamp(name, size, Color.Empty);
+
+        private static Bitmap Lamp(string name, int size, Color color)
+        {
+            Bitmap image;
+            if (!images.TryGetValue(name, out image))
+            {
+                image = new Bitmap(size, size);
+                if (!color.IsEmpty)
+                {
+                    using (Graphics g = Graphics.FromImage(image))
+                    using (SolidBrush brush = new SolidBrush(color))
+                    {
+                        g.SmoothingMode = SmoothingMode.AntiAlias;
+                        g.FillEllipse(brush, 1, 1, size - 2, size - 2);
+                    }
+                }
+                images[name] = image;
+            }
+            return image;
+        }
+    }
+}
