@@ -254,7 +254,7 @@ namespace HwParameters
         /// <returns>
         /// The <see cref="ParameterLight"/>.
         /// </returns>
-        public ParameterLight CopyLight(priorityType pType)
+        public ParameterLight CopyLight(priorityType pType = priorityType.Standart)
         {
             var objectParameterLight = new ParameterLight
             {                       

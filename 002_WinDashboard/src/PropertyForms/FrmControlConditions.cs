@@ -457,7 +457,7 @@ namespace WinDashboard.PropertyForms
                     // new parameter is added to the active page parameters. Only then is the field
                     // updated.
                     currentPage.updatePageParamsList(this.oldParamNumber, nextParamNumber, false);
-                    Global.MainParameters.ActivePageParametersAdd(currentPage.Id, tmp.CopyLight(priorityType.Tree));                   
+                    Global.MainParameters.ActivePageParametersAdd(currentPage.Id, tmp.CopyLight(priorityType.Standart));                   
                     this.oldParamNumber = nextParamNumber;
                     // Bit parameters are compared with = only.
                     if (tmp.bBit == true)

@@ -144,7 +144,7 @@ namespace WinDashboard.SetControls
 					{
 						// Only pasted bulbs bound to a parameter register it with the active page,
 						// at Normal priority; Recreate uses the same priority for bulbs.
-						Global.MainParameters.ActivePageParametersAdd(activePage.Id, newImageObj.Parameter.CopyLight(HwParameters.priorityType.Normal));
+						Global.MainParameters.ActivePageParametersAdd(activePage.Id, newImageObj.Parameter.CopyLight(HwParameters.priorityType.Standart));
 					}
 					// SetDashObjName runs after Copy so the copied name is replaced by one for
 					// this page.
@@ -270,7 +270,7 @@ namespace WinDashboard.SetControls
 					if (newImageObj.Parameter != null)
 					{
 						activePage.AddParams(newImageObj.Parameter.lNumber);
-						Global.MainParameters.ActivePageParametersAdd(activePage.Id, newImageObj.Parameter.CopyLight(HwParameters.priorityType.Normal));
+						Global.MainParameters.ActivePageParametersAdd(activePage.Id, newImageObj.Parameter.CopyLight(HwParameters.priorityType.Standart));
 					}
 					if (Global.bBoundVisible && newImageObj.ParameterNumber == null)
 					{

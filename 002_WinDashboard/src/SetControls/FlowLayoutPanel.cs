@@ -144,7 +144,7 @@ namespace WinDashboard.SetControls
                     if (copy.Parameter != null)
                     {
                         displayedPage.AddParams(copy.Parameter.lNumber);
-                        Global.MainParameters.ActivePageParametersAdd(displayedPage.Id, copy.Parameter.CopyLight(priorityType.NORMAL));
+                        Global.MainParameters.ActivePageParametersAdd(displayedPage.Id, copy.Parameter.CopyLight(priorityType.Standart));
                     }
 
                     if (Global.bBoundVisible && copy.ParameterNumber == null)

@@ -112,7 +112,7 @@ namespace WinDashboard.SetControls
                     if (dashObject.Parameter != null)
                     {
                         activePage.AddParams(dashObject.Parameter.lNumber);
-                        Global.MainParameters.ActivePageParametersAdd(activePage.Id, dashObject.Parameter.CopyLight(priorityType.HIGH));
+                        Global.MainParameters.ActivePageParametersAdd(activePage.Id, dashObject.Parameter.CopyLight(priorityType.Priority));
                     }
                     if (Global.bBoundVisible && dashObject.ParameterNumber == null)
                     {

@@ -165,9 +165,9 @@ namespace WinDashboard.SetControls
                     if (gaugeObj.Parameter != null)
                     {
                         // The bound parameter is registered for the page and in the active page
-                        // parameters at interaction priority.
+                        // parameters at high priority.
                         actPage.AddParams(gaugeObj.Parameter.lNumber);
-                        Global.MainParameters.ActivePageParametersAdd(actPage.Id, gaugeObj.Parameter.CopyLight(HwParameters.priorityType.interaction));
+                        Global.MainParameters.ActivePageParametersAdd(actPage.Id, gaugeObj.Parameter.CopyLight(HwParameters.priorityType.Priority));
                     }
 
                     //boundlist opcClient

@@ -126,7 +126,7 @@ namespace WinDashboard.SetControls
                         // with the global parameter list, or it would receive no live values.
                         localPage.AddParams(lGauge.Parameter.lNumber);
                         Global.MainParameters.ActivePageParametersAdd(localPage.Id,
-                            lGauge.Parameter.CopyLight(priorityType.ptCloseClient));
+                            lGauge.Parameter.CopyLight(priorityType.Priority));
                     }
 
                     // connect/create converter nodes only, if needed and nodes are not manually connected or already connected (DashBridge)

@@ -125,7 +125,7 @@ namespace WinDashboard.SetControls
                         // restored gauge gets live values once more.
                         localPage.AddParams(lGauge.Parameter.lNumber);
                         Global.MainParameters.ActivePageParametersAdd(localPage.Id,
-                            lGauge.Parameter.CopyLight(priorityType.ptCloseClient));
+                            lGauge.Parameter.CopyLight(priorityType.Priority));
                     }
 
                     // connect/create converter nodes only, if needed and nodes are not manually connected or already connected (DashBridge)

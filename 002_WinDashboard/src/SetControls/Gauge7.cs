@@ -125,7 +125,7 @@ namespace WinDashboard.SetControls
 					{
 						activePage.AddParams(newGaugeObj.Parameter.lNumber);
 						// Gauges register their parameter at High priority, bulbs at Normal.
-						Global.MainParameters.ActivePageParametersAdd(activePage.Id, newGaugeObj.Parameter.CopyLight(HwParameters.priorityType.High));
+						Global.MainParameters.ActivePageParametersAdd(activePage.Id, newGaugeObj.Parameter.CopyLight(HwParameters.priorityType.Priority));
 					}
 					if (Global.bBoundVisible && newGaugeObj.ParameterNumber == null)
 					{

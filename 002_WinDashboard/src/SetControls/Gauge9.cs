@@ -129,7 +129,7 @@ namespace WinDashboard.SetControls
                         activePage.AddParams(ob.Parameter.lNumber);
                         // Restores the parameter subscription the gauge had, at urgent priority,
                         // so its value refreshes right away.
-                        Global.MainParameters.ActivePageParametersAdd(activePage.Id, ob.Parameter.CopyLight(HwParameters.priorityType.ptUrgent));
+                        Global.MainParameters.ActivePageParametersAdd(activePage.Id, ob.Parameter.CopyLight(HwParameters.priorityType.Priority));
                     }
                     if (Global.bBoundVisible && ob.ParameterNumber == null)
                     {

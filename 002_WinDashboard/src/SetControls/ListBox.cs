@@ -109,11 +109,11 @@ namespace WinDashboard.SetControls
                     activePage.ZOrderDisplay.Add(dashObj.Id);
                     activePage.ControlNames.Add(dashObj.ControlName);
                     // A restored list box may carry a parameter, which has to be registered again
-                    // with the page and with the global parameter set at low priority.
+                    // with the page and with the global parameter set at standard priority.
                     if (!(dashObj.Parameter is null))
                     {
                         activePage.AddParams(dashObj.Parameter.lNumber);
-                        Global.MainParameters.ActivePageParametersAdd(activePage.Id, dashObj.Parameter.CopyLight(priorityType.low));
+                        Global.MainParameters.ActivePageParametersAdd(activePage.Id, dashObj.Parameter.CopyLight(priorityType.Standart));
                     }
                     if (Global.bBoundVisible && dashObj.ParameterNumber == null)
                     {

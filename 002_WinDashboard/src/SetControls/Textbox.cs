@@ -111,7 +111,7 @@ namespace WinDashboard.SetControls
                         // The parameter is registered on the page and with the active-page
                         // parameters so the restored box is bound again.
                         updPage.AddParams(tmp.Parameter.lNumber);
-                        Global.MainParameters.ActivePageParametersAdd(updPage.Id, (tmp.Parameter.CopyLight(HwParameters.priorityType.MostSuitable)));
+                        Global.MainParameters.ActivePageParametersAdd(updPage.Id, (tmp.Parameter.CopyLight(HwParameters.priorityType.Standart)));
                     }
 
                     if (Global.bBoundVisible && tmp.ParameterNumber == null)
