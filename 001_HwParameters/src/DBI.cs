@@ -103,13 +103,16 @@ namespace HwParameters
         private string[] _ToolTips = { "", "", "", "", "", "" };
 
         /// <summary>
-        /// dbi read-only state of a database version.
+        /// dbi read-only state of a database version, or the program edition.
         /// </summary>
         public enum VersionStatus
         {
             NotReadonly,
             LightReadonly,
             Readonly,
+            CGWE,
+            CGWEVideoProcessing,
+            LiEditor,
         }
 
         /// <summary>
