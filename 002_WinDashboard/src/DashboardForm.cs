@@ -302,9 +302,9 @@ namespace WinDashboard
         {
             var page = new Pages { PageType = pagetype };
             page.CreateNew(tmpMain, 1);
-            // ActivePage changes only for User pages. For other page types, the undo handler below
+            // ActivePage changes only for Standard pages. For other page types, the undo handler below
             // attaches to whichever page was already active, so ActivePage must not be null here.
-            if (pagetype == Enums.PageType.User)
+            if (pagetype == Enums.PageType.Standard)
             {
                 Global.ActivePage = page;
             }
