@@ -252,9 +252,9 @@ namespace WinDashboard
 					    // match wins. Objects with no control on the panel are skipped.
 					    var label = p.Controls.OfType<UserControls.Label>().Where(u => u.Tag.ToString() == frm.Id).FirstOrDefault();
 					    if (label == null) continue;
-						// Only TextOnly labels get a translated caption; labels in other display
+						// Only Freetext labels get a translated caption; labels in other display
 						// modes keep their current text.
-						if (frm.ParameterDisplay == Dashboard.Label.ParameterDisplayType.TextOnly) label.TextUC = Translation.GetCaption(frm, 0);
+						if (frm.ParameterDisplay == Dashboard.Enums.ParameterDisplay.Freetext) label.TextUC = Translation.GetCaption(frm, 0);
 					}
 
 					//Buttons
@@ -339,7 +339,7 @@ namespace WinDashboard
 			        {
 			            var label = p.Controls.OfType<UserControls.Label>().Where(u => u.Tag.ToString() == l.Id).FirstOrDefault();
 			            if (label == null) continue;
-						if (l.ParameterDisplay == Dashboard.Label.ParameterDisplayType.TextOnly) label.TextUC = Translation.GetCaption(l, 0);
+						if (l.ParameterDisplay == Dashboard.Enums.ParameterDisplay.Freetext) label.TextUC = Translation.GetCaption(l, 0);
 			        }
 
 			        //Buttons

@@ -464,8 +464,8 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                // A label is listed only when oi flags it and its ParameterDisplay is not None.
-                foreach (Dashboard.Label la in pg.Labels.Where(x => oi(x.Parameter) && x.ParameterDisplay != OIDisplay.None).ToList())
+                // A label is listed only when oi flags it and its ParameterDisplay is not Freetext.
+                foreach (Dashboard.Label la in pg.Labels.Where(x => oi(x.Parameter) && x.ParameterDisplay != Enums.ParameterDisplay.Freetext).ToList())
                 {
                     AddNewNode(la.Id, la.Name, la.Type.ToString(), bActivePage, SetItemStatus(la.Parameter, false), ref lstTreeNodes);
                     if (la.Selected == true)

@@ -323,7 +323,7 @@ namespace WinDashboard.Dashboard
 				// Without a parameter, only a Label showing title and value counts as enabled.
 				if (GetType() == typeof(Label))
 				{
-					if (((Label)this).ParameterDisplay == Enums.ParameterDisplay.TitleAndValue)
+					if (((Label)this).ParameterDisplay == Enums.ParameterDisplay.Name)
 					{
 						return true;
 					}
