@@ -106,7 +106,7 @@ namespace WinDashboard
                 // A pending edit in a parameter box is committed before the mode switches.
                 if (ActiveControl is UserControls.ParameterTextBox || ActiveControl is UserControls.LTLcontainer)
                 {
-                    o.TextBoxLeave(ActiveControl);
+                    o.TextBoxLeave(ActiveControl, null);
                 }
                 IsEditMode = true;
                 bIsSaveChange = true; //So no save is necessary
@@ -149,7 +149,7 @@ namespace WinDashboard
         /// </summary>
         private void RibbonButton36_Click(object sender, EventArgs e)
         {
-            new FrmConditions(ActivePage) { ShowInTaskbar = false }.ShowDialog(this);
+            new FrmConditions(ActivePage, null) { ShowInTaskbar = false }.ShowDialog(this);
         }
 
         /// <summary>

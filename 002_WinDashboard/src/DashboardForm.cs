@@ -258,7 +258,7 @@ namespace WinDashboard
                 r.recentDocuments, r.LoadRecentDocument);
         }
 
-        private void RefreshPanel(bool updateOnly)
+        private void RefreshPanel(bool updateOnly = false)
         {
             try
             {

@@ -590,7 +590,7 @@ namespace WinDashboard.Dashboard
                     }
                     Global.ActivePage = CurPage;
                     o.CurrentForm.SelectNode(CurPage.Name, PrevPage != null ? PrevPage.Name : "");
-                    o.CurrentForm.UnDoObject_EnableDisableUndoRedoFeature(null);
+                    o.CurrentForm.UnDoObject_EnableDisableUndoRedoFeature(null, null);
                 }
 
             }
