@@ -8,6 +8,8 @@ namespace WinDashboard.Dashboard
     class Language
     {
         Helper helper { get; set; }
+        internal const int PANEL_SCALE_E1 = 2037;
+        internal const int ERROR = (int)HwParameters.enTexts.TCrash;
         internal static void ExportAll(string workbookPath)
         {
         }
