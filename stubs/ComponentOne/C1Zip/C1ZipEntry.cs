@@ -17,6 +17,8 @@ namespace C1.C1Zip
 
         public string FileName { get; }
 
+        internal byte[] Data => _data;
+
         // Writes the entry's content to destFileName, replacing a file there (read-only ones when the archive allows it).
         public void Extract(string destFileName)
         {
