@@ -226,7 +226,7 @@ namespace WinDashboard.Dashboard
         internal static Control GetParentTextBox(Control control)
         {
             for (Control c = control; c != null; c = c.Parent)
-                if (c is ParameterTextBox || c is LTLcontainer)
+                if (c is ParameterTextBox || c is UserControls.LTLcontainer)
                     return c;
             return null;
         }

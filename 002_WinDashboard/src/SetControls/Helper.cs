@@ -524,7 +524,7 @@ namespace WinDashboard.SetControls
                     CutCopyButtonEnabled(true);
 
                     // Status control shouldn't have "focus" and "selection"
-                    if (sender.GetType() == typeof(RadioButton))
+                    if (sender.GetType() == typeof(System.Windows.Forms.RadioButton))
                         s.CurControl = ((Control)sender).Parent;
                     else
                         s.CurControl = (Control)sender;
