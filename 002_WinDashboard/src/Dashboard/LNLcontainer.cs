@@ -1,0 +1,64 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace WinDashboard.Dashboard
+{
+    /// <summary>
+    /// A row of label, numeric field and unit on a page (control UserControls.LNLcontainer). The caption is the
+    /// label's text per language; NameWidth, ParameterWidth and UnitWidth split the row's width.
+    /// </summary>
+    [Serializable]
+    internal class LNLcontainer : DashObject
+    {
+        [Category("Caption")]
+        public string German { get; set; }
+        [Category("Caption")]
+        public string English { get; set; }
+        [Category("Caption")]
+        public string Russian { get; set; }
+        [Category("Caption")]
+        public string French { get; set; }
+        [Category("Caption")]
+        public string Chinese { get; set; }
+
+        [Category("Appearance")]
+        public Color BackColor { get; set; }
+        [Category("Appearance")]
+        public string UnitCaption { get; set; }
+        [Category("Layout")]
+        public int NameWidth { get; set; }
+        [Category("Layout")]
+        public int ParameterWidth { get; set; }
+        [Category("Layout")]
+        public int UnitWidth { get; set; }
+
+        internal void Copy(ref LNLcontainer target)
+        {
+            ObjectCopy.CopyFields(this, target);
+        }
+
+        internal override void Update(Control n, bool bPaste = false)
+        {
+            n.Size = Size;
+            Location = n.Location;
+        }
+
+        /// <summary>
+        /// True when the unit captions differ for another reason than the switch between metric
+        /// and imperial units, which changes convertible units on its own.
+        /// </summary>
+        internal bool CompareUnitCaptions(LNLcontainer other)
+        {
+            if (UnitCaption == other.UnitCaption)
+                return false;
+            var units = Global.MainParameters.IsChangableUnits;
+            if (units == null)
+                return true;
+            Func<string, bool> convertible = u => units(false).Contains(u) || units(true).Contains(u);
+            return !(convertible(UnitCaption) && convertible(other.UnitCaption));
+        }
+    }
+}

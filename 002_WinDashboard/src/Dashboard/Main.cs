@@ -1,0 +1,273 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using C1.Win.C1Command;
+using HwParameters;
+using WinDashboard.SetControls;
+using WinDashboard.UserControls;
+
+namespace WinDashboard.Dashboard
+{
+    /// <summary>
+    /// The dashboard document: its pages, tab groups and window layout. Save writes it to a .dsh
+    /// file with BinaryFormatter and Load reads one back as a new Main; DrawPages and
+    /// DrawPagesGroup make the tab pages and panels of the pages, and renderAll puts each stored
+    /// object on its panel through its SetControls factory.
+    /// </summary>
+    [Serializable]
+    internal class Main
+    {
+        /// <summary>
+        /// The parameters the page objects are bound to, as checked against the parameter set by
+        /// VerificationParametersFromFile; not saved.
+        /// </summary>
+        [NonSerialized]
+        private List<Parameter> _parametersFromFile = new List<Parameter>();
+
+        public string FileId { get; set; }
+        public List<Pages> PageList { get; set; }
+        public Collection<Group> TabGroups { get; set; }
+        public Configuration Configuration { get; set; }
+        public bool IsTranslated { get; set; }
+        public bool IsConditionLoad { get; set; }
+
+        public Main()
+        {
+            PageList = new List<Pages>();
+            TabGroups = new Collection<Group>();
+            Configuration = new Configuration();
+        }
+
+        #region File
+
+        internal void Save(string path)
+        {
+            using (FileStream stream = File.Create(path))
+                new BinaryFormatter().Serialize(stream, this);
+        }
+
+        /// <summary>
+        /// Reads a .dsh file into a new Main; the current one is left as it is. On a read error
+        /// showError shows the error and gives an empty Main, otherwise the error goes to the
+        /// caller.
+        /// </summary>
+        internal Main Load(string path, bool showError)
+        {
+            try
+            {
+                Main main;
+                using (FileStream stream = File.OpenRead(path))
+                    main = (Main)new BinaryFormatter().Deserialize(stream);
+                if (main.PageList == null) main.PageList = new List<Pages>();
+                if (main.Configuration == null) main.Configuration = new Configuration();
+                foreach (Pages page in main.PageList)
+                {
+                    page.ControlNames = new Collection<string>(Functions.GetDashObjects(page).Select(d => d.ControlName).Where(n => n != null).ToList());
+                    page.HostContols = new Collection<object>();
+                }
+                main.VerificationParametersFromFile();
+                return main;
+            }
+            catch (Exception ex)
+            {
+                if (!showError)
+                    throw;
+                Global.ErrorMessageBox(ex);
+                return new Main();
+            }
+        }
+
+        /// <summary>
+        /// Writes the parameter set's configuration (Global.VersionDB) as config.ini into the
+        /// working folder, which the zip copy of the dashboard takes up; with no working folder it
+        /// goes beside the .dsh.
+        /// </summary>
+        internal void SaveConfigFile(string dshPath)
+        {
+            string folder = !string.IsNullOrEmpty(Global.TempFolder) && Directory.Exists(Global.TempFolder)
+                ? Global.TempFolder : Path.GetDirectoryName(Path.GetFullPath(dshPath));
+            using (FileStream stream = File.Create(Path.Combine(folder, "config.ini")))
+                new BinaryFormatter().Serialize(stream, Global.VersionDB);
+        }
+
+        /// <summary>
+        /// Collects the parameters the page objects are bound to, once per number, that the
+        /// current parameter set holds; the set's own parameter is kept.
+        /// </summary>
+        internal void VerificationParametersFromFile()
+        {
+            _parametersFromFile = new List<Parameter>();
+            foreach (Pages page in PageList)
+                foreach (DashObject d in Functions.GetDashObjects(page))
+                {
+                    if (d.Parameter == null || _parametersFromFile.Any(p => p.lNumber == d.Parameter.lNumber))
+                        continue;
+                    if (Global.MainParameters.NumberExist(d.Parameter.lNumber))
+                        _parametersFromFile.Add(Global.MainParameters.Get(d.Parameter.lNumber));
+                }
+        }
+
+        /// <summary>
+        /// True when an object of the dashboard is bound to parameter lNumber and the parameter
+        /// can be changed (it is not a read-only list parameter); p is that parameter, or null.
+        /// </summary>
+        internal bool IsListFromFileContainVariableParameter(int lNumber, out Parameter p)
+        {
+            if (_parametersFromFile == null)
+                VerificationParametersFromFile();
+            p = _parametersFromFile.FirstOrDefault(x => x.lNumber == lNumber);
+            return p != null && p.wListNumber != 1;
+        }
+
+        #endregion
+
+        #region Drawing
+
+        /// <summary>
+        /// Makes the tab page and panel of the page, or of every page when page is null, and puts
+        /// the page's objects on it; select shows the (first) drawn page.
+        /// </summary>
+        internal void DrawPages(Helper o, bool select, Pages page)
+        {
+            List<Pages> pages = page == null ? PageList.ToList() : new List<Pages> { page };
+            foreach (Pages pg in pages)
+            {
+                DBPanel panel = Functions.CreatePanel(o, pg, new C1DockingTabPage(), true, select && pg == pages[0]);
+                if (pg.UnDoObject == null)
+                {
+                    pg.UnDoObject = new UndoRedo(o);
+                    pg.UnDoObject.EnableDisableUndoRedoFeature += o.CurrentForm.UnDoObject_EnableDisableUndoRedoFeature;
+                }
+                renderAll(o, pg, panel);
+                SetParentForBulbImage(pg, panel, o);
+            }
+        }
+
+        /// <summary>
+        /// Shows the standard pages of the group and hides the others; a page not drawn yet is
+        /// drawn now. The shown tab is selectPage, else the group's first page.
+        /// </summary>
+        internal void DrawPagesGroup(Helper o, string groupControlName, Pages selectPage)
+        {
+            C1DockingTab dock = o.CurrentForm.c1DockingTab1;
+            Group group = TabGroups.FirstOrDefault(g => g.ControlName == groupControlName);
+            string selectId = selectPage != null ? selectPage.Id : group?.FirstPageId;
+            C1DockingTabPage shown = null;
+            foreach (C1DockingTabPage tp in dock.TabPages.Cast<C1DockingTabPage>().ToList())
+            {
+                Pages pg = tp.Tag == null ? null : PageList.FirstOrDefault(p => p.Id == tp.Tag.ToString());
+                if (pg == null)
+                    continue;
+                bool inGroup = pg.GroupName == groupControlName;
+                if (inGroup && !pg.IsLoaded && tp.Controls.Count > 0)
+                {
+                    renderAll(o, pg, (DBPanel)tp.Controls[0]);
+                    SetParentForBulbImage(pg, (DBPanel)tp.Controls[0], o);
+                }
+                tp.TabVisible = inGroup;
+                if (inGroup && (shown == null || pg.Id == selectId))
+                    shown = tp;
+            }
+            if (shown != null)
+                dock.SelectedTab = shown;
+        }
+
+        /// <summary>
+        /// Puts a control for each object of the page on the panel, in the page's z-order (the
+        /// last in ZOrderDisplay on top), at its stored place shifted by the panel's scrolling,
+        /// and registers the page's parameters and control names.
+        /// </summary>
+        internal void renderAll(Helper o, Pages page, DBPanel panel)
+        {
+            if (page.ControlNames == null)
+                page.ControlNames = new Collection<string>();
+            if (page.HostContols == null)
+                page.HostContols = new Collection<object>();
+            List<DashObject> objects = Functions.GetDashObjects(page).ToList();
+            IEnumerable<DashObject> ordered = (page.ZOrderDisplay ?? new Collection<string>())
+                .Select(id => objects.FirstOrDefault(d => d.Id == id))
+                .Where(d => d != null)
+                .Concat(objects)
+                .Distinct();
+            panel.SuspendLayout();
+            foreach (DashObject d in ordered.ToList())
+            {
+                Control c = GetControl(o, d);
+                if (c == null)
+                    continue;
+                c.Location = Point.Add(d.Location, (Size)panel.AutoScrollPosition);
+                panel.Controls.Add(c);
+                c.BringToFront();
+                if (d.ControlName != null && !page.ControlNames.Contains(d.ControlName))
+                    page.ControlNames.Add(d.ControlName);
+                d.AddParametersToPage(page.Id, priorityType.Standart);
+            }
+            panel.ResumeLayout();
+            page.IsLoaded = true;
+        }
+
+        /// <summary>
+        /// Moves the bulbs whose Parent is a picture from the panel into that picture's control,
+        /// where their stored location is relative to the picture.
+        /// </summary>
+        internal void SetParentForBulbImage(Pages page, DBPanel panel, Helper o)
+        {
+            foreach (BulbImage b in page.BulbImages.Where(x => x.Parent is Image))
+            {
+                Control bulb = Functions.GetControlbyTag(b.Id, panel);
+                Control image = Functions.GetControlbyTag(b.Parent.Id, panel);
+                if (bulb == null || image == null || bulb.Parent == image)
+                    continue;
+                panel.Controls.Remove(bulb);
+                image.Controls.Add(bulb);
+                bulb.Location = b.Location;
+                bulb.BringToFront();
+            }
+        }
+
+        /// <summary>
+        /// The control of a stored object, built by its SetControls factory; null for kinds that
+        /// no factory draws.
+        /// </summary>
+        private static Control GetControl(Helper o, DashObject d)
+        {
+            switch (d)
+            {
+                case Textbox x: return new SetControls.Textbox().GetTextbox(x, o);
+                case Label x: return new SetControls.Label().GetLabel(x, o);
+                case Line x: return new SetControls.Line().GetLine(x, o);
+                case Rectangle x: return new SetControls.Rectangle().GetRect(x, o);
+                case Rhombus x: return new SetControls.Rhombus().GetRhomb(x, o);
+                case Circle x: return new SetControls.Circle().GetCircle(x, o);
+                case Gauge1 x: return new SetControls.Gauge1().GetGauge(x, o);
+                case Gauge2 x: return new SetControls.Gauge2().GetGauge(x, o);
+                case Gauge3 x: return new SetControls.Gauge3().GetGauge(x, o);
+                case Gauge4 x: return new SetControls.Gauge4().GetGauge(x, o);
+                case Gauge5 x: return new SetControls.Gauge5().GetGauge(x, o);
+                case Gauge6 x: return new SetControls.Gauge6().GetGauge(x, o);
+                case Gauge7 x: return new SetControls.Gauge7().GetGauge(x, o);
+                case Gauge9 x: return new SetControls.Gauge9().GetGauge(x, o);
+                case Gauge10 x: return new SetControls.Gauge10().GetGauge(x, o);
+                case BulbImage x: return new SetControls.BulbImage().GetBulb(x, o);
+                case Listbox x: return new SetControls.Listbox().GetList(x, o);
+                case Combobox x: return new SetControls.Combobox().GetCombobox(x, o);
+                case Checkbox x: return new SetControls.Checkbox().GetCheckbox(x, o);
+                case OnOff x: return new SetControls.OnOff().GetOnOff(x, o);
+                case Image x: return new SetControls.Image().GetImage(x, o);
+                case NumericUpDown x: return new SetControls.NumericUpDown().GetNumericUpDown(x, o);
+                case FlowLayoutPanel x: return new SetControls.FlowLayoutPanel().GetFlowLayoutPanel(x, o);
+                case Button x: return new SetControls.Button().GetButton(x, o);
+                case LTLcontainer x: return new SetControls.LTLcontainer().GetLTLcontainer(x, o);
+                case LNLcontainer x: return new SetControls.LNLcontainer().GetLNLcontainer(x, o);
+                default: return null;
+            }
+        }
+
+        #endregion
+    }
+}
