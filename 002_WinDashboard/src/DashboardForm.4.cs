@@ -16,7 +16,6 @@ using WinDashboard.PropertyForms;
 using WinDashboard.SetControls;
 using WinDashboard.UserControls;
 using static WinDashboard.Dashboard.Global;
-using static WinDashboard.Dashboard.Global.HwAdaptApiHelper;
 using static WinDashboard.Dashboard.Translation;
 using Version = WinDashboard.CommonData.Version;
 using BulbImage = WinDashboard.UserControls.BulbImage;
