@@ -11,11 +11,10 @@ namespace C1.Win.C1Ribbon
         {
             GripStyle = ToolStripGripStyle.Hidden,
             CanOverflow = false,
-            Dock = DockStyle.None,
-            AutoSize = true,
-            BackColor = Color.Transparent,
-            RenderMode = ToolStripRenderMode.System,
-            Location = new Point(2, 2)
+            LayoutStyle = ToolStripLayoutStyle.Flow,
+            Dock = DockStyle.Fill,
+            AutoSize = false,
+            RenderMode = ToolStripRenderMode.System
         };
 
         internal readonly Label Caption = new Label
@@ -29,18 +28,23 @@ namespace C1.Win.C1Ribbon
         internal GroupPanel()
         {
             Margin = new Padding(0);
+            Padding = new Padding(0, 0, 2, 0);
             Height = 94;
             Controls.Add(Strip);
             Controls.Add(Caption);
-            Strip.SizeChanged += (s, e) => Fit();
             Caption.TextChanged += (s, e) => Fit();
+            Strip.Layout += (s, e) => Fit();
             Fit();
         }
 
+        // Wide enough for its caption and its shown items side by side.
         internal void Fit()
         {
+            int items = 0;
+            foreach (ToolStripItem t in Strip.Items)
+                if (t.Available) items += t.GetPreferredSize(Size.Empty).Width + t.Margin.Horizontal;
             int captionWidth = TextRenderer.MeasureText(Caption.Text ?? "", Caption.Font).Width + 8;
-            Width = Math.Max(Strip.PreferredSize.Width, captionWidth) + 6;
+            Width = Math.Max(items + Strip.Padding.Horizontal, captionWidth) + 8;
             Caption.Height = Caption.Font.Height + 4;
         }
 

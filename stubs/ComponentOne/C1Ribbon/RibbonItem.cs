@@ -30,7 +30,12 @@ namespace C1.Win.C1Ribbon
         public virtual string Text
         {
             get { return _tool?.Text; }
-            set { if (_tool != null) _tool.Text = value; }
+            set
+            {
+                if (_tool == null) return;
+                _tool.Text = value;
+                FitLarge();
+            }
         }
 
         public bool Enabled
@@ -83,6 +88,16 @@ namespace C1.Win.C1Ribbon
             _tool.Image = _largeImage ?? _smallImage;
             _tool.ImageScaling = ToolStripItemImageScaling.None;
             _tool.TextImageRelation = _largeImage != null ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText;
+            FitLarge();
+        }
+
+        // A large image stands above the text; the item is sized to hold both.
+        private void FitLarge()
+        {
+            if (_largeImage == null) return;
+            var text = TextRenderer.MeasureText(_tool.Text ?? "", _tool.Font);
+            _tool.AutoSize = false;
+            _tool.Size = new Size(Math.Max(_largeImage.Width, text.Width) + 8, _largeImage.Height + text.Height + 8);
         }
     }
 }

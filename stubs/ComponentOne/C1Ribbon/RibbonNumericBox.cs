@@ -9,7 +9,7 @@ namespace C1.Win.C1Ribbon
     {
         private readonly ToolStripLabel _label = new ToolStripLabel();
 
-        public RibbonNumericBox() : base(new ToolStripControlHost(new NumericUpDown { Minimum = int.MinValue, Maximum = int.MaxValue, Width = 60 }))
+        public RibbonNumericBox() : base(new ControlHost(new NumericUpDown { Minimum = int.MinValue, Maximum = int.MaxValue, Width = 60 }))
         {
             Box.ValueChanged += (s, e) => ValueChanged?.Invoke(this, e);
             Box.KeyUp += (s, e) => KeyUp?.Invoke(this, e);
