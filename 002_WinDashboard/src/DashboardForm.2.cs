@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using WinDashboard.Dashboard;
 using WinDashboard.UserControls;
-using WinDashboard.Dashboard.View;
 using Font = System.Drawing.Font;
 
 namespace WinDashboard

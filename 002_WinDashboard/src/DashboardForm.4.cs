@@ -9,7 +9,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using WinDashboard.CommonData;
 using WinDashboard.Dashboard;
 using WinDashboard.HelperControls;
 using WinDashboard.PropertyForms;
@@ -17,7 +16,6 @@ using WinDashboard.SetControls;
 using WinDashboard.UserControls;
 using static WinDashboard.Dashboard.Global;
 using static WinDashboard.Dashboard.Translation;
-using Version = WinDashboard.CommonData.Version;
 using BulbImage = WinDashboard.UserControls.BulbImage;
 
 namespace WinDashboard

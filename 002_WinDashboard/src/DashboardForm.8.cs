@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 using WinDashboard.Dashboard;
 using C1.Win.C1Chart;
-using static WinDashboard.Dashboard.ColoredContainers;
 using static WinDashboard.Dashboard.GlobalMethods;
 using HwParameters;
 

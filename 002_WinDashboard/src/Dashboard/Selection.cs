@@ -1,5 +1,4 @@
 using C1.Win.C1FlexGrid;
-using HwHelper;
 using System;
 using System.Linq;
 using System.Windows.Forms;

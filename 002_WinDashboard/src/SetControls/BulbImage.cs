@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using WinDashboard.Dashboard;
-using WinDashboard.DevCode;
 using WinDashboard.HelperControls;
 using WinDashboard.UserControls;
 using Attr = System.ComponentModel.CategoryAttribute;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using WinDashboard.Dashboard;
-using WinDashboard.DevCode;
 using WinDashboard.HelperControls;
 using WinDashboard.UserControls;
 using Attr = System.ComponentModel.CategoryAttribute;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using WinDashboard.Classes.ConditionsClasses;
 using WinDashboard.Dashboard;
 using WinDashboard.Dashboard.Enums;
 using WinDashboard.HelperControls.Enums;

@@ -3,7 +3,6 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using WinDashboard.Classes.ConditionsClasses;
 using WinDashboard.Dashboard;
 using WinDashboard.HelperControls.Enums;
 using WinDashboard.Properties;

@@ -7,7 +7,6 @@ using WinDashboard.HelperControls;
 using Enums = WinDashboard.HelperControls.Enums;
 using WinDashboard.Dashboard;
 using WinDashboard.Properties;
-using WinDashboardCommon;
 using System.Drawing;
 using System.Collections.Generic;
 using C1.C1Zip;

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using WinDashboard.Dashboard;
 using WinDashboard.HelperControls.Enums;
-using WinDashboard.HelperControls.Gauge;
-using WinDashboard.HelperControls.Transparent;
 using WinDashboard.Properties;
 
 namespace WinDashboard.UserControls

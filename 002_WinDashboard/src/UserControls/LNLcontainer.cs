@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1SplitContainer;
 using WinDashboard.Dashboard;
-using WinDashboard.Module;
 namespace WinDashboard.UserControls
 {
 	/// <summary>
