@@ -45,7 +45,18 @@ namespace WinDashboard.Dashboard
 
         internal override void Update(Control n, bool bPaste = false)
         {
-            n.Size = Size;
+            var uc = (UserControls.LTLcontainer)n;
+            uc.Size = Size;
+            uc.NameCaption = Translation.GetCaption(this, 0);
+            uc.UnitCaption = UnitCaption;
+            if (!BackColor.IsEmpty)
+                uc.BackColorUC = BackColor;
+            if (NameWidth > 0)
+            {
+                uc.NameWidth = NameWidth;
+                uc.ParameterWidth = ParameterWidth;
+                uc.UnitWidth = UnitWidth;
+            }
             Location = n.Location;
         }
 

@@ -180,7 +180,7 @@ namespace WinDashboard.Dashboard
         /// <summary>
         /// Puts a control for each object of the page on the panel, in the page's z-order (the
         /// last in ZOrderDisplay on top), at its stored place shifted by the panel's scrolling,
-        /// and registers the page's parameters and control names.
+        /// and registers the page's parameters (gauges at the high send priority) and control names.
         /// </summary>
         internal void renderAll(Helper o, Pages page, DBPanel panel)
         {
@@ -205,7 +205,7 @@ namespace WinDashboard.Dashboard
                 c.BringToFront();
                 if (d.ControlName != null && !page.ControlNames.Contains(d.ControlName))
                     page.ControlNames.Add(d.ControlName);
-                d.AddParametersToPage(page.Id, priorityType.Standart);
+                d.AddParametersToPage(page.Id, d is GaugeObject ? priorityType.Priority : priorityType.Standart);
             }
             panel.ResumeLayout();
             page.IsLoaded = true;
