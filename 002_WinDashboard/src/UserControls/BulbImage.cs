@@ -11,7 +11,7 @@ namespace WinDashboard.UserControls
     /// A lamp that draws an on image or an off image picked by colour and size. It blinks by
     /// switching Visible on a timer.
     /// </summary>
-    internal class BulbImage : Transparent
+    internal class BulbImage : TransparentHost
     {
         System.Timers.Timer timer = new System.Timers.Timer();
 
@@ -344,13 +344,16 @@ namespace WinDashboard.UserControls
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BulbImage));
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.SuspendLayout();
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.AddRange(new System.Drawing.Image[] {
+                Properties.Resources.blau_32, Properties.Resources.blau_48,
+                Properties.Resources.green_light_32, Properties.Resources.green_light_48,
+                Properties.Resources.green_light_32, Properties.Resources.green_light_48,
+                Properties.Resources.grey_d_32, Properties.Resources.grey_d_48 });
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "blau_32.ico");
             this.imageList1.Images.SetKeyName(1, "blau_48.ico");

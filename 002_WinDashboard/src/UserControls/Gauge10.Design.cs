@@ -5,7 +5,7 @@ using WinDashboard.Dashboard;
 
 namespace WinDashboard.UserControls
 {
-  partial class Gauge10 : Transparent
+  partial class Gauge10 : TransparentHost
   {
     private Dashboard.DashObject _dashObject = null;
 
@@ -66,7 +66,7 @@ namespace WinDashboard.UserControls
         // No sweep animation, so the pointer shows a new value at once.
         c1LinearGauge1.Pointer.SweepTime = 0;
         c1LinearGauge1.Pointer.Filling.Color = PointerColor;
-        c1LinearGauge1.Pointer.Shape = PointerShape;
+        c1LinearGauge1.Pointer.Shape = ToC1Shape(PointerShape);
         c1LinearGauge1.Pointer.Length = (double)PointerLength;
         c1LinearGauge1.Pointer.Offset = 25;
         c1LinearGauge1.Pointer.Width = 10;

@@ -13,7 +13,7 @@ namespace WinDashboard.UserControls
 	/// Vertical linear gauge. Gauges[0] is the main scale and Gauges[1] the second scale, in the
 	/// order they are added in InitializeComponent.
 	/// </summary>
-	internal class Gauge4 : Transparent
+	internal class Gauge4 : TransparentHost
 	{
 		private C1.Win.C1Gauge.C1LinearGauge linearGauge;
 
@@ -130,7 +130,7 @@ namespace WinDashboard.UserControls
 				this.linearGauge.SlidingScale = true;
 				// A sweep time of zero makes the pointer jump to a new value instead of animating.
 				this.linearGauge.Pointer.SweepTime = 0.0;
-				this.linearGauge.Pointer.Shape = this.PointerShape;
+				this.linearGauge.Pointer.Shape = ToC1Shape(this.PointerShape);
 				this.linearGauge.Pointer.Length = (double)this.PointerLength;
 				C1GaugePointer pointer;
 				if (this.AddScale)
@@ -145,7 +145,7 @@ namespace WinDashboard.UserControls
 				{
 					pointer.SweepTime = 0.0;
 					pointer.Filling.Color = this.PointerColor1;
-					pointer.Shape = this.PointerShape1;
+					pointer.Shape = ToC1Shape(this.PointerShape1);
 					pointer.Length = (double)this.PointerLength1;
 					// The second scale's pointer is always shown; Pointer1 is shown only when
 					// PointerVisible1 is set.
@@ -158,7 +158,7 @@ namespace WinDashboard.UserControls
 					{
 						pointer2.SweepTime = 0.0;
 						pointer2.Filling.Color = this.PointerColor2;
-						pointer2.Shape = this.PointerShape2;
+						pointer2.Shape = ToC1Shape(this.PointerShape2);
 						pointer2.Length = (double)this.PointerLength2;
 						pointer2.Visible = (!this.AddScale && this.PointerVisible2);
 					}

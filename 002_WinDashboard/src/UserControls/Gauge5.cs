@@ -12,7 +12,7 @@ namespace WinDashboard.UserControls
     /// scale only when AddScale is set. The inner C1Gauge is created hidden, and this control
     /// paints an image of it.
     /// </summary>
-    internal class Gauge5 : Transparent
+    internal class Gauge5 : TransparentHost
     {
         #region Fields (5)
 
@@ -134,7 +134,7 @@ namespace WinDashboard.UserControls
                 // Keine Animation des Zeigers bei der Änderung
                 linearGauge.Pointer.SweepTime = 0;
                 linearGauge.Pointer.Filling.Color = PointerColor;
-                linearGauge.Pointer.Shape = PointerShape;
+                linearGauge.Pointer.Shape = ToC1Shape(PointerShape);
                 linearGauge.Pointer.Length = PointerLength;
                 C1.Win.C1Gauge.C1GaugePointer p1;
                 if (AddScale)
@@ -145,7 +145,7 @@ namespace WinDashboard.UserControls
                 {
                     p1.SweepTime = 0;
                     p1.Filling.Color = PointerColor1;
-                    p1.Shape = PointerShape1;
+                    p1.Shape = ToC1Shape(PointerShape1);
                     p1.Length = PointerLength1;
                     // With a second scale its pointer is always shown; PointerVisible1 applies
                     // only to the extra pointer on the main scale.
@@ -164,7 +164,7 @@ namespace WinDashboard.UserControls
                     {
                         p2.SweepTime = 0;
                         p2.Filling.Color = PointerColor2;
-                        p2.Shape = PointerShape2;
+                        p2.Shape = ToC1Shape(PointerShape2);
                         p2.Length = PointerLength2;
                         if (!AddScale)
                             p2.Visible = PointerVisible2;

@@ -7,7 +7,7 @@ namespace WinDashboard.UserControls
 	/// Draws itself: c1Gauge1 is hidden and serves only as a renderer for OnPaint, so gauge changes
 	/// show only after a repaint.
 	/// </summary>
-	internal class Gauge7 : WinDashboard.UserControls.Transparent
+	internal class Gauge7 : TransparentHost
 	{
 		private System.ComponentModel.IContainer components;
 		private C1.Win.C1Gauge.C1Gauge c1Gauge1;
@@ -90,14 +90,14 @@ namespace WinDashboard.UserControls
 				// A sweep time of zero moves the needle to a new value at once, without animation.
 				c1RadialGauge1.Pointer.SweepTime = 0;
 				c1RadialGauge1.Pointer.Filling.Color = this.PointerColor;
-				c1RadialGauge1.Pointer.Shape = this.PointerShape;
+				c1RadialGauge1.Pointer.Shape = ToC1Shape(this.PointerShape);
 				c1RadialGauge1.Pointer.Length = (double)this.PointerLength;
 				c1RadialGauge1.Pointer.Width = 3.5;
 				c1Gauge1.BackColor = System.Drawing.Color.Transparent;
 
 				c1RadialGauge1.Pointer.SweepTime = 0;
 				c1RadialGauge1.Pointer.Filling.Color = this.PointerColor;
-				c1RadialGauge1.Pointer.Shape = this.PointerShape;
+				c1RadialGauge1.Pointer.Shape = ToC1Shape(this.PointerShape);
 				c1RadialGauge1.Pointer.Length = (double)this.PointerLength;
 				c1RadialGauge2.Visible = AddScale;
 				C1.Win.C1Gauge.C1GaugePointer pointer=null;
@@ -116,7 +116,7 @@ namespace WinDashboard.UserControls
 				{
 					pointer.SweepTime = 0;
 					pointer.Filling.Color = this.PointerColor1;
-					pointer.Shape = this.PointerShape1;
+					pointer.Shape = ToC1Shape(this.PointerShape1);
 					pointer.Length = (double)this.PointerLength1;
 					// The second-scale needle is always shown; PointerVisible1 governs only
 					// Pointer1.
@@ -130,7 +130,7 @@ namespace WinDashboard.UserControls
 					{
 						pointer2.SweepTime = 0;
 						pointer2.Filling.Color = this.PointerColor2;
-						pointer2.Shape = this.PointerShape2;
+						pointer2.Shape = ToC1Shape(this.PointerShape2);
 						pointer2.Length = (double)this.PointerLength2;
 						pointer2.Visible = this.PointerVisible2;
 						pointer2.Width = 3.5;

@@ -8,7 +8,7 @@ using WinDashboard.HelperControls;
 
 namespace WinDashboard.UserControls
 {
-    internal class Gauge8 : Transparent
+    internal class Gauge8 : TransparentHost
     {
         public Gauge8()
         {
@@ -81,7 +81,7 @@ namespace WinDashboard.UserControls
                 // Pointer
                 c1LinearGauge1.Pointer.SweepTime = 0;
                 c1LinearGauge1.Pointer.Filling.Color = PointerColor;
-                c1LinearGauge1.Pointer.Shape = PointerShape;
+                c1LinearGauge1.Pointer.Shape = ToC1Shape(PointerShape);
                 c1LinearGauge1.Pointer.Length = PointerLength;
                 // Matches the offset of the two extra pointers.
                 c1LinearGauge1.Pointer.Offset = 35;
@@ -92,7 +92,7 @@ namespace WinDashboard.UserControls
                 {
                     p1.SweepTime = 0;
                     p1.Filling.Color = PointerColor1;
-                    p1.Shape = PointerShape1;
+                    p1.Shape = ToC1Shape(PointerShape1);
                     p1.Length = PointerLength1;
                     p1.Visible = PointerVisible1;
                 }
@@ -103,7 +103,7 @@ namespace WinDashboard.UserControls
                 {
                     p2.SweepTime = 0;
                     p2.Filling.Color = PointerColor2;
-                    p2.Shape = PointerShape2;
+                    p2.Shape = ToC1Shape(PointerShape2);
                     p2.Length = PointerLength2;
                     p2.Visible = PointerVisible2;
                 }

@@ -173,7 +173,306 @@ namespace WinDashboard.UserControls
             set { _selected = value; }
         }
 
+        public double MinValue2 { get; set; }
+
+        public double MaxValue2 { get; set; }
+
+        public double CalcMinValue2 { get; set; }
+
+        public double CalcMaxValue2 { get; set; }
+
+        public string LabelFormat2 { get; set; }
+
+        public string UnitCaption2 { get; set; }
+
+        public double IntervalLabel2 { get; set; }
+
+        public double IntervalMarks1_2 { get; set; }
+
+        public double IntervalMarks2_2 { get; set; }
+
+        public Color PointerColor1 { get; set; }
+
+        public Color PointerColor2 { get; set; }
+
+        public int PointerLength1 { get; set; }
+
+        public int PointerLength2 { get; set; }
+
+        public Dashboard.Enums.DBC1GaugePointerShape PointerShape1 { get; set; }
+
+        public Dashboard.Enums.DBC1GaugePointerShape PointerShape2 { get; set; }
+
+        public bool PointerVisible1 { get; set; }
+
+        public bool PointerVisible2 { get; set; }
+
+        public Color Marks1_2Color { get; set; }
+
+        public Color Marks2_2Color { get; set; }
+
+        public Color Label_2Color { get; set; }
+
+        public double Font_2Size { get; set; }
+
+        /// <summary>
+        /// Switches on the second scale: Value1 then drives the second gauge instead of Pointer1.
+        /// </summary>
+        public bool AddScale { get; set; }
+
+        /// <summary>
+        /// Member of a group or multi-selection; the gauges then paint a green frame.
+        /// </summary>
+        internal bool GroupSelected { get; set; }
+
+        /// <summary>
+        /// When set, a move rebuilds the handle so the see-through background is painted anew.
+        /// The gauges clear it before each move, because they repaint from their own image.
+        /// </summary>
+        internal bool DoRecreateHandle { get; set; }
+
+        protected override void OnMove(EventArgs e)
+        {
+            if (DoRecreateHandle)
+                RecreateHandle();
+            base.OnMove(e);
+        }
+
+        /// <summary>
+        /// The dashboard's pointer shape and the gauge library's have the same member names, so
+        /// the value is handed on by name.
+        /// </summary>
+        protected static C1.Win.C1Gauge.C1GaugePointerShape ToC1Shape(Dashboard.Enums.DBC1GaugePointerShape shape)
+        {
+            return (C1.Win.C1Gauge.C1GaugePointerShape)Enum.Parse(typeof(C1.Win.C1Gauge.C1GaugePointerShape), shape.ToString());
+        }
+
         #endregion Initialization
+
+        #region Gauge scales
+
+        /// <summary>
+        /// Adds the parts that setupGauge looks up by name: marks, labels and unit caption of the
+        /// main scale ("Marks1", "Marks2", "Labels", "UnitCaption", plus the hidden extra pointers
+        /// "Pointer1" and "Pointer2"), or of the second scale ("Marks3", "Marks4", "Labels2",
+        /// "UnitCaption2"). location is the marks' distance from the axis, in the gauge's units.
+        /// </summary>
+        protected static void AddScaleParts(C1.Win.C1Gauge.C1GaugeBase gauge, bool secondScale, double location, double captionX, double captionY)
+        {
+            var marks1 = new C1.Win.C1Gauge.C1GaugeMarks { Length = 10, Width = 1.5 };
+            var marks2 = new C1.Win.C1Gauge.C1GaugeMarks { Length = 5, Width = 0.7 };
+            var labels = new C1.Win.C1Gauge.C1GaugeLabels();
+            marks1.Name = secondScale ? "Marks3" : "Marks1";
+            marks2.Name = secondScale ? "Marks4" : "Marks2";
+            labels.Name = secondScale ? "Labels2" : "Labels";
+            marks1.Location = location;
+            marks2.Location = location;
+            labels.Location = location - 14;
+            gauge.Decorators.AddRange(new C1.Win.C1Gauge.C1GaugeDecorator[] { marks1, marks2, labels });
+            var caption = new C1.Win.C1Gauge.C1GaugeCaption();
+            caption.Name = secondScale ? "UnitCaption2" : "UnitCaption";
+            caption.CenterPointX = captionX;
+            caption.CenterPointY = captionY;
+            gauge.FaceShapes.AddRange(new C1.Win.C1Gauge.C1GaugeBaseShape[] { caption });
+            if (!secondScale)
+                gauge.MorePointers.AddRange(new[]
+                {
+                    new C1.Win.C1Gauge.C1GaugePointer { Name = "Pointer1", Visible = false },
+                    new C1.Win.C1Gauge.C1GaugePointer { Name = "Pointer2", Visible = false }
+                });
+        }
+
+        /// <summary>
+        /// The hidden C1 gauge of a gauge that draws through this class: Gauges[0] is the main
+        /// scale, Gauges[1] the second scale (used with AddScale). Gauges that keep their own
+        /// drawing code leave it null.
+        /// </summary>
+        protected C1.Win.C1Gauge.C1Gauge HostedGauge;
+
+        /// <summary>
+        /// Hosts the given scales in a hidden C1 gauge that this class draws and sets up.
+        /// </summary>
+        protected void HostGauge(Size size, params C1.Win.C1Gauge.C1GaugeBase[] scales)
+        {
+            // The size is set first, while HostedGauge is still null, so no setup runs before
+            // the derived gauge has added its own parts.
+            Size = size;
+            BackColor = Color.Transparent;
+            HostedGauge = new C1.Win.C1Gauge.C1Gauge { Visible = false, BackColor = Color.Transparent };
+            HostedGauge.Gauges.AddRange(scales);
+            Controls.Add(HostedGauge);
+        }
+
+        /// <summary>
+        /// Hosts a radial main scale and a smaller, hidden second scale on the same arc: angles in
+        /// degrees clockwise from the top, the pivot as a fraction of the control's size.
+        /// </summary>
+        protected void HostRadialGauge(Size size, double startAngle, double sweepAngle, double originX, double originY,
+            double radius, double radius2, double captionX, double captionY)
+        {
+            var main = new C1.Win.C1Gauge.C1RadialGauge { StartAngle = startAngle, SweepAngle = sweepAngle, PointerOriginX = originX, PointerOriginY = originY, Radius = radius };
+            var second = new C1.Win.C1Gauge.C1RadialGauge { StartAngle = startAngle, SweepAngle = sweepAngle, PointerOriginX = originX, PointerOriginY = originY, Radius = radius2, Visible = false };
+            AddScaleParts(main, false, 95, captionX, captionY);
+            AddScaleParts(second, true, 95, captionX, captionY - 0.12);
+            HostGauge(size, main, second);
+        }
+
+        private C1.Win.C1Gauge.C1GaugeBase mainScale
+        {
+            get { return HostedGauge.Gauges[0]; }
+        }
+
+        private C1.Win.C1Gauge.C1GaugeBase secondScale
+        {
+            get { return AddScale ? HostedGauge.Gauges[1] : null; }
+        }
+
+        /// <summary>
+        /// Pointer 1: the second scale's pointer when AddScale is set, otherwise the extra pointer
+        /// "Pointer1" of the main scale.
+        /// </summary>
+        private C1.Win.C1Gauge.C1GaugePointer pointer1
+        {
+            get { return AddScale ? secondScale.Pointer : mainScale.MorePointers["Pointer1"]; }
+        }
+
+        internal double Value
+        {
+            get { return mainScale.Value; }
+            set { mainScale.Value = value; Invalidate(); }
+        }
+
+        internal double Value1
+        {
+            get { return pointer1.Value; }
+            set { pointer1.Value = value; Invalidate(); }
+        }
+
+        internal double Value2
+        {
+            get { return mainScale.MorePointers["Pointer2"].Value; }
+            set { mainScale.MorePointers["Pointer2"].Value = value; Invalidate(); }
+        }
+
+        /// <summary>
+        /// Re-applies every setting to the hidden gauge; runs on load, on resize and after the
+        /// scale is configured.
+        /// </summary>
+        internal virtual void setupGauge()
+        {
+            ApplyScaleSettings(mainScale, secondScale);
+            Invalidate();
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            if (HostedGauge != null)
+                setupGauge();
+            base.OnLoad(e);
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            if (HostedGauge != null)
+                setupGauge();
+            base.OnResize(e);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (HostedGauge != null)
+                PaintGauge(e.Graphics, HostedGauge);
+            base.OnPaint(e);
+        }
+
+        /// <summary>
+        /// Copies the scale, pointer, label, mark and caption settings onto the hidden gauge's
+        /// main scale and, with AddScale, onto its second scale (hidden without AddScale). Parts
+        /// the layout lacks are skipped.
+        /// </summary>
+        private void ApplyScaleSettings(C1.Win.C1Gauge.C1GaugeBase main, C1.Win.C1Gauge.C1GaugeBase second)
+        {
+            main.Minimum = CalcMinValue;
+            main.Maximum = CalcMaxValue;
+            main.SlidingScale = true;
+            applyPointer(main.Pointer, PointerColor, PointerShape, PointerLength, true);
+            applyPointer(AddScale && second != null ? second.Pointer : main.MorePointers["Pointer1"], PointerColor1, PointerShape1, PointerLength1, AddScale || PointerVisible1);
+            if (!AddScale)
+                applyPointer(main.MorePointers["Pointer2"], PointerColor2, PointerShape2, PointerLength2, PointerVisible2);
+            applyScale(main, "Labels", "Marks1", "Marks2", IntervalLabel, IntervalMarks1, IntervalMarks2, LabelColor, FontSize, LabelFormat, Marks1Color, Marks2Color);
+            applyCaption(main, "UnitCaption", UnitCaption);
+            if (second == null)
+                return;
+            second.Visible = AddScale;
+            if (AddScale)
+            {
+                second.Minimum = CalcMinValue2;
+                second.Maximum = CalcMaxValue2;
+                second.SlidingScale = true;
+                applyScale(second, "Labels2", "Marks3", "Marks4", IntervalLabel2, IntervalMarks1_2, IntervalMarks2_2, Label_2Color, Font_2Size, LabelFormat2, Marks1_2Color, Marks2_2Color);
+                applyCaption(second, "UnitCaption2", UnitCaption2);
+            }
+        }
+
+        private static void applyPointer(C1.Win.C1Gauge.C1GaugePointer pointer, Color color, Dashboard.Enums.DBC1GaugePointerShape shape, int length, bool visible)
+        {
+            if (pointer == null)
+                return;
+            // A sweep time of zero makes the pointer jump to a new value instead of animating.
+            pointer.SweepTime = 0;
+            pointer.Filling.Color = color;
+            pointer.Shape = ToC1Shape(shape);
+            pointer.Length = length;
+            pointer.Visible = visible;
+        }
+
+        private static void applyScale(C1.Win.C1Gauge.C1GaugeBase gauge, string labelsName, string marks1Name, string marks2Name,
+            double intervalLabel, double intervalMarks1, double intervalMarks2, Color labelColor, double fontSize, string format, Color marks1Color, Color marks2Color)
+        {
+            if (gauge.Decorators[labelsName] is C1.Win.C1Gauge.C1GaugeLabels labels)
+            {
+                labels.Interval = intervalLabel;
+                labels.Color = labelColor;
+                labels.FontSize = fontSize;
+                labels.Format = format;
+            }
+            applyMarks(gauge.Decorators[marks1Name] as C1.Win.C1Gauge.C1GaugeMarks, intervalMarks1, marks1Color);
+            applyMarks(gauge.Decorators[marks2Name] as C1.Win.C1Gauge.C1GaugeMarks, intervalMarks2, marks2Color);
+        }
+
+        private static void applyMarks(C1.Win.C1Gauge.C1GaugeMarks marks, double interval, Color color)
+        {
+            if (marks == null)
+                return;
+            marks.Interval = interval;
+            marks.Filling.Color = color;
+            marks.Border.Color = color;
+        }
+
+        private static void applyCaption(C1.Win.C1Gauge.C1GaugeBase gauge, string name, string text)
+        {
+            if (gauge.FaceShapes[name] is C1.Win.C1Gauge.C1GaugeCaption caption)
+                caption.Text = text;
+        }
+
+        /// <summary>
+        /// Draws the hidden gauge as an image one pixel inside the control, which leaves the outer
+        /// pixel for the edit-mode frame: green and 3 px for a member of a group or multi-selection,
+        /// otherwise grey and dotted.
+        /// </summary>
+        private void PaintGauge(Graphics g, C1.Win.C1Gauge.C1Gauge gauge)
+        {
+            if (Width > 2 && Height > 2)
+                using (System.Drawing.Image image = gauge.GetImage(Width - 2, Height - 2))
+                    g.DrawImage(image, 1, 1, image.Width - 1, image.Height - 1);
+            if (!Global.IsEditMode)
+                return;
+            bool group = GroupSelected && (Global.SelectedControls.Count > 1 || Global.selectionType == HelperControls.Enums.SelectionType.Group);
+            using (Pen pen = group ? new Pen(Color.LightGreen, 3f) : new Pen(Color.Gray, 1f) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dot })
+                g.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
+        }
+
+        #endregion Gauge scales
 
         #region Render
 
