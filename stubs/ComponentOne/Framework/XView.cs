@@ -30,8 +30,7 @@ namespace C1.Framework
         public Rectangle GetBounds(Element element)
         {
             var r = element.Bounds;
-            r.Offset(AutoScrollPosition);
-            return r;
+            return new Rectangle(0, r.Y + AutoScrollPosition.Y, ClientSize.Width, r.Height);
         }
 
         // One child element of the root for each item, in the order of the items.
@@ -42,7 +41,7 @@ namespace C1.Framework
             int y = 0;
             foreach (var item in items)
             {
-                _root.Add(new Element { Content = item, Bounds = new Rectangle(0, y, Math.Max(ClientSize.Width, 1), ItemHeight) });
+                _root.Add(new Element { Content = item, Bounds = new Rectangle(0, y, 0, ItemHeight) });
                 y += ItemHeight;
             }
             AutoScrollMinSize = new Size(0, y);
@@ -89,7 +88,6 @@ namespace C1.Framework
             foreach (var el in _root.Children)
             {
                 var r = GetBounds(el);
-                r.Width = ClientSize.Width;
                 bool lit = el == _hovered || (_hovered == null && i == SelectedIndex);
                 if (lit) e.Graphics.FillRectangle(SystemBrushes.Highlight, r);
                 TextRenderer.DrawText(e.Graphics, Convert.ToString(el.Content), Font, r,
