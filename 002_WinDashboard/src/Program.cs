@@ -15,6 +15,8 @@ namespace WinDashboard
             // Must run before any window is created; afterwards this call throws
             // InvalidOperationException.
             Application.SetCompatibleTextRenderingDefault(false);
+            // Every caption and message of the form is read from the language table.
+            Dashboard.Global.sLanguage = Dashboard.LanguageTable.Load();
             Application.Run(new DashboardForm());
         }
     }
