@@ -96,8 +96,8 @@ namespace WinDashboard.Dashboard
         }
 
         /// <summary>
-        /// Collects the parameters the page objects are bound to, once per number, that the
-        /// current parameter set holds; the set's own parameter is kept.
+        /// Collects the parameters the page objects are bound to, once per number, keeping only
+        /// those the current parameter set still holds.
         /// </summary>
         internal void VerificationParametersFromFile()
         {
@@ -108,13 +108,14 @@ namespace WinDashboard.Dashboard
                     if (d.Parameter == null || _parametersFromFile.Any(p => p.lNumber == d.Parameter.lNumber))
                         continue;
                     if (Global.MainParameters.NumberExist(d.Parameter.lNumber))
-                        _parametersFromFile.Add(Global.MainParameters.Get(d.Parameter.lNumber));
+                        _parametersFromFile.Add(d.Parameter);
                 }
         }
 
         /// <summary>
-        /// True when an object of the dashboard is bound to parameter lNumber and the parameter
-        /// can be changed (it is not a read-only list parameter); p is that parameter, or null.
+        /// True when an object of the dashboard shows parameter lNumber and the parameter can be
+        /// changed there (it is not a read-only list parameter); p is the object's parameter, or
+        /// null.
         /// </summary>
         internal bool IsListFromFileContainVariableParameter(int lNumber, out Parameter p)
         {
