@@ -162,10 +162,10 @@ namespace WinDashboard.Dashboard
                         o.PasteButtonEnabled(true);
                         break;
                     case SidebarType.PasteControl:
-                        o.CopyObject(null, false, false, false);
+                        o.CopyObject(source, true, false, false);
                         break;
                     case SidebarType.PasteControlWithConditions:
-                        o.CopyObject(null, false, false, true);
+                        o.CopyObject(source, true, false, true);
                         break;
                     case SidebarType.AlignLeft:
                         Align(AlignType.Left);

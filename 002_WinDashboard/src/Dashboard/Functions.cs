@@ -74,18 +74,22 @@ namespace WinDashboard.Dashboard
         }
 
         /// <summary>
-        /// Gives the model the first free name of its type on the page ("Textbox1", "Textbox2", ...).
+        /// Gives the model a name no other element of the page has: a copied name that is still
+        /// free is kept, otherwise the first free name of its type ("Textbox1", "Textbox2", ...).
         /// </summary>
         internal static void SetDashObjName(Pages page, DashObject obj)
         {
-            string prefix = obj.Type.ToString();
             var used = new HashSet<string>(GetDashObjects(page).Where(d => d != obj).Select(d => d.ControlName));
             if (page.ControlNames != null)
                 used.UnionWith(page.ControlNames);
-            int i = 1;
-            while (used.Contains(prefix + i))
-                i++;
-            obj.ControlName = prefix + i;
+            if (string.IsNullOrEmpty(obj.ControlName) || used.Contains(obj.ControlName))
+            {
+                string prefix = obj.Type.ToString();
+                int i = 1;
+                while (used.Contains(prefix + i))
+                    i++;
+                obj.ControlName = prefix + i;
+            }
             obj.Name = obj.ControlName;
         }
 

@@ -237,6 +237,10 @@ namespace WinDashboard.Dashboard
             Control tab = TagPG ?? FindTab(page);
             if (tab != null)
                 o.CurrentForm.UpdateProperies(tab, page);
+            // A page moved to another group leaves the shown group.
+            int row = o.CurrentForm.c1FlexGrid1.RowSel;
+            if (name == "GroupName" && row >= 0 && row < Global.MainDashboard.TabGroups.Count)
+                Global.MainDashboard.DrawPagesGroup(o, Global.MainDashboard.TabGroups[row].ControlName, null);
         }
 
         /// <summary>
