@@ -54,7 +54,7 @@ namespace C1.Win.C1Ribbon
 
         internal void TabVisibleChanged(RibbonTab tab)
         {
-            if (_selected == null || !_selected.Visible) Select(Tabs.FirstOrDefault(t => t.Visible));
+            if (_selected == null || !_selected.Visible) SelectTab(Tabs.FirstOrDefault(t => t.Visible));
         }
 
         private void TabsChanged()
@@ -63,14 +63,14 @@ namespace C1.Win.C1Ribbon
             {
                 if (tab.Ribbon == this) continue;
                 tab.Ribbon = this;
-                tab.Header.Click += (s, e) => Select(tab);
+                tab.Header.Click += (s, e) => SelectTab(tab);
                 tab.Header.DoubleClick += (s, e) => Minimized = !Minimized;
             }
             ShowHeader();
-            if (_selected == null || !Tabs.Contains(_selected) || !_selected.Visible) Select(Tabs.FirstOrDefault(t => t.Visible));
+            if (_selected == null || !Tabs.Contains(_selected) || !_selected.Visible) SelectTab(Tabs.FirstOrDefault(t => t.Visible));
         }
 
-        private void Select(RibbonTab tab)
+        private void SelectTab(RibbonTab tab)
         {
             _selected = tab;
             foreach (var t in Tabs) t.Header.Checked = t == tab;
