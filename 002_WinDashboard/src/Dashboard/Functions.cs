@@ -178,7 +178,7 @@ namespace WinDashboard.Dashboard
 
         internal static Pages FindPageOfControl(object control)
         {
-            DBPanel panel = control as Control == null ? null : FindPanelOfControl((Control)control);
+            DBPanel panel = FindPanelOfControl(control as Control);
             if (panel == null || panel.Tag == null)
                 return null;
             return Global.MainDashboard.PageList.FirstOrDefault(p => p.Id == panel.Tag.ToString());
