@@ -20,8 +20,22 @@ namespace C1.Win.C1Gauge
         internal override void Draw(Graphics g, C1GaugeBase gauge)
         {
             foreach (var v in Values(gauge))
-                DrawText(g, gauge, v, v.ToString(string.IsNullOrEmpty(Format) ? "G" : Format, CultureInfo.CurrentCulture),
+                DrawText(g, gauge, v, Text(v),
                     Location + OrthogonalOffset, OrthogonalAlignment, IsRotated, Font, FontSize, Color);
+        }
+
+        private string Text(double value)
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(Format))
+                    return value.ToString(CultureInfo.CurrentCulture);
+                return Format.Contains("{0") ? string.Format(CultureInfo.CurrentCulture, Format, value) : value.ToString(Format, CultureInfo.CurrentCulture);
+            }
+            catch (FormatException)
+            {
+                return value.ToString(CultureInfo.CurrentCulture);
+            }
         }
 
         internal static void DrawText(Graphics g, C1GaugeBase gauge, double value, string text, double location,
