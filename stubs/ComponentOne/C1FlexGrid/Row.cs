@@ -21,7 +21,7 @@ namespace C1.Win.C1FlexGrid
             set
             {
                 _height = value;
-                Grid?.Invalidate();
+                Grid?.StructureChanged();
             }
         }
 

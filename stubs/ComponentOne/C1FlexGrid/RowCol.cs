@@ -26,7 +26,7 @@ namespace C1.Win.C1FlexGrid
             set
             {
                 _visible = value;
-                Grid?.Invalidate();
+                Grid?.StructureChanged();
             }
         }
 
