@@ -11,7 +11,7 @@ namespace WinDashboard.UserControls
     {
         public Gauge2()
         {
-            HostRadialGauge(new Size(170, 170), -90, 90, 0.9, 0.84, 0.8, 0.55, 0.15, 0.55);
+            HostRadialGauge(new Size(170, 170), -90, 90, 0.9, 0.84, 0.8, 0.55, 0.6, 0.75);
         }
     }
 }

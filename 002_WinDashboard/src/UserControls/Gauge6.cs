@@ -12,14 +12,17 @@ namespace WinDashboard.UserControls
         public Gauge6()
         {
             var scale = new C1LinearGauge { Orientation = C1GaugeOrientation.Vertical, IsReversed = true, AxisStart = 0.1, AxisLength = 0.8 };
-            AddScaleParts(scale, false, 60, 0.5, 1.05);
+            AddScaleParts(scale, false, 60, 0.5, 0.96);
             HostGauge(new Size(100, 300), scale);
         }
 
         internal override void setupGauge()
         {
             base.setupGauge();
-            HostedGauge.Gauges[0].Pointer.Shape = C1GaugePointerShape.Rectangle;
+            C1GaugePointer bar = HostedGauge.Gauges[0].Pointer;
+            bar.Shape = C1GaugePointerShape.Rectangle;
+            // The bar stands just beside the marks.
+            bar.Offset = 45;
         }
     }
 }

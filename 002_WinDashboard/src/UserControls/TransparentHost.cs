@@ -267,7 +267,7 @@ namespace WinDashboard.UserControls
             labels.Name = secondScale ? "Labels2" : "Labels";
             marks1.Location = location;
             marks2.Location = location;
-            labels.Location = location - 14;
+            labels.Location = location - 22;
             gauge.Decorators.AddRange(new C1.Win.C1Gauge.C1GaugeDecorator[] { marks1, marks2, labels });
             var caption = new C1.Win.C1Gauge.C1GaugeCaption();
             caption.Name = secondScale ? "UnitCaption2" : "UnitCaption";
