@@ -51,8 +51,8 @@ namespace WinDashboard.Tests
             m = Regex.Match(expression, @"^Language\.(\w+)$");
             if (m.Success)
             {
-                Match constant = Regex.Match(sources, @"\bconst\s+int\s+" + m.Groups[1].Value + @"\s*=\s*(\d+)");
-                if (constant.Success) return int.Parse(constant.Groups[1].Value);
+                Match constant = Regex.Match(sources, @"\bconst\s+int\s+" + m.Groups[1].Value + @"\s*=\s*([^;]+?)\s*;");
+                if (constant.Success) return IndexOf(constant.Groups[1].Value, sources);
             }
             return -1;
         }

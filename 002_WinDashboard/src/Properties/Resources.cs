@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.IO;
 
 namespace WinDashboard.Properties
@@ -74,6 +75,82 @@ namespace WinDashboard.Properties
         internal static string ParameterNotSet => "No parameter is assigned to this element.";
         internal static string ToolTipHelp => "Help";
         internal static string ToolTipMinimizeRibbon => "Minimize the ribbon";
+
+        internal static string c1Gauge3 => Dial(-120, 240, 0.5, 0.62, 0.52, 0.82, "#D8D8D8", "");
+        internal static string c1Gauge3_FullColor => Dial(-120, 240, 0.5, 0.62, 0.52, 0.82, "White", ColourBands);
+        internal static string c1Gauge3_HalfColor => Dial(-90, 180, 0.5, 0.85, 0.75, 0.68, "White", ColourBands);
+        internal static string c1Gauge4 => Vertical(0.3, "", false);
+        internal static string c1Gauge4_small => Vertical(0.6, "", false);
+        internal static string c1Gauge4_Marks => Vertical(0.3, SingleMarks, false);
+        internal static string c1Gauge4_Marks_medium => Vertical(0.45, SingleMarks, false);
+        internal static string c1Gauge4_2Scala => Vertical(0.3, "", true);
+        internal static string c1Gauge5 => Horizontal(false);
+        internal static string c1Gauge5_2Scala => Horizontal(true);
+
+        // Gauge layouts in the form C1Gauge.Load reads. The gauge controls look their parts up
+        // by name: Gauges[0] holds "Labels", "Marks1", "Marks2", the caption "UnitCaption" and the
+        // extra pointers "Pointer1"/"Pointer2"; a second scale (Gauges[1]) holds "Labels2",
+        // "Marks3", "Marks4" and "UnitCaption2" (the linear ones also "UnitCaption").
+        private const string ExtraPointers = "<MorePointers><C1GaugePointer Name='Pointer1' Visible='false'/><C1GaugePointer Name='Pointer2' Visible='false'/></MorePointers>";
+        private const string SingleMarks = "<C1GaugeSingleMark Name='SingleMark1' Location='55'/><C1GaugeSingleMark Name='SingleMark2' Location='55'/>"
+            + "<C1GaugeSingleLabel Name='SingleLabel1' Location='20'/><C1GaugeSingleLabel Name='SingleLabel2' Location='20'/>";
+        private const string ColourBands = "<C1GaugeRange Name='Range1' Location='80' Width='8' ScaleFrom='0'><Filling Color='LimeGreen'/></C1GaugeRange>"
+            + "<C1GaugeRange Name='Range2' Location='80' Width='8' ScaleFrom='63'><Filling Color='Gold'/></C1GaugeRange>"
+            + "<C1GaugeRange Name='Range3' Location='80' Width='8' ScaleFrom='87'><Filling Color='Red'/></C1GaugeRange>";
+
+        private static string Dial(double start, double sweep, double x, double y, double radius, double captionY, string face, string bands)
+        {
+            CultureInfo inv = CultureInfo.InvariantCulture;
+            string arc = string.Format(inv,
+                "StartAngle='{0}' SweepAngle='{1}' PointerOriginX='{2}' PointerOriginY='{3}'", start, sweep, x, y);
+            return "<C1Gauge><C1RadialGauge Name='Scale1' " + arc + " Radius='" + radius.ToString(inv) + "'>"
+                + "<Pointer Length='85' Width='4'/>" + ExtraPointers
+                + "<Decorators>" + bands + "<C1GaugeMarks Name='Marks1' Location='95' Length='10' Width='1.5'/><C1GaugeMarks Name='Marks2' Location='95' Length='5' Width='0.7'/>"
+                + "<C1GaugeLabels Name='Labels' Location='73'/></Decorators>"
+                + "<FaceShapes><C1GaugeRectangle Width='1' Height='1' CornerRadius='6'><Filling Color='" + face + "'/></C1GaugeRectangle>"
+                + "<C1GaugeCaption Name='UnitCaption' CenterPointX='0.5' CenterPointY='" + captionY.ToString(inv) + "'/></FaceShapes></C1RadialGauge>"
+                + "<C1RadialGauge Name='Scale2' Visible='false' " + arc + " Radius='" + (radius * 2 / 3).ToString(inv) + "'>"
+                + "<Decorators><C1GaugeMarks Name='Marks3' Location='95' Length='10' Width='1.5'/><C1GaugeMarks Name='Marks4' Location='95' Length='5' Width='0.7'/>"
+                + "<C1GaugeLabels Name='Labels2' Location='73'/></Decorators>"
+                + "<FaceShapes><C1GaugeCaption Name='UnitCaption2' CenterPointX='0.5' CenterPointY='" + (captionY - 0.12).ToString(inv) + "'/></FaceShapes></C1RadialGauge></C1Gauge>";
+        }
+
+        private static string Vertical(double aspect, string singleMarks, bool twoScales)
+        {
+            string viewport = "<Viewport AspectRatio='" + aspect.ToString(CultureInfo.InvariantCulture) + "'/>";
+            string scale = "<C1Gauge><C1LinearGauge Name='Scale1' Orientation='Vertical' IsReversed='true'>" + viewport
+                + "<Pointer Length='25' Offset='45' Width='5'/>" + ExtraPointers
+                + "<Decorators><C1GaugeMarks Name='Marks1' Location='60' Length='20' Width='1.7'/><C1GaugeMarks Name='Marks2' Location='60' Length='12' Width='1'/>"
+                + "<C1GaugeLabels Name='Labels' Location='80' FontSize='14' OrthogonalAlignment='Out'/>" + singleMarks + "</Decorators>"
+                + "<FaceShapes><C1GaugeRectangle Width='1' Height='1' CornerRadius='3'><Filling Color='#E6F0FA'/><Border Color='#788CA0'/></C1GaugeRectangle>"
+                + "<C1GaugeCaption Name='UnitCaption' CenterPointX='0.5' CenterPointY='0.96' FontSize='16'/></FaceShapes></C1LinearGauge>";
+            if (twoScales)
+                scale += "<C1LinearGauge Name='Scale2' Orientation='Vertical' IsReversed='true'>" + viewport
+                    + "<Pointer Length='25' Offset='30' Width='4'/>"
+                    + "<Decorators><C1GaugeMarks Name='Marks3' Location='20' Length='20' Width='1.7'/><C1GaugeMarks Name='Marks4' Location='28' Length='12' Width='1'/>"
+                    + "<C1GaugeLabels Name='Labels2' Location='18' FontSize='14' OrthogonalAlignment='In'/></Decorators>"
+                    + "<FaceShapes><C1GaugeCaption Name='UnitCaption' CenterPointX='0.5' CenterPointY='0.96' FontSize='16'/>"
+                    + "<C1GaugeCaption Name='UnitCaption2' CenterPointX='0.5' CenterPointY='0.04' FontSize='16'/></FaceShapes></C1LinearGauge>";
+            return scale + "</C1Gauge>";
+        }
+
+        private static string Horizontal(bool twoScales)
+        {
+            string scale = "<C1Gauge><C1LinearGauge Name='Scale1' Orientation='Horizontal' AxisStart='0.06' AxisLength='0.76'><Viewport AspectRatio='3'/>"
+                + "<Pointer Length='25' Offset='47' Width='3.5'/>" + ExtraPointers
+                + "<Decorators><C1GaugeMarks Name='Marks1' Location='35' Length='15' Width='1.5'/><C1GaugeMarks Name='Marks2' Location='40' Length='10' Width='1'/>"
+                + "<C1GaugeLabels Name='Labels' Location='22' FontSize='12'/></Decorators>"
+                + "<FaceShapes><C1GaugeRectangle Width='1' Height='1' CornerRadius='3'><Filling Color='#E6F0FA'/><Border Color='#788CA0'/></C1GaugeRectangle>"
+                + "<C1GaugeCaption Name='UnitCaption' CenterPointX='0.98' CenterPointY='0.5' FontSize='12' Alignment='Far'/></FaceShapes></C1LinearGauge>";
+            if (twoScales)
+                scale += "<C1LinearGauge Name='Scale2' Orientation='Horizontal' AxisStart='0.06' AxisLength='0.76'><Viewport AspectRatio='3'/>"
+                    + "<Pointer Length='25' Offset='55' Width='3.5'/>"
+                    + "<Decorators><C1GaugeMarks Name='Marks3' Location='66' Length='15' Width='1.5'/><C1GaugeMarks Name='Marks4' Location='66' Length='10' Width='1'/>"
+                    + "<C1GaugeLabels Name='Labels2' Location='83' FontSize='12'/></Decorators>"
+                    + "<FaceShapes><C1GaugeCaption Name='UnitCaption' CenterPointX='0.98' CenterPointY='0.3' FontSize='12' Alignment='Far'/>"
+                    + "<C1GaugeCaption Name='UnitCaption2' CenterPointX='0.98' CenterPointY='0.7' FontSize='12' Alignment='Far'/></FaceShapes></C1LinearGauge>";
+            return scale + "</C1Gauge>";
+        }
 
         internal static Image CopyHS => Blank(nameof(CopyHS), 16);
         internal static Image CutHS => Blank(nameof(CutHS), 16);
