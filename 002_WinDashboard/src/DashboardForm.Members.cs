@@ -47,8 +47,18 @@ namespace WinDashboard
 
         internal HelperControls.Enums.OpenAction OpenActions { get; set; }
 
-        [DllImport("user32.dll")]
-        private static extern bool LockWindowUpdate(int hWndLock);
+        [DllImport("user32.dll", EntryPoint = "LockWindowUpdate")]
+        private static extern bool NativeLockWindowUpdate(int hWndLock);
+
+        /// <summary>
+        /// Stops (or, with 0, resumes) redrawing a window; a runtime without user32 (Mono) draws
+        /// on.
+        /// </summary>
+        private static bool LockWindowUpdate(int hWndLock)
+        {
+            try { return NativeLockWindowUpdate(hWndLock); }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException) { return false; }
+        }
 
         public DashboardForm()
         {
