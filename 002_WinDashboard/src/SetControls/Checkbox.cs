@@ -17,6 +17,8 @@ namespace WinDashboard.SetControls
 
         protected override string MenuTitle => Resources.Checkbox;
 
+        protected override short SearchMask => 3;
+
         protected override Collection<Dashboard.Checkbox> Models(Pages page) => page.Checkboxes;
 
         internal C1CheckBox GetCheckbox(Dashboard.Checkbox b, Helper o) => Get(b, o);

@@ -54,6 +54,14 @@ namespace WinDashboard.SetControls
         }
 
         /// <summary>
+        /// Which parameters the parameter search offers for this element (see Helper.SetSelection).
+        /// </summary>
+        protected virtual short SearchMask
+        {
+            get { return 1; }
+        }
+
+        /// <summary>
         /// Places a new element at the page's next free place, or pastes a copy offset by
         /// Global.pastePoint from its source. Only a new element records an undo step. Returns null
         /// after showing the error if a step fails.
@@ -90,6 +98,7 @@ namespace WinDashboard.SetControls
                 Models(page).Add(model);
                 page.ZOrderDisplay.Add(model.Id);
                 page.ControlNames.Add(model.ControlName);
+                Global.wSearchMask = SearchMask;
                 panel.Controls.Add(control);
                 control.BringToFront();
                 control.Focus();
