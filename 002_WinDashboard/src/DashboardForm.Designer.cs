@@ -213,6 +213,10 @@ namespace WinDashboard
             // Buttons whose action nothing in the code reveals stay hidden.
             this.ribbonButton16.Visible = false; this.ribbonButton19.Visible = false; this.ribbonButton21.Visible = false; this.ribbonButton28.Visible = false; this.ribbonButton39.Visible = false; this.ribbonButton64.Visible = false; this.ribbonButton65.Visible = false; this.ribbonButton66.Visible = false; this.ribbonButton67.Visible = false;
             this.ribbonSplitButton5.Visible = false;
+            // Help and the ribbon's minimize/restore buttons: no language text names them.
+            this.ribbonButton30.Text = "?";
+            this.ribbonButton31.Text = "\u25BC";
+            this.ribbonButton32.Text = "\u25B2";
             this.ribbonButton31.Visible = false;
             this.ribbonButton40.SmallImage = Properties.Resources.CopyHS;
             this.ribbonButton41.SmallImage = Properties.Resources.CutHS;

@@ -164,6 +164,9 @@ namespace WinDashboard.Dashboard
         /// </summary>
         internal void SetGauge(TransparentHost gauge)
         {
+            // The control's Tag is the model's Id, as for the other elements: lookups, undo and
+            // redo find the model through it.
+            gauge.Tag = Id;
             gauge.Size = Size;
             gauge.UnitCaption = UnitCaption;
             gauge.MinValue = MinValue;
