@@ -289,12 +289,6 @@ namespace WinDashboard
             s.PrevPage = null;
         }
 
-        private void AttachUndo(Pages page)
-        {
-            page.UnDoObject = new UndoRedo(o);
-            page.UnDoObject.EnableDisableUndoRedoFeature += UnDoObject_EnableDisableUndoRedoFeature;
-        }
-
         /// <summary>
         /// Shows a dashboard file: its pages, groups and edition, and remembers it as the current
         /// and a recent file.
@@ -317,11 +311,7 @@ namespace WinDashboard
                 File.Copy(path, Path.Combine(Global.TempFolder, dshFile), true);
                 Conditions.checkConditionForOldFiles();
 
-                foreach (Pages page in main.PageList)
-                {
-                    AttachUndo(page);
-                    main.DrawPages(o, false, page);
-                }
+                main.DrawPages(o, false, null);
                 Global.ActivePage = main.PageList.Where(x => x.PageType == Enums.PageType.Standard).FirstOrDefault() ?? main.PageList.FirstOrDefault();
                 InitGroup(main, false);
                 if (c1FlexGrid1.RowSel >= 0 && c1FlexGrid1.RowSel < main.TabGroups.Count)
@@ -496,13 +486,11 @@ namespace WinDashboard
             page.CreateNew(Global.MainDashboard);
             if (type == Enums.PageType.Standard && c1FlexGrid1.RowSel >= 0)
                 page.GroupName = Global.MainDashboard.TabGroups[c1FlexGrid1.RowSel].ControlName;
-            AttachUndo(page);
+            page.UnDoObject = new UndoRedo(o);
+            page.UnDoObject.EnableDisableUndoRedoFeature += UnDoObject_EnableDisableUndoRedoFeature;
             Global.MainDashboard.PageList.Add(page);
-            Global.MainDashboard.DrawPages(o, false, page);
-            C1DockingTab tab = type == Enums.PageType.Overview ? c1DockingTab2 : c1DockingTab1;
-            C1DockingTabPage tp = tab.TabPages.Where(x => x.Tag != null && x.Tag.ToString() == page.Id).FirstOrDefault();
-            if (tp != null) tab.SelectedIndex = tab.TabPages.IndexOf(tp);
-            SelectPageOfTab(tab);
+            Global.MainDashboard.DrawPages(o, true, page);
+            SelectPageOfTab(type == Enums.PageType.Overview ? c1DockingTab2 : c1DockingTab1);
         }
 
         /// <summary>
