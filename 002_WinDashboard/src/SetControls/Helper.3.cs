@@ -335,7 +335,7 @@ namespace WinDashboard.SetControls
             if (!Global.IsEditMode) return;
             SetSelection(sender);
             if (e.Button != MouseButtons.Left || Global.SelectedControls.Count == 0) return;
-            dragStart = Control.MousePosition;
+            dragStart = ((Control)sender).PointToScreen(e.Location);
             _isFirstMove = true;
             dragOrigins = Global.SelectedControls.ToDictionary(c => c, c => Functions.GetLocation(c));
         }
@@ -345,7 +345,14 @@ namespace WinDashboard.SetControls
             try
             {
                 if (!Global.IsEditMode || dragOrigins == null || e.Button != MouseButtons.Left) return;
-                Size delta = new Size(Control.MousePosition.X - dragStart.X, Control.MousePosition.Y - dragStart.Y);
+                // Escape ended the move (GlobalKeyHandler) and put the elements back.
+                if (!_isFirstMove && !Global.bIsMove)
+                {
+                    dragOrigins = null;
+                    return;
+                }
+                Point position = ((Control)sender).PointToScreen(e.Location);
+                Size delta = new Size(position.X - dragStart.X, position.Y - dragStart.Y);
                 if (_isFirstMove)
                 {
                     if (Math.Abs(delta.Width) < 3 && Math.Abs(delta.Height) < 3) return;
@@ -384,11 +391,30 @@ namespace WinDashboard.SetControls
             try
             {
                 Global.bIsMove = false;
+                // Ctrl held while dragging (the clone cursor) drops copies and leaves the
+                // originals in place.
+                bool clone = "cloneCursor".Equals(CurrentForm.Cursor.Tag) || Control.ModifierKeys == Keys.Control;
                 CurrentForm.Cursor = Cursors.Default;
                 Control first = origins.Keys.First();
                 Pages page = Functions.FindPageOfControl(first);
                 DBPanel panel = Functions.FindPanelOfControl(first);
                 List<DashObjectChange> undo = new List<DashObjectChange>();
+                if (clone)
+                {
+                    CurrentForm.s.RemoveSelection();
+                    foreach (KeyValuePair<Control, Point> origin in origins)
+                    {
+                        Point dropped = Functions.GetLocation(origin.Key) - new Size(panel.AutoScrollPosition);
+                        SetLocation(origin.Key, origin.Value);
+                        DashObject copy = (DashObject)Functions.DeepClone(Functions.GetDashObjectbyId(Functions.GetControlId(origin.Key), page));
+                        copy.Location = dropped - (Size)Global.pastePoint;
+                        Control pasted = PasteObject(copy);
+                        DashObject added = pasted == null ? null : Functions.GetDashObjectbyId(pasted.Tag.ToString(), page);
+                        if (added != null) undo.Add(page.UnDoObject.Insert(added, page.Id, added.Id, null));
+                    }
+                    if (undo.Count != 0) page.UnDoObject.InsertObjectforUndoRedo(undo);
+                    return;
+                }
                 foreach (KeyValuePair<Control, Point> origin in origins)
                 {
                     Point unscrolled = origin.Value - new Size(panel.AutoScrollPosition);
