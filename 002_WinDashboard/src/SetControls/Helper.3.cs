@@ -52,13 +52,14 @@ namespace WinDashboard.SetControls
         #region Panels and pages
 
         /// <summary>
-        /// The panel shown in each page docking tab: [0] the standard page, [1] the overview page
-        /// (null where a tab shows none).
+        /// The panel shown in each page docking tab: [0] the standard page, [1] the overview page.
+        /// A group without pages hides every tab; its first (hidden) page then stands in.
         /// </summary>
         internal List<DBPanel> FindActivePanel()
         {
             return new[] { CurrentForm.c1DockingTab1, CurrentForm.c1DockingTab2 }
-                .Select(t => t.SelectedTab == null ? null : t.SelectedTab.Controls.OfType<DBPanel>().FirstOrDefault())
+                .Select(t => t.SelectedTab ?? t.TabPages.FirstOrDefault())
+                .Select(tp => tp == null ? null : tp.Controls.OfType<DBPanel>().FirstOrDefault())
                 .ToList();
         }
 
