@@ -11,9 +11,6 @@ namespace WinDashboard.Dashboard
     [Serializable]
     internal class Group
     {
-        [NonSerialized]
-        private bool _selected;
-
         [Browsable(false)]
         public string Name { get; set; }
         [Category("General")]
@@ -25,11 +22,7 @@ namespace WinDashboard.Dashboard
         [Category("General")]
         public bool Enabled { get; set; }
         [Browsable(false)]
-        public bool Selected
-        {
-            get { return _selected; }
-            set { _selected = value; }
-        }
+        public bool Selected { get; set; }
         [Browsable(false)]
         public string FirstPageId { get; set; }
 
