@@ -297,7 +297,8 @@ namespace WinDashboard.PropertyForms
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            // The five-image strip is not in the repository: blank 16x16 placeholders stand in.
+            this.imageList1.Images.AddStrip(new System.Drawing.Bitmap(80, 16));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "2_1.png");
             this.imageList1.Images.SetKeyName(1, "1.png");
