@@ -44,7 +44,6 @@ namespace WinDashboard.PropertyForms
                 fields[i].Location = new System.Drawing.Point(140, 14 + i * 32);
                 fields[i].Size = new System.Drawing.Size(110, 20);
                 fields[i].TabIndex = i;
-                fields[i].TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
                 fields[i].Enter += new System.EventHandler(this.selectOnFocus);
                 this.Controls.Add(labels[i]);
                 this.Controls.Add(fields[i]);

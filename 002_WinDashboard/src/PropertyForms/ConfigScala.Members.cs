@@ -125,7 +125,7 @@ namespace WinDashboard.PropertyForms
             {
                 new C1GaugeMarks { Name = "Marks1", Location = location, Length = 10, Width = 1.5 },
                 new C1GaugeMarks { Name = "Marks2", Location = location, Length = 5, Width = 0.7 },
-                new C1GaugeLabels { Name = "Labels", Location = location - 22 }
+                new C1GaugeLabels { Name = "Labels", Location = location - 22, FontSize = 7 }
             });
             gauge.FaceShapes.AddRange(new C1GaugeBaseShape[] { new C1GaugeCaption { Name = "UnitCaption", CenterPointX = captionX, CenterPointY = captionY } });
         }
