@@ -8,14 +8,14 @@ namespace WinDashboard.Dashboard
     /// Reads the language table, one text a line: index, tab, text. The result is what
     /// Global.sLanguage holds; indexes the file does not name stay null.
     /// </summary>
-    internal static class LanguageTable
+    public static class LanguageTable
     {
         /// <summary>
         /// Languages\English.txt beside the program.
         /// </summary>
         internal static string DefaultFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages", "English.txt");
 
-        internal static string[] Load(string path = null)
+        public static string[] Load(string path = null)
         {
             Dictionary<int, string> texts = new Dictionary<int, string>();
             int highest = -1;

@@ -45,10 +45,17 @@ namespace WinDashboard.Dashboard
 
         #region File
 
+        /// <summary>
+        /// Writes the .dsh file, and its copy into the working folder: the saved state that the
+        /// unsaved-changes check (CompareDsh) compares with.
+        /// </summary>
         internal void Save(string path)
         {
             using (FileStream stream = File.Create(path))
                 new BinaryFormatter().Serialize(stream, this);
+            string copy = string.IsNullOrEmpty(Global.TempFolder) ? null : Path.Combine(Global.TempFolder, Path.GetFileName(path));
+            if (copy != null && Directory.Exists(Global.TempFolder) && Path.GetFullPath(copy) != Path.GetFullPath(path))
+                File.Copy(path, copy, true);
         }
 
         /// <summary>
@@ -195,6 +202,8 @@ namespace WinDashboard.Dashboard
                 .Where(d => d != null)
                 .Concat(objects)
                 .Distinct();
+            // A drawn page is an active page, bound parameters or not.
+            Global.MainParameters.ActivePageParameters.TryAdd(page.Id, new Collection<ParameterLight>());
             panel.SuspendLayout();
             foreach (DashObject d in ordered.ToList())
             {

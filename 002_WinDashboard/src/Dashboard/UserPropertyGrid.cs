@@ -346,6 +346,9 @@ namespace WinDashboard.Dashboard
                     o.CurrentForm.CreateNode(obj.Id, obj.Name, obj.Type.ToString());
             }
             Control control = FindControl(obj.Id);
+            // A parameter field can be used in view mode only when the element may write its parameter.
+            if (prop == "ParameterNumber" && control is UserControls.IEnabled)
+                ((UserControls.IEnabled)control).IsEnabled = obj.Enabled();
             if (control != null)
                 o.CurrentForm.UpdateProperies(control, obj);
         }

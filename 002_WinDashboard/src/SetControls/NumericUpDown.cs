@@ -62,6 +62,7 @@ namespace WinDashboard.SetControls
                     // location, which keeps the subtraction above unnecessary here.
                     actPanel.AutoScrollPosition = new Point(0, 0);
                     Global.selectionType = Enums.SelectionType.Create;
+                    newNumeric.DashObject = newNumericdo;
                     Functions.SetDashObjName(pages, newNumericdo);
                     // Only fresh creations are recorded for undo here; the paste path does not
                     // insert an undo entry in this method.

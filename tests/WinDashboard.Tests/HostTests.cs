@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using HostStandIn;
+using WinDashboard.Dashboard;
+using Xunit;
+
+namespace WinDashboard.Tests
+{
+    public class HostTests
+    {
+        [Fact]
+        public void ValueWrittenFromANumericField_ReachesTheDeviceAndComesBackToAGauge()
+        {
+            HwParameters.Parameters before = Global.MainParameters;
+            bool fullAccess = Global.bFullAccess, clearText = Global.bBitParamsInClearText;
+            Host.Setup(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Parameters.txt"));
+            try
+            {
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    // On the overview page, which is updated after the (unbound) standard page.
+                    SetEditMode(form, true);
+                    Ui.Call(form, "C1DockingTab2_Click");
+                    Pages page = Global.ActivePage;
+                    Assert.Equal(Dashboard.Enums.PageType.Overview, page.PageType);
+                    Ui.Call(form, "RibbonButton27_Click");
+                    BindInPropertyGrid(form, page.NumericUpDowns[0], "100");
+                    Ui.Call(form, "RibbonButton70_Click");
+                    BindInPropertyGrid(form, page.Gauge1s[0], "100");
+                    SetEditMode(form, false);
+
+                    var panel = form.o.FindPanelofPage(page.Id);
+                    var field = panel.Controls.OfType<UserControls.NumericEdit>().Single();
+                    field.Value = 250;
+                    form.o.NumericUpDownLeave(field, EventArgs.Empty);
+
+                    Assert.Equal(250, Host.DeviceValues[100]);
+                    Assert.Equal(250, page.Gauge1s[0].Value);
+                    Assert.Equal(250, panel.Controls.OfType<UserControls.Gauge1>().Single().Value);
+                }
+            }
+            finally
+            {
+                Global.MainParameters = before;
+                Global.StandardPanelListIndex = 0;
+                Global.bFullAccess = fullAccess;
+                Global.bBitParamsInClearText = clearText;
+            }
+        }
+
+        private static void SetEditMode(DashboardForm form, bool on)
+        {
+            Ui.Field<C1.Win.C1Ribbon.RibbonToggleButton>(form, "ribbonToggleButton1").Pressed = on;
+            Ui.Call(form, "RibbonToggleButton1_Click");
+        }
+
+        /// <summary>Types the number into the element's ParameterNumber row, as the user does.</summary>
+        private static void BindInPropertyGrid(DashboardForm form, DashObject element, string number)
+        {
+            PropertyGrid grid = form.userPropertyGrid.propertyGrid1;
+            Assert.Same(element, grid.SelectedObject);
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            GridItem row = Find(root, "ParameterNumber");
+            object old = row.Value;
+            row.PropertyDescriptor.SetValue(element, number);
+            Ui.Call(form.userPropertyGrid, "PropertyGrid1_PropertyValueChanged", new PropertyValueChangedEventArgs(row, old));
+        }
+
+        private static GridItem Find(GridItem item, string name)
+        {
+            if (item.PropertyDescriptor != null && item.PropertyDescriptor.Name == name) return item;
+            foreach (GridItem child in item.GridItems)
+            {
+                GridItem found = Find(child, name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+    }
+}
