@@ -272,15 +272,14 @@ namespace WinDashboard.Dashboard
             if (Global.SelectedControls.Count < 2)
                 return;
             int border = SelectedControlList.findBorderPoint(type);
-            DBPanel panel = Functions.FindPanelOfControl(Global.SelectedControls[0]);
-            panel.DrawResizeRectangle(SizableRectAction.Hide);
+            Pages page = Functions.FindPageOfControl(Global.SelectedControls[0]);
             var changes = new List<DashObjectChange>();
             foreach (Control c in Global.SelectedControls)
             {
                 DashObject d = Model(c);
                 if (d == null)
                     continue;
-                changes.Add(Global.ActivePage.UnDoObject.Move(d.Location, c.Tag.ToString(), d.Parent == null ? null : d.Parent.Id));
+                changes.Add(page.UnDoObject.Move(d.Location, c.Tag.ToString(), d.Parent == null ? page.Id : d.Parent.Id));
                 Point p = c.Location;
                 if (type == AlignType.Left) p.X = border;
                 else if (type == AlignType.Right) p.X = border - c.Width;
@@ -291,8 +290,7 @@ namespace WinDashboard.Dashboard
                 Functions.SetDashObject(c, 0);
             }
             if (changes.Count > 0)
-                Global.ActivePage.UnDoObject.InsertObjectforUndoRedo(changes);
-            panel.DrawResizeRectangle(SizableRectAction.Show);
+                page.UnDoObject.InsertObjectforUndoRedo(changes);
             o.CurrentForm.userPropertyGrid.RefreshPG();
         }
 

@@ -42,6 +42,30 @@ namespace WinDashboard.UserControls
 
 		#region Layout-Ops
 
+		/// <summary>
+		/// In edit mode a visible raster shows a point every RasterPixel pixels of the page.
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			int step = Dashboard.Global.RasterPixel;
+			if (!Dashboard.Global.IsEditMode || !Dashboard.Global.RasterVisible || step <= 0)
+			{
+				return;
+			}
+			Point origin = AutoScrollPosition;
+			using (Brush brush = new SolidBrush(ControlPaint.Dark(BackColor)))
+			{
+				for (int x = (origin.X % step + step) % step; x < ClientSize.Width; x += step)
+				{
+					for (int y = (origin.Y % step + step) % step; y < ClientSize.Height; y += step)
+					{
+						e.Graphics.FillRectangle(brush, x, y, 1, 1);
+					}
+				}
+			}
+		}
+
 		internal void DrawResizeRectangle(HelperControls.Enums.SizableRectAction state)
 		{
 			try

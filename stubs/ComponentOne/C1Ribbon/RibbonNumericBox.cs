@@ -11,7 +11,8 @@ namespace C1.Win.C1Ribbon
 
         public RibbonNumericBox() : base(new ControlHost(new NumericUpDown { Minimum = int.MinValue, Maximum = int.MaxValue, Width = 60 }))
         {
-            Box.ValueChanged += (s, e) => ValueChanged?.Invoke(this, e);
+            // The box shows a new value only after raising ValueChanged; handlers read the text.
+            Box.ValueChanged += (s, e) => { Box.Text = Box.Value.ToString(); ValueChanged?.Invoke(this, e); };
             Box.KeyUp += (s, e) => KeyUp?.Invoke(this, e);
             Box.Leave += (s, e) => LostFocus?.Invoke(this, e);
             Box.MouseLeave += BoxMouseLeave;

@@ -1,0 +1,257 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using C1.Win.C1Ribbon;
+using WinDashboard.Dashboard;
+using WinDashboard.PropertyForms.Enums;
+using Xunit;
+
+namespace WinDashboard.Tests
+{
+    /// <summary>
+    /// Drives the edit mode's mouse, key, menu and ribbon handlers as their controls would.
+    /// </summary>
+    internal static class Edit
+    {
+        internal static UserControls.Rectangle[] EditModeWithRectangles(DashboardForm form, int count)
+        {
+            Ui.Field<RibbonToggleButton>(form, "ribbonToggleButton1").Pressed = true;
+            Ui.Call(form, "RibbonToggleButton1_Click");
+            for (int i = 0; i < count; i++)
+                Ui.Call(form, "RibbonButton13_Click");
+            return Panel(form).Controls.OfType<UserControls.Rectangle>().OrderBy(r => r.Left).ToArray();
+        }
+
+        internal static UserControls.DBPanel Panel(DashboardForm form)
+        {
+            return form.o.FindPanelofPage(Global.ActivePage.Id);
+        }
+
+        internal static DashObject Model(Control c)
+        {
+            return Functions.GetDashObjectbyId((string)c.Tag, Global.ActivePage);
+        }
+
+        internal static void Click(DashboardForm form, Control c)
+        {
+            form.o.OnMouseDown(c, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            form.o.OnMouseUp(c, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+        }
+
+        /// <summary>Calls a private handler with its sender.</summary>
+        internal static void Call(object target, string handler, object sender, EventArgs e)
+        {
+            target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new[] { sender, e });
+            Application.DoEvents();
+        }
+
+        /// <summary>Opens the element's context menu on it and clicks the item.</summary>
+        internal static void Menu(Control c, SidebarType type)
+        {
+            ContextMenuStrip menu = c.ContextMenuStrip;
+            menu.Show(c, new Point(5, 5));
+            Application.DoEvents();
+            var items = menu.Items.OfType<ToolStripMenuItem>();
+            items.Concat(items.SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>())).First(i => Equals(i.Tag, type)).PerformClick();
+            menu.Close();
+            Application.DoEvents();
+        }
+
+        [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libX11.so.6")] private static extern byte XKeysymToKeycode(IntPtr display, UIntPtr keysym);
+        [DllImport("libXtst.so.6")] private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, UIntPtr delay);
+        [DllImport("libXtst.so.6")] private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, UIntPtr delay);
+        [DllImport("libXtst.so.6")] private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
+        [DllImport("libX11.so.6")] private static extern int XSync(IntPtr display, bool discard);
+
+        /// <summary>
+        /// A real Ctrl+click through the X server: the selection reads the keyboard and mouse
+        /// state, not the event's arguments.
+        /// </summary>
+        internal static void CtrlClick(Control c)
+        {
+            IntPtr d = XOpenDisplay(IntPtr.Zero);
+            uint ctrl = XKeysymToKeycode(d, (UIntPtr)0xffe3);
+            Point p = c.PointToScreen(new Point(5, 5));
+            XTestFakeMotionEvent(d, -1, p.X, p.Y, UIntPtr.Zero);
+            XTestFakeKeyEvent(d, ctrl, true, UIntPtr.Zero);
+            Pump(d);
+            XTestFakeButtonEvent(d, 1, true, UIntPtr.Zero);
+            Pump(d);
+            XTestFakeButtonEvent(d, 1, false, UIntPtr.Zero);
+            XTestFakeKeyEvent(d, ctrl, false, UIntPtr.Zero);
+            Pump(d);
+            XCloseDisplay(d);
+        }
+
+        private static void Pump(IntPtr d)
+        {
+            XSync(d, false);
+            for (int i = 0; i < 20; i++)
+            {
+                System.Threading.Thread.Sleep(10);
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>The raster and mode are program-wide: the next form starts without them.</summary>
+        internal static void Reset()
+        {
+            Global.RasterActive = Global.RasterVisible = false;
+            Global.RasterPixel = 0;
+            Global.IsEditMode = false;
+        }
+    }
+
+    public class EditJobsTests
+    {
+        [Fact]
+        public void ClickCtrlClickAndDrag_MovesTheGroupOnTheRaster_EscapePutsItBack()
+        {
+            try
+            {
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    var r = Edit.EditModeWithRectangles(form, 2);
+                    Ui.Field<RibbonNumericBox>(form, "ribbonNumericBox1").Value = 10;
+                    Ui.Field<RibbonCheckBox>(form, "ribbonCheckBox1").Checked = true;
+
+                    Edit.Click(form, r[0]);
+                    Assert.Equal(new[] { r[0] }, Global.SelectedControls);
+                    Assert.Same(Edit.Model(r[0]), form.userPropertyGrid.SelectedObject);
+                    Edit.CtrlClick(r[1]);
+                    Assert.Equal(2, Global.SelectedControls.Count);
+
+                    Point a = r[0].Location, b = r[1].Location;
+                    form.o.OnMouseDown(r[0], new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    form.o.OnMouseMove(r[0], new MouseEventArgs(MouseButtons.Left, 0, 18, 27, 0));
+                    form.o.OnMouseUp(r[0], new MouseEventArgs(MouseButtons.Left, 1, 18, 27, 0));
+                    // Moved by (13, 22), snapped to the 10 pixel raster: (10, 20).
+                    Assert.Equal(a + new Size(10, 20), r[0].Location);
+                    Assert.Equal(b + new Size(10, 20), Edit.Model(r[1]).Location);
+
+                    form.o.OnMouseDown(r[1], new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    form.o.OnMouseMove(r[1], new MouseEventArgs(MouseButtons.Left, 0, 45, 45, 0));
+                    form.ActiveControl = r[1];
+                    Edit.Call(form, "DashboardForm_KeyDown", form, new KeyEventArgs(Keys.Escape));
+                    form.o.OnMouseUp(r[1], new MouseEventArgs(MouseButtons.Left, 1, 45, 45, 0));
+                    Assert.Equal(b + new Size(10, 20), r[1].Location);
+                }
+            }
+            finally { Edit.Reset(); }
+        }
+
+        [Fact]
+        public void HandleResize_MenuAlignAndZOrder_ChangeElementAndModel()
+        {
+            try
+            {
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    var r = Edit.EditModeWithRectangles(form, 2);
+                    var panel = Edit.Panel(form);
+                    Edit.Click(form, r[0]);
+                    var handle = panel.Controls.OfType<System.Windows.Forms.Label>().First(l => l.Name == "Label RightBottom");
+                    Cursor.Position = handle.PointToScreen(new Point(3, 3));
+                    Edit.Call(panel, "ResizeFrameMouseDown", handle, new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0));
+                    Cursor.Position = handle.PointToScreen(new Point(33, 23));
+                    Edit.Call(panel, "MouseOverResizeFrame", handle, new MouseEventArgs(MouseButtons.Left, 0, 33, 23, 0));
+                    Edit.Call(panel, "ResizeFrameMouseUp", handle, new MouseEventArgs(MouseButtons.Left, 1, 33, 23, 0));
+                    // The corner follows the pointer.
+                    Point corner = panel.PointToClient(Cursor.Position);
+                    Assert.Equal(new Size(corner.X - r[0].Left, corner.Y - r[0].Top), r[0].Size);
+                    Assert.Equal(r[0].Size, Edit.Model(r[0]).Size);
+
+                    Edit.CtrlClick(r[1]);
+                    Edit.Menu(r[1], SidebarType.AlignLeft);
+                    Assert.Equal(r[0].Left, r[1].Left);
+                    Assert.Equal(r[0].Left, Edit.Model(r[1]).Location.X);
+
+                    Edit.Click(form, panel);
+                    Edit.Click(form, r[1]);
+                    Edit.Menu(r[1], SidebarType.SendToBack);
+                    Assert.Equal(panel.Controls.Count - 1, panel.Controls.GetChildIndex(r[1]));
+                    Assert.Equal(r[1].Tag, Global.ActivePage.ZOrderDisplay.First());
+                    Edit.Menu(r[1], SidebarType.BringToFront);
+                    Assert.Equal(r[1].Tag, Global.ActivePage.ZOrderDisplay.Last());
+                }
+            }
+            finally { Edit.Reset(); }
+        }
+
+        [Fact]
+        public void RibbonCopyCutPaste_AndPasteWithConditions_AndDelete()
+        {
+            try
+            {
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    var r = Edit.EditModeWithRectangles(form, 1);
+                    Pages page = Global.ActivePage;
+                    string name = Edit.Model(r[0]).ControlName;
+                    page.ConditionHeads.Add(new ConditionHead { ControlName = name, Hid = 1, ControlProperty = "Visible" });
+                    page.Conditions.Add(new Condition { ControlName = name, Hid = 1, Cid = 1, Sign = "=", ControlProperty = "Visible" });
+
+                    Edit.Click(form, r[0]);
+                    Ui.Call(form, "RibbonButton40_Click");
+                    Assert.True(Ui.Field<RibbonButton>(form, "ribbonButton62").Enabled);
+                    Ui.Call(form, "RibbonButton62_Click");
+                    Ui.Call(form, "RibbonButton63_Click");
+                    Assert.Equal(3, page.Rectangles.Count);
+                    Assert.Equal(r[0].Location + new Size(20, 20), page.Rectangles[2].Location);
+                    Assert.Equal(3, page.Rectangles.Select(x => x.ControlName).Distinct().Count());
+                    // Only the copy pasted with its conditions has them.
+                    Assert.Equal(new[] { name, page.Rectangles[2].ControlName }, page.ConditionHeads.Select(h => h.ControlName));
+                    Assert.Equal(page.ConditionHeads.Select(h => h.Hid), page.Conditions.Select(c => c.Hid));
+
+                    Ui.Call(form, "RibbonButton41_Click");
+                    Assert.Equal(2, page.Rectangles.Count);
+                    Assert.Equal(2, Edit.Panel(form).Controls.OfType<UserControls.Rectangle>().Count());
+                    Ui.Call(form, "RibbonButton62_Click");
+                    Assert.Equal(3, page.Rectangles.Count);
+
+                    Edit.Click(form, r[0]);
+                    form.o.DeleteAll();
+                    Assert.DoesNotContain(page.Rectangles, x => x.ControlName == name);
+                    Assert.False(r[0].IsHandleCreated && r[0].Parent != null);
+                    Assert.DoesNotContain(page.ConditionHeads, h => h.ControlName == name);
+                }
+            }
+            finally { Edit.Reset(); }
+        }
+
+        [Fact]
+        public void PropertyPanelChange_ColorsTheElement_RasterShowsOnThePage()
+        {
+            try
+            {
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    var r = Edit.EditModeWithRectangles(form, 1);
+                    Edit.Click(form, r[0]);
+                    PropertyGrid grid = form.userPropertyGrid.propertyGrid1;
+                    Assert.Same(Edit.Model(r[0]), grid.SelectedObject);
+                    UndoRedoTests.ChangeInGrid(form, "FillColor", Color.Red);
+                    Assert.Equal(Color.Red, r[0].FillColor);
+                    Assert.Equal(Color.Red, ((DrawObject)Edit.Model(r[0])).FillColor);
+
+                    var panel = Edit.Panel(form);
+                    Ui.Field<RibbonNumericBox>(form, "ribbonNumericBox1").Value = 10;
+                    Ui.Field<RibbonToggleButton>(form, "ribbonToggleButton2").Pressed = true;
+                    Ui.Call(form, "RibbonToggleButton2_Click");
+                    using (var bmp = new Bitmap(panel.Width, panel.Height))
+                    {
+                        panel.DrawToBitmap(bmp, new System.Drawing.Rectangle(Point.Empty, panel.Size));
+                        Assert.NotEqual(panel.BackColor.ToArgb(), bmp.GetPixel(400, 300).ToArgb());
+                        Assert.Equal(panel.BackColor.ToArgb(), bmp.GetPixel(405, 305).ToArgb());
+                    }
+                }
+            }
+            finally { Edit.Reset(); }
+        }
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using C1.Win.C1Ribbon;
+using WinDashboard.Dashboard;
+using Xunit;
+
+namespace WinDashboard.Tests
+{
+    public class UndoRedoTests
+    {
+        /// <summary>
+        /// Sets a property in the panel's grid as an edit there does, and raises its change.
+        /// </summary>
+        internal static void ChangeInGrid(DashboardForm form, string property, object value)
+        {
+            PropertyGrid grid = form.userPropertyGrid.propertyGrid1;
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null)
+                root = root.Parent;
+            Func<GridItem, GridItem> find = null;
+            find = g => g.GridItems.Cast<GridItem>().Select(c => c.PropertyDescriptor != null && c.PropertyDescriptor.Name == property ? c : find(c)).FirstOrDefault(c => c != null);
+            GridItem item = find(root);
+            object old = item.Value;
+            item.PropertyDescriptor.SetValue(grid.SelectedObject, value);
+            Edit.Call(form.userPropertyGrid, "PropertyGrid1_PropertyValueChanged", grid, new PropertyValueChangedEventArgs(item, old));
+        }
+
+        [Fact]
+        public void RibbonUndoRedo_OfInsertMoveResizePropertyAndDelete()
+        {
+            try
+            {
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    var undo = Ui.Field<RibbonButton>(form, "ribbonButton49");
+                    var redo = Ui.Field<RibbonButton>(form, "ribbonButton50");
+                    var r = Edit.EditModeWithRectangles(form, 1)[0];
+                    Pages page = Global.ActivePage;
+                    var panel = Edit.Panel(form);
+                    Point start = r.Location;
+                    float width = r.LineWidth;
+                    Assert.True(undo.Enabled);
+
+                    form.o.OnMouseDown(r, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    form.o.OnMouseMove(r, new MouseEventArgs(MouseButtons.Left, 0, 35, 25, 0));
+                    form.o.OnMouseUp(r, new MouseEventArgs(MouseButtons.Left, 1, 35, 25, 0));
+                    var handle = panel.Controls.OfType<System.Windows.Forms.Label>().First(l => l.Name == "Label RightBottom");
+                    Cursor.Position = handle.PointToScreen(new Point(3, 3));
+                    Edit.Call(panel, "ResizeFrameMouseDown", handle, new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0));
+                    Cursor.Position = handle.PointToScreen(new Point(23, 43));
+                    Edit.Call(panel, "MouseOverResizeFrame", handle, new MouseEventArgs(MouseButtons.Left, 0, 23, 43, 0));
+                    Edit.Call(panel, "ResizeFrameMouseUp", handle, new MouseEventArgs(MouseButtons.Left, 1, 23, 43, 0));
+                    Size size = r.Size;
+                    Assert.NotEqual(new Size(100, 100), size);
+                    ChangeInGrid(form, "LineWidth", width + 2);
+                    form.o.DeleteAll();
+                    Assert.Empty(page.Rectangles);
+
+                    Ui.Call(form, "RibbonButton49_Click");
+                    r = panel.Controls.OfType<UserControls.Rectangle>().Single();
+                    Assert.Equal(width + 2, r.LineWidth);
+                    Ui.Call(form, "RibbonButton49_Click");
+                    Assert.Equal(width, r.LineWidth);
+                    Assert.Equal(width, ((DrawObject)Edit.Model(r)).LineWidth);
+                    Ui.Call(form, "RibbonButton49_Click");
+                    Assert.Equal(new Size(100, 100), r.Size);
+                    Ui.Call(form, "RibbonButton49_Click");
+                    Assert.Equal(start, r.Location);
+                    Assert.Equal(start, Edit.Model(r).Location);
+                    Ui.Call(form, "RibbonButton49_Click");
+                    Assert.Empty(page.Rectangles);
+                    Assert.Empty(panel.Controls.OfType<UserControls.Rectangle>());
+                    Assert.False(undo.Enabled);
+
+                    Ui.Call(form, "RibbonButton50_Click");
+                    r = panel.Controls.OfType<UserControls.Rectangle>().Single();
+                    Ui.Call(form, "RibbonButton50_Click");
+                    Assert.Equal(start + new Size(30, 20), Edit.Model(r).Location);
+                    Ui.Call(form, "RibbonButton50_Click");
+                    Assert.Equal(size, Edit.Model(r).Size);
+                    Ui.Call(form, "RibbonButton50_Click");
+                    Assert.Equal(width + 2, r.LineWidth);
+                    Ui.Call(form, "RibbonButton50_Click");
+                    Assert.Empty(page.Rectangles);
+                    Assert.False(redo.Enabled);
+                }
+            }
+            finally { Edit.Reset(); }
+        }
+    }
+}
