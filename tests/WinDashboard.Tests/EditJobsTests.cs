@@ -140,6 +140,13 @@ namespace WinDashboard.Tests
                     Edit.Call(form, "DashboardForm_KeyDown", form, new KeyEventArgs(Keys.Escape));
                     form.o.OnMouseUp(r[1], new MouseEventArgs(MouseButtons.Left, 1, 45, 45, 0));
                     Assert.Equal(b + new Size(10, 20), r[1].Location);
+
+                    // A gauge joining the selection is framed as a member of it.
+                    Ui.Call(form, "RibbonButton70_Click");
+                    var gauge = (UserControls.TransparentHost)Global.SelectedControls[0];
+                    Edit.Click(form, r[0]);
+                    Edit.CtrlClick(gauge);
+                    Assert.True(gauge.GroupSelected);
                 }
             }
             finally { Edit.Reset(); }

@@ -25,6 +25,15 @@ namespace WinDashboard.Dashboard
             ObjectCopy.CopyFields(this, target);
         }
 
+        /// <summary>
+        /// A lamp in a selection of several elements is framed green.
+        /// </summary>
+        internal override void GroupSelect(Control c)
+        {
+            ((UserControls.BulbImage)c).GroupSelected = Selected;
+            c.Invalidate();
+        }
+
         internal override void Update(Control n, bool bPaste = false)
         {
             var bulb = (UserControls.BulbImage)n;

@@ -241,6 +241,15 @@ namespace WinDashboard.Dashboard
             return ItemStatus.None;
         }
 
+        /// <summary>
+        /// A gauge in a selection of several elements is framed green.
+        /// </summary>
+        internal override void GroupSelect(Control c)
+        {
+            ((TransparentHost)c).GroupSelected = Selected;
+            c.Invalidate();
+        }
+
         internal override void Update(Control n, bool bPaste = false)
         {
             SetGauge((TransparentHost)n);

@@ -43,6 +43,14 @@ namespace WinDashboard.Dashboard
             ObjectCopy.CopyFields(this, target);
         }
 
+        /// <summary>
+        /// A row in a selection of several elements is shaded green.
+        /// </summary>
+        internal override void GroupSelect(Control c)
+        {
+            ((UserControls.LTLcontainer)c).GroupSelected = Selected;
+        }
+
         internal override void Update(Control n, bool bPaste = false)
         {
             var uc = (UserControls.LTLcontainer)n;
