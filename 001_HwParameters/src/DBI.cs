@@ -295,7 +295,7 @@ namespace HwParameters
                 if (sSoftwareVersionNamePrevious != null)
                     return sSoftwareVersionNamePrevious;
                 else
-                    return sSoftwareVersionName.Substring(sSoftwareVersionName.LastIndexOf(".") + 1, 2);
+                    return sSoftwareVersionName?.Substring(sSoftwareVersionName.LastIndexOf(".") + 1, 2);
             }
             set
             {

@@ -76,6 +76,8 @@ namespace WinDashboard
             _parRemember.ParameterToDashboard = Global.MainParameters.ParameterToDashboard;
             _parRemember.ActiveParametersToHost = Global.MainParameters.ActiveParametersToHost;
             LeftPanelWidth = c1CommandDock1.Width;
+            // Locking the window is the host's work: with no host the button is not shown.
+            ribbonToggleButton8.Visible = Global.MainParameters.LockUnlockWindow != null;
 
             Init();
             InitRecentDocumentList();
@@ -261,8 +263,11 @@ namespace WinDashboard
         /// Asks whether unsaved changes are to be saved first, as closing does; false when the
         /// user cancels.
         /// </summary>
-        private bool AskSaveChanges()
+        internal bool AskSaveChanges()
         {
+            // As on closing: a dashboard never saved gets its id, so it is compared with a blank one.
+            if (Global.MainDashboard.FileId == null)
+                Global.MainDashboard.FileId = Guid.NewGuid().ToString();
             if (Global.kProgramLightVersion || VersionStatus == ConfigPackager.VersionStatus.Readonly
                 || Global.isAdaptiveWorkMode || IsEqualFiles())
                 return true;
@@ -290,16 +295,33 @@ namespace WinDashboard
         }
 
         /// <summary>
-        /// Shows a dashboard file: its pages, groups and edition, and remembers it as the current
-        /// and a recent file.
+        /// Shows a dashboard file (.dsh, or its zip copy): its pages, groups and edition, and
+        /// remembers it as the current and a recent file.
         /// </summary>
-        internal void OpenFile(string path)
+        internal void OpenFile(string file)
         {
             try
             {
                 Cursor = Cursors.WaitCursor;
                 bIsAllLoaded = false;
-                Main main = Global.MainDashboard.Load(path, false);
+                string path = file;
+                string source = file;
+                if (string.Equals(Path.GetExtension(file), ".zip", StringComparison.OrdinalIgnoreCase))
+                {
+                    // The zip copy holds the .dsh and its working files (config.ini, pictures):
+                    // they go into the work folder, and the .dsh beside the zip is the current file.
+                    C1.C1Zip.C1ZipFile zip = new C1.C1Zip.C1ZipFile();
+                    zip.Open(file);
+                    foreach (C1.C1Zip.C1ZipEntry entry in zip.Entries)
+                    {
+                        string target = Path.Combine(Global.TempFolder, Path.GetFileName(entry.FileName));
+                        entry.Extract(target);
+                        if (string.Equals(Path.GetExtension(target), ".dsh", StringComparison.OrdinalIgnoreCase))
+                            source = target;
+                    }
+                    path = Path.Combine(Path.GetDirectoryName(file), Path.GetFileName(source));
+                }
+                Main main = Global.MainDashboard.Load(source, false);
                 ClearPages();
                 Global.Clear();
                 Global.MainDashboard = main;
@@ -308,7 +330,8 @@ namespace WinDashboard
                 dshFile = Path.GetFileName(path);
                 tmpPath = Path.GetDirectoryName(path);
                 // The copy in the work folder is the saved state that CompareDsh compares with.
-                File.Copy(path, Path.Combine(Global.TempFolder, dshFile), true);
+                if (source == path)
+                    File.Copy(path, Path.Combine(Global.TempFolder, dshFile), true);
                 Conditions.checkConditionForOldFiles();
 
                 main.DrawPages(o, false, null);
@@ -316,7 +339,7 @@ namespace WinDashboard
                 InitGroup(main, false);
                 if (c1FlexGrid1.RowSel >= 0 && c1FlexGrid1.RowSel < main.TabGroups.Count)
                     main.DrawPagesGroup(o, main.TabGroups[c1FlexGrid1.RowSel].ControlName, null);
-                r.recentDocumentslist.Update(path);
+                r.recentDocumentslist.Update(file);
                 LoadVersion();
                 SetLanguageText();
                 o.LoadConfiguration();
@@ -440,7 +463,7 @@ namespace WinDashboard
         private void RibbonButtonOpen_Click(object sender, EventArgs e)
         {
             if (!AskSaveChanges()) return;
-            using (OpenFileDialog dlg = new OpenFileDialog { Filter = "Dashboard (*.dsh)|*.dsh", InitialDirectory = tmpPath })
+            using (OpenFileDialog dlg = new OpenFileDialog { Filter = "Dashboard (*.dsh)|*.dsh|Dashboard zip (*.zip)|*.zip", InitialDirectory = tmpPath })
             {
                 if (dlg.ShowDialog(this) == DialogResult.OK) OpenFile(dlg.FileName);
             }
@@ -455,6 +478,8 @@ namespace WinDashboard
             bIsAllLoaded = false;
             ClearPages();
             Global.Clear();
+            // The blank dashboard also drops the layout and flags the last file saved into it.
+            Global.MainDashboard = new Main();
             dshFile = "";
             InitGroup(Global.MainDashboard, true);
             CreateInitialPage(Enums.PageType.Standard, Global.MainDashboard);

@@ -474,7 +474,7 @@ namespace WinDashboard.Dashboard
 
         /// <summary>
         /// Writes a zip copy of the dashboard beside it (same name, .zip): the .dsh and the
-        /// working files of the temp folder (pictures, config).
+        /// working files of the temp folder (pictures, config), not the .dsh copies kept there.
         /// </summary>
         internal static void SaveToZip(string dshPath)
         {
@@ -483,7 +483,7 @@ namespace WinDashboard.Dashboard
             zip.Add(dshPath);
             if (!string.IsNullOrEmpty(Global.TempFolder) && Directory.Exists(Global.TempFolder))
                 foreach (string file in Directory.GetFiles(Global.TempFolder))
-                    if (Path.GetFileName(file) != Path.GetFileName(dshPath))
+                    if (!string.Equals(Path.GetExtension(file), ".dsh", StringComparison.OrdinalIgnoreCase))
                         zip.Add(file);
         }
 

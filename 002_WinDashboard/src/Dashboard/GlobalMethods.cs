@@ -37,11 +37,20 @@ namespace WinDashboard.Dashboard
         }
 
         /// <summary>
-        /// A blank dashboard: what an unsaved one is compared with.
+        /// A blank dashboard as New makes it (the default group, one page, one overview page):
+        /// what an unsaved one is compared with.
         /// </summary>
         internal static Main CreateEmptyMain()
         {
-            return new Main();
+            Main main = new Main();
+            main.TabGroups.Add(new Group { Name = Properties.Resources.GroupName + " 1", ControlName = "Default", English = "Default", IsDefault = true, Enabled = true });
+            foreach (Enums.PageType type in new[] { Enums.PageType.Standard, Enums.PageType.Overview })
+            {
+                Pages page = new Pages { PageType = type };
+                page.CreateNew(main, 1);
+                main.PageList.Add(page);
+            }
+            return main;
         }
     }
 }

@@ -22,11 +22,12 @@ namespace WinDashboard.Dashboard
         }
 
         /// <summary>
-        /// Opens a document chosen in the list.
+        /// Opens a document chosen in the list, once unsaved changes are saved or let go.
         /// </summary>
         internal void LoadRecentDocument(string path)
         {
-            o.CurrentForm.OpenFile(path);
+            if (o.CurrentForm.AskSaveChanges())
+                o.CurrentForm.OpenFile(path);
         }
 
         /// <summary>

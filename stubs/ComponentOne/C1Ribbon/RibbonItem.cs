@@ -47,7 +47,12 @@ namespace C1.Win.C1Ribbon
         public bool Visible
         {
             get { return _visible; }
-            set { _visible = value; foreach (var t in Tools) t.Available = value; }
+            set
+            {
+                _visible = value;
+                // Mono lays out an item made available again only when its strip lays out anew.
+                foreach (var t in Tools) { t.Available = value; t.Owner?.PerformLayout(); }
+            }
         }
 
         public string ToolTip

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using WinDashboard.Dashboard;
+using Xunit;
+
+namespace WinDashboard.Tests
+{
+    public class FileJobsTests
+    {
+        // The condition of the unsaved-changes question that New, Open, the recent list and
+        // closing ask (a dashboard never saved first gets its id): the question comes only when
+        // this is false.
+        private static bool Unchanged(DashboardForm form)
+        {
+            if (Global.MainDashboard.FileId == null)
+                Global.MainDashboard.FileId = Guid.NewGuid().ToString();
+            return (bool)typeof(DashboardForm).GetMethod("IsEqualFiles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, null);
+        }
+
+        [Fact]
+        public void Save_New_OpenZipFromRecentList_PutsTheElementsBackOnTheirPagePanel()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dsh_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string dsh = Path.Combine(dir, "a.dsh"), zip = Path.Combine(dir, "a.zip");
+            // A fresh start, as Program.Main has it: a new work folder and document.
+            Global.TempFolder = "";
+            Global.MainDashboard = new Main();
+            Global.CurrentFile = "";
+            try
+            {
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    Assert.True(Unchanged(form));
+                    Ui.Call(form, "RibbonButton13_Click");
+                    string id = Global.ActivePage.Rectangles.Single().Id;
+                    Assert.False(Unchanged(form));
+
+                    // With the file name set, Save writes without asking for a path.
+                    Global.CurrentFile = dsh;
+                    Ui.Call(form, "RibbonButton3_Click");
+                    Assert.True(File.Exists(zip));
+                    Assert.True(Unchanged(form));
+
+                    Ui.Call(form, "RibbonButton38_Click");
+                    Assert.Empty(Global.ActivePage.Rectangles);
+                    Assert.Equal("", Global.CurrentFile);
+                    Assert.True(Unchanged(form));
+
+                    form.r.recentDocumentslist.Update(zip);
+                    form.r.LoadRecentDocument(zip);
+                    Assert.Equal(dsh, Global.CurrentFile);
+                    Pages page = Global.MainDashboard.PageList.First(p => p.PageType == Dashboard.Enums.PageType.Standard);
+                    Assert.Equal(id, page.Rectangles.Single().Id);
+                    Assert.Contains(form.o.FindPanelofPage(page.Id).Controls.Cast<Control>(), c => (string)c.Tag == id);
+                    Assert.True(Unchanged(form));
+
+                    // A later save is the new saved state.
+                    Ui.Call(form, "RibbonButton13_Click");
+                    Assert.False(Unchanged(form));
+                    Ui.Call(form, "RibbonButton3_Click");
+                    Assert.True(Unchanged(form));
+                    Assert.Equal(zip, form.RecentDocuments.First());
+                }
+            }
+            finally
+            {
+                Global.CurrentFile = "";
+                Directory.Delete(dir, true);
+                Directory.Delete(Global.TempFolder, true);
+                Global.TempFolder = "";
+            }
+        }
+    }
+}
