@@ -245,6 +245,9 @@ namespace WinDashboard.Tests
                     UndoRedoTests.ChangeInGrid(form, "FillColor", Color.Red);
                     Assert.Equal(Color.Red, r[0].FillColor);
                     Assert.Equal(Color.Red, ((DrawObject)Edit.Model(r[0])).FillColor);
+                    UndoRedoTests.ChangeInGrid(form, "Location", new Point(200, 150));
+                    Assert.Equal(new Point(200, 150), r[0].Location);
+                    Assert.Equal(new Point(200, 150), Edit.Model(r[0]).Location);
 
                     var panel = Edit.Panel(form);
                     Ui.Field<RibbonNumericBox>(form, "ribbonNumericBox1").Value = 10;

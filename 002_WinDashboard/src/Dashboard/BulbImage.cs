@@ -42,7 +42,7 @@ namespace WinDashboard.Dashboard
             bulb.OnColor = OnColor;
             bulb.OffColor = OffColor;
             bulb.On = On;
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }

@@ -61,7 +61,7 @@ namespace WinDashboard.Dashboard
             n.Text = Translation.GetCaption(this, 0);
             n.Font = new Font("Microsoft Sans Serif", FontSize);
             n.Size = Size;
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
 
         /// <summary>

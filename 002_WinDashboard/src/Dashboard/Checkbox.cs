@@ -43,7 +43,7 @@ namespace WinDashboard.Dashboard
             n.Text = Translation.GetCaption(this, 0);
             ((CheckBox)n).Checked = On;
             n.Size = Size;
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }

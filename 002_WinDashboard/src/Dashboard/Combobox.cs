@@ -26,7 +26,7 @@ namespace WinDashboard.Dashboard
         {
             ((UserControls.Combobox)n).BackColorUC = BackColor;
             n.Size = Size;
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }

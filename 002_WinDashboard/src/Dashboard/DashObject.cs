@@ -284,6 +284,27 @@ namespace WinDashboard.Dashboard
 		{ }
 
 		/// <summary>
+		/// The place part of Update: a pasted record takes its new control's place; otherwise the
+		/// control goes to the record's place (set in the property panel or by undo), which on a
+		/// page is unscrolled.
+		/// </summary>
+		protected void UpdateLocation(Control n, bool bPaste)
+		{
+			if (bPaste)
+			{
+				Location = n.Location;
+				return;
+			}
+			Point place = Location;
+			if (Functions.GetParent(n) is UserControls.DBPanel panel)
+				place += new Size(panel.AutoScrollPosition);
+			if (n is UserControls.TransparentHost host)
+				host.HostLocation = place;
+			else
+				n.Location = place;
+		}
+
+		/// <summary>
 		/// A parameter with list number 1 is only editable on a Label, and a Checkbox only when the
 		/// parameter is a bit or hex value.
 		/// </summary>

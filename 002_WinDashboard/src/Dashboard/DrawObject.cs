@@ -33,7 +33,7 @@ namespace WinDashboard.Dashboard
                 shape.FillColor = FillColor;
             }
             n.Size = Size;
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }

@@ -53,7 +53,7 @@ namespace WinDashboard.Dashboard
             uc.Caption1 = Translation.GetCaption(this, 1);
             uc.BorderStyleUC = BorderStyle;
             uc.BackColorUC = BackColor;
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }

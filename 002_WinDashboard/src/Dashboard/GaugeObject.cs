@@ -253,7 +253,7 @@ namespace WinDashboard.Dashboard
         internal override void Update(Control n, bool bPaste = false)
         {
             SetGauge((TransparentHost)n);
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }

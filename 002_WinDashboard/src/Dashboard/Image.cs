@@ -28,7 +28,7 @@ namespace WinDashboard.Dashboard
         internal override void Update(Control n, bool bPaste = false)
         {
             n.Size = Size;
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }

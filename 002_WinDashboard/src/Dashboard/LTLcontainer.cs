@@ -65,7 +65,7 @@ namespace WinDashboard.Dashboard
                 uc.ParameterWidth = ParameterWidth;
                 uc.UnitWidth = UnitWidth;
             }
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
 
         /// <summary>

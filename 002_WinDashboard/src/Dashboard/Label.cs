@@ -65,7 +65,7 @@ namespace WinDashboard.Dashboard
             var uc = (UserControls.Label)n;
             uc.BackColorUC = BackColor;
             SetText(uc);
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }

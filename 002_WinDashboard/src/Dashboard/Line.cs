@@ -31,7 +31,7 @@ namespace WinDashboard.Dashboard
             line.LineWidth = LineWidth;
             line.LineColor = LineColor;
             line.LineType = LineType;
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }

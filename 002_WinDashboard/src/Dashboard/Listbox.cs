@@ -71,7 +71,7 @@ namespace WinDashboard.Dashboard
             list.Font = new Font("Microsoft Sans Serif", FontSize);
             list.Size = Size;
             SetList(list);
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }

@@ -54,7 +54,7 @@ namespace WinDashboard.Dashboard
             ne.DisabledForeColorUC = DisabledForeColor;
             ne.TextAlign = TextAlignH;
             ne.Size = new Size(Size.Width + 2, ne.Height);
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace WinDashboard.Dashboard
             uc.BackColorUC = BackColor;
             uc.Size = Size;
             uc.Value = On;
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }

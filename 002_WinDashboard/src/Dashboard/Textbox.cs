@@ -63,7 +63,7 @@ namespace WinDashboard.Dashboard
             tb.BackColorUC = BackColor;
             tb.DisabledForeColorUC = DisabledForeColor;
             tb.Size = new Size(Size.Width + 2, tb.textBox1.Height + 2);
-            Location = n.Location;
+            UpdateLocation(n, bPaste);
         }
     }
 }
