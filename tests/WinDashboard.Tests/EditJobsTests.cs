@@ -48,12 +48,12 @@ namespace WinDashboard.Tests
             Application.DoEvents();
         }
 
-        /// <summary>Opens the element's context menu on it and clicks the item.</summary>
-        internal static void Menu(Control c, SidebarType type)
+        /// <summary>Right-clicks the element (or page) at the point and clicks the item of its menu.</summary>
+        internal static void Menu(Control c, SidebarType type, int x = 5, int y = 5)
         {
             ContextMenuStrip menu = c.ContextMenuStrip;
-            menu.Show(c, new Point(5, 5));
-            Application.DoEvents();
+            Press(c, new Point(x, y), 3, false);
+            Assert.True(menu.Visible);
             var items = menu.Items.OfType<ToolStripMenuItem>();
             items.Concat(items.SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>())).First(i => Equals(i.Tag, type)).PerformClick();
             menu.Close();
@@ -74,16 +74,21 @@ namespace WinDashboard.Tests
         /// </summary>
         internal static void CtrlClick(Control c)
         {
+            Press(c, new Point(5, 5), 1, true);
+        }
+
+        private static void Press(Control c, Point at, uint button, bool ctrl)
+        {
             IntPtr d = XOpenDisplay(IntPtr.Zero);
-            uint ctrl = XKeysymToKeycode(d, (UIntPtr)0xffe3);
-            Point p = c.PointToScreen(new Point(5, 5));
+            uint key = XKeysymToKeycode(d, (UIntPtr)0xffe3);
+            Point p = c.PointToScreen(at);
             XTestFakeMotionEvent(d, -1, p.X, p.Y, UIntPtr.Zero);
-            XTestFakeKeyEvent(d, ctrl, true, UIntPtr.Zero);
+            if (ctrl) XTestFakeKeyEvent(d, key, true, UIntPtr.Zero);
             Pump(d);
-            XTestFakeButtonEvent(d, 1, true, UIntPtr.Zero);
+            XTestFakeButtonEvent(d, button, true, UIntPtr.Zero);
             Pump(d);
-            XTestFakeButtonEvent(d, 1, false, UIntPtr.Zero);
-            XTestFakeKeyEvent(d, ctrl, false, UIntPtr.Zero);
+            XTestFakeButtonEvent(d, button, false, UIntPtr.Zero);
+            if (ctrl) XTestFakeKeyEvent(d, key, false, UIntPtr.Zero);
             Pump(d);
             XCloseDisplay(d);
         }
@@ -178,13 +183,14 @@ namespace WinDashboard.Tests
                     Assert.Equal(r[0].Left, r[1].Left);
                     Assert.Equal(r[0].Left, Edit.Model(r[1]).Location.X);
 
+                    // The larger rectangle is right-clicked where the other does not cover it.
                     Edit.Click(form, panel);
-                    Edit.Click(form, r[1]);
-                    Edit.Menu(r[1], SidebarType.SendToBack);
-                    Assert.Equal(panel.Controls.Count - 1, panel.Controls.GetChildIndex(r[1]));
-                    Assert.Equal(r[1].Tag, Global.ActivePage.ZOrderDisplay.First());
-                    Edit.Menu(r[1], SidebarType.BringToFront);
-                    Assert.Equal(r[1].Tag, Global.ActivePage.ZOrderDisplay.Last());
+                    Edit.Menu(r[0], SidebarType.SendToBack, 120, 5);
+                    Assert.Equal(new[] { r[0] }, Global.SelectedControls);
+                    Assert.Equal(panel.Controls.Count - 1, panel.Controls.GetChildIndex(r[0]));
+                    Assert.Equal(r[0].Tag, Global.ActivePage.ZOrderDisplay.First());
+                    Edit.Menu(r[0], SidebarType.BringToFront, 120, 5);
+                    Assert.Equal(r[0].Tag, Global.ActivePage.ZOrderDisplay.Last());
                 }
             }
             finally { Edit.Reset(); }
@@ -218,7 +224,7 @@ namespace WinDashboard.Tests
                     Ui.Call(form, "RibbonButton41_Click");
                     Assert.Equal(2, page.Rectangles.Count);
                     Assert.Equal(2, Edit.Panel(form).Controls.OfType<UserControls.Rectangle>().Count());
-                    Ui.Call(form, "RibbonButton62_Click");
+                    Edit.Menu(Edit.Panel(form), SidebarType.PasteControl, 600, 400);
                     Assert.Equal(3, page.Rectangles.Count);
 
                     Edit.Click(form, r[0]);

@@ -180,9 +180,10 @@ namespace WinDashboard.Dashboard
                         Align(AlignType.Bottom);
                         break;
                     case SidebarType.AssignCondition:
+                        // On the page itself (no element) the dialog takes the whole page.
                         DashObject obj = Model(source);
-                        if (obj != null)
-                            new FrmConditions(Functions.FindPageOfControl(source), obj.Id) { ShowInTaskbar = false }.ShowDialog(o.CurrentForm);
+                        if (obj != null || source is DBPanel)
+                            new FrmConditions(Functions.FindPageOfControl(source), obj == null ? null : obj.Id) { ShowInTaskbar = false }.ShowDialog(o.CurrentForm);
                         break;
                     case SidebarType.Properties:
                         Global.bGridPropertyVisible = true;
@@ -320,11 +321,12 @@ namespace WinDashboard.Dashboard
         }
 
         /// <summary>
-        /// The element a (possibly inner) control belongs to: the one lying on a page or an image.
+        /// The element a (possibly inner) control belongs to: the one lying on a page or an image;
+        /// the page's own menu opens on the page.
         /// </summary>
         private static Control Element(Control c)
         {
-            while (c != null && !(Functions.GetParent(c) is DBPanel) && !(Functions.GetParent(c) is ImageBox))
+            while (c != null && !(c is DBPanel) && !(Functions.GetParent(c) is DBPanel) && !(Functions.GetParent(c) is ImageBox))
                 c = Functions.GetParent(c);
             return c;
         }
