@@ -25,7 +25,8 @@ namespace WinDashboard.Tests
             string dir = Path.Combine(Path.GetTempPath(), "dsh_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string dsh = Path.Combine(dir, "a.dsh"), zip = Path.Combine(dir, "a.zip");
-            // A fresh start, as Program.Main has it: a new work folder and document.
+            // A fresh start, as Program.Main has it: view mode, a new work folder and document.
+            Global.IsEditMode = false;
             Global.TempFolder = "";
             Global.MainDashboard = new Main();
             Global.CurrentFile = "";

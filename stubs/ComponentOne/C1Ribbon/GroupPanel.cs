@@ -29,7 +29,8 @@ namespace C1.Win.C1Ribbon
         {
             Margin = new Padding(0);
             Padding = new Padding(0, 0, 2, 0);
-            Height = 94;
+            // Leaves room below for the scroll bar of a tab whose groups do not fit the window.
+            Height = 80;
             Controls.Add(Strip);
             Controls.Add(Caption);
             Caption.TextChanged += (s, e) => Fit();

@@ -8,7 +8,8 @@ namespace C1.Win.C1Ribbon
         private bool _visible = true;
 
         internal readonly ToolStripButton Header = new ToolStripButton { DoubleClickEnabled = true };
-        internal readonly FlowLayoutPanel Host = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false };
+        // Groups that do not fit the window are reached by scrolling the row.
+        internal readonly FlowLayoutPanel Host = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
 
         public RibbonTab()
         {
