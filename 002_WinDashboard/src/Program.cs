@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Windows.Forms;
 
 namespace WinDashboard
@@ -15,9 +16,21 @@ namespace WinDashboard
             // Must run before any window is created; afterwards this call throws
             // InvalidOperationException.
             Application.SetCompatibleTextRenderingDefault(false);
-            // Every caption and message of the form is read from the language table.
-            Dashboard.Global.sLanguage = Dashboard.LanguageTable.Load();
+            StartWithoutHost();
             Application.Run(new DashboardForm());
+        }
+
+        /// <summary>
+        /// What a host sets before the form is made, when there is none: every caption and
+        /// message of the form is read from the language table, which is English, so page and
+        /// group captions are the English ones; no curve or map functions are known.
+        /// </summary>
+        internal static void StartWithoutHost()
+        {
+            Dashboard.Global.sLanguage = Dashboard.LanguageTable.Load();
+            Dashboard.Global.MainParameters.wLanguageIndex = (short)HelperControls.Enums.Languages.English;
+            Dashboard.Global.MainParameters.FunctionNamesCurve = new Collection<string>();
+            Dashboard.Global.MainParameters.FunctionNamesMap = new Collection<string>();
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using WinDashboard.Dashboard;
@@ -16,7 +18,13 @@ namespace WinDashboard.Tests
         internal static DashboardForm NewForm()
         {
             if (Global.sLanguage == null)
-                Global.sLanguage = LanguageTable.Load();
+                Program.StartWithoutHost();
+            // A process runs one form; what an earlier test's form left (dashboard, mode, selection)
+            // goes back to its start values.
+            Global.MainDashboard = new Main();
+            Global.IsEditMode = false;
+            Global.SelectedControls.Clear();
+            Global.selectionType = HelperControls.Enums.SelectionType.None;
             var form = new DashboardForm();
             form.Show();
             Application.DoEvents();
@@ -34,6 +42,34 @@ namespace WinDashboard.Tests
         internal static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        /// <summary>
+        /// Answers each message box the form shows while it lives, as the user would, and keeps
+        /// the texts; a box no test expects then fails the test instead of waiting.
+        /// </summary>
+        internal sealed class Boxes : IDisposable
+        {
+            private readonly Timer timer = new Timer { Interval = 100 };
+            internal readonly List<string> Texts = new List<string>();
+            internal DialogResult Answer;
+
+            internal Boxes(DialogResult answer)
+            {
+                Answer = answer;
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        Texts.Add(text != null ? (string)text.GetValue(box) : box.Text);
+                        box.DialogResult = Answer;
+                    }
+                };
+                timer.Start();
+            }
+
+            public void Dispose() => timer.Dispose();
         }
     }
 }

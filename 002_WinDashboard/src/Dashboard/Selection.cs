@@ -377,8 +377,8 @@ namespace WinDashboard.Dashboard
             }
         }
         /// <summary>
-        /// Marks the tab group with the given control name as selected; no match leaves everything
-        /// unchanged.
+        /// Marks the tab group with the given control name as the one selected group; no match
+        /// leaves everything unchanged.
         /// </summary>
         internal static void SetSelectionGroups(string controlName)
         {
@@ -387,6 +387,7 @@ namespace WinDashboard.Dashboard
                 Group g = Global.MainDashboard.TabGroups.Where(x => x.ControlName == controlName).FirstOrDefault();
                 if (g != null)
                 {
+                    RemoveSelectionGroups();
                     g.Selected = true;
                 }
             }

@@ -91,7 +91,7 @@ namespace C1.Win.C1FlexGrid
             var moved = _rows.GetRange(index, count);
             _rows.RemoveRange(index, count);
             _rows.InsertRange(indexNew, moved);
-            _grid.StructureChanged();
+            _grid.RowsMoved(index, count, indexNew);
         }
 
         public IEnumerator<Row> GetEnumerator() => _rows.GetEnumerator();
