@@ -37,12 +37,13 @@ namespace WinDashboard.Dashboard
         }
 
         /// <summary>
-        /// A blank dashboard as New makes it (the default group, one page, one overview page):
-        /// what an unsaved one is compared with.
+        /// A blank dashboard as New makes it (the default group, one page, one overview page), in
+        /// the window's current layout: what an unsaved one is compared with, so that resizing the
+        /// side panel alone asks nothing.
         /// </summary>
         internal static Main CreateEmptyMain()
         {
-            Main main = new Main();
+            Main main = new Main { Configuration = Global.MainDashboard.Configuration };
             main.TabGroups.Add(new Group { Name = Properties.Resources.GroupName + " 1", ControlName = "Default", English = "Default", IsDefault = true, Enabled = true });
             foreach (Enums.PageType type in new[] { Enums.PageType.Standard, Enums.PageType.Overview })
             {
