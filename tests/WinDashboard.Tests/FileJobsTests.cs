@@ -64,13 +64,21 @@ namespace WinDashboard.Tests
                     Ui.Call(form, "RibbonButton3_Click");
                     Assert.True(Unchanged(form));
                     Assert.Equal(zip, form.RecentDocuments.First());
+
+                    // Nothing unsaved: closing asks nothing and removes the work folder.
+                    string work = Global.TempFolder;
+                    form.Close();
+                    Assert.False(Directory.Exists(work));
                 }
             }
             finally
             {
+                // The process goes on after the close: the next test's form is a new start.
+                Global.isFormClosing = false;
                 Global.CurrentFile = "";
                 Directory.Delete(dir, true);
-                Directory.Delete(Global.TempFolder, true);
+                if (Directory.Exists(Global.TempFolder))
+                    Directory.Delete(Global.TempFolder, true);
                 Global.TempFolder = "";
             }
         }
