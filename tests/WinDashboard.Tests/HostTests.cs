@@ -11,7 +11,7 @@ namespace WinDashboard.Tests
     public class HostTests
     {
         [Fact]
-        public void ValueWrittenFromANumericField_ReachesTheDeviceAndComesBackToAGauge()
+        public void ValueWrittenFromANumericField_ReachesTheDeviceAndComesBackToTheGaugeAndRowBoundToIt()
         {
             HwParameters.Parameters before = Global.MainParameters;
             bool fullAccess = Global.bFullAccess, clearText = Global.bBitParamsInClearText;
@@ -29,6 +29,8 @@ namespace WinDashboard.Tests
                     BindInPropertyGrid(form, page.NumericUpDowns[0], "100");
                     Ui.Call(form, "RibbonButton70_Click");
                     BindInPropertyGrid(form, page.Gauge1s[0], "100");
+                    Ui.Call(form, "RibbonButton33_Click");
+                    BindInPropertyGrid(form, page.LTLcontainers[0], "100");
                     SetEditMode(form, false);
 
                     var panel = form.o.FindPanelofPage(page.Id);
@@ -39,6 +41,7 @@ namespace WinDashboard.Tests
                     Assert.Equal(250, Host.DeviceValues[100]);
                     Assert.Equal(250, page.Gauge1s[0].Value);
                     Assert.Equal(250, panel.Controls.OfType<UserControls.Gauge1>().Single().Value);
+                    Assert.Equal(250.0.ToString("0.0"), panel.Controls.OfType<UserControls.LTLcontainer>().Single().TextUC);
                 }
             }
             finally

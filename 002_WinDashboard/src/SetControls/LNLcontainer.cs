@@ -50,17 +50,22 @@ namespace WinDashboard.SetControls
             return row;
         }
 
-        protected override Dashboard.LNLcontainer NewModel(UserControls.LNLcontainer control) => new Dashboard.LNLcontainer
+        protected override Dashboard.LNLcontainer NewModel(UserControls.LNLcontainer control)
         {
-            Location = control.Location,
-            Size = control.Size,
-            BackColor = control.BackColorUC,
-            English = control.NameCaption,
-            UnitCaption = control.UnitCaption,
-            NameWidth = control.NameWidth,
-            ParameterWidth = control.ParameterWidth,
-            UnitWidth = control.UnitWidth
-        };
+            var model = new Dashboard.LNLcontainer
+            {
+                Location = control.Location,
+                Size = control.Size,
+                BackColor = control.BackColorUC,
+                English = control.NameCaption,
+                UnitCaption = control.UnitCaption,
+                NameWidth = control.NameWidth,
+                ParameterWidth = control.ParameterWidth,
+                UnitWidth = control.UnitWidth
+            };
+            control.DashObject = model;
+            return model;
+        }
 
         protected override void Fill(UserControls.LNLcontainer control, Dashboard.LNLcontainer model, Helper o)
         {

@@ -48,17 +48,22 @@ namespace WinDashboard.SetControls
             return row;
         }
 
-        protected override Dashboard.LTLcontainer NewModel(UserControls.LTLcontainer control) => new Dashboard.LTLcontainer
+        protected override Dashboard.LTLcontainer NewModel(UserControls.LTLcontainer control)
         {
-            Location = control.Location,
-            Size = control.Size,
-            BackColor = control.BackColorUC,
-            English = control.NameCaption,
-            UnitCaption = control.UnitCaption,
-            NameWidth = control.NameWidth,
-            ParameterWidth = control.ParameterWidth,
-            UnitWidth = control.UnitWidth
-        };
+            var model = new Dashboard.LTLcontainer
+            {
+                Location = control.Location,
+                Size = control.Size,
+                BackColor = control.BackColorUC,
+                English = control.NameCaption,
+                UnitCaption = control.UnitCaption,
+                NameWidth = control.NameWidth,
+                ParameterWidth = control.ParameterWidth,
+                UnitWidth = control.UnitWidth
+            };
+            control.DashObject = model;
+            return model;
+        }
 
         protected override void Fill(UserControls.LTLcontainer control, Dashboard.LTLcontainer model, Helper o)
         {
