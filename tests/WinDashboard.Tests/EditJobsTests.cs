@@ -119,6 +119,7 @@ namespace WinDashboard.Tests
         {
             try
             {
+                using (var boxes = new Ui.Boxes(DialogResult.Yes))
                 using (DashboardForm form = Ui.NewForm())
                 {
                     var r = Edit.EditModeWithRectangles(form, 2);
@@ -152,6 +153,7 @@ namespace WinDashboard.Tests
                     Edit.Click(form, r[0]);
                     Edit.CtrlClick(gauge);
                     Assert.True(gauge.GroupSelected);
+                    Assert.Empty(boxes.Texts);
                 }
             }
             finally { Edit.Reset(); }
@@ -162,6 +164,7 @@ namespace WinDashboard.Tests
         {
             try
             {
+                using (var boxes = new Ui.Boxes(DialogResult.Yes))
                 using (DashboardForm form = Ui.NewForm())
                 {
                     var r = Edit.EditModeWithRectangles(form, 2);
@@ -191,6 +194,7 @@ namespace WinDashboard.Tests
                     Assert.Equal(r[0].Tag, Global.ActivePage.ZOrderDisplay.First());
                     Edit.Menu(r[0], SidebarType.BringToFront, 120, 5);
                     Assert.Equal(r[0].Tag, Global.ActivePage.ZOrderDisplay.Last());
+                    Assert.Empty(boxes.Texts);
                 }
             }
             finally { Edit.Reset(); }
@@ -201,6 +205,7 @@ namespace WinDashboard.Tests
         {
             try
             {
+                using (var boxes = new Ui.Boxes(DialogResult.Yes))
                 using (DashboardForm form = Ui.NewForm())
                 {
                     var r = Edit.EditModeWithRectangles(form, 1);
@@ -228,7 +233,9 @@ namespace WinDashboard.Tests
                     Assert.Equal(3, page.Rectangles.Count);
 
                     Edit.Click(form, r[0]);
-                    form.o.DeleteAll();
+                    form.ActiveControl = r[0];
+                    Edit.Call(form, "DashboardForm_KeyDown", form, new KeyEventArgs(Keys.Delete));
+                    Assert.Equal(new[] { Global.sLanguage[1644] }, boxes.Texts);
                     Assert.DoesNotContain(page.Rectangles, x => x.ControlName == name);
                     Assert.False(r[0].IsHandleCreated && r[0].Parent != null);
                     Assert.DoesNotContain(page.ConditionHeads, h => h.ControlName == name);
@@ -242,6 +249,7 @@ namespace WinDashboard.Tests
         {
             try
             {
+                using (var boxes = new Ui.Boxes(DialogResult.Yes))
                 using (DashboardForm form = Ui.NewForm())
                 {
                     var r = Edit.EditModeWithRectangles(form, 1);
@@ -265,6 +273,7 @@ namespace WinDashboard.Tests
                         Assert.NotEqual(panel.BackColor.ToArgb(), bmp.GetPixel(400, 300).ToArgb());
                         Assert.Equal(panel.BackColor.ToArgb(), bmp.GetPixel(405, 305).ToArgb());
                     }
+                    Assert.Empty(boxes.Texts);
                 }
             }
             finally { Edit.Reset(); }

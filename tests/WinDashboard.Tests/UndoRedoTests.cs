@@ -32,6 +32,7 @@ namespace WinDashboard.Tests
         {
             try
             {
+                using (var boxes = new Ui.Boxes(DialogResult.Yes))
                 using (DashboardForm form = Ui.NewForm())
                 {
                     var undo = Ui.Field<RibbonButton>(form, "ribbonButton49");
@@ -85,6 +86,7 @@ namespace WinDashboard.Tests
                     Ui.Call(form, "RibbonButton50_Click");
                     Assert.Empty(page.Rectangles);
                     Assert.False(redo.Enabled);
+                    Assert.Empty(boxes.Texts);
                 }
             }
             finally { Edit.Reset(); }
