@@ -6,6 +6,11 @@ namespace WinDashboard.Tests
 {
     public class MainWindowTests
     {
+        public MainWindowTests()
+        {
+            Program.StartWithoutHost();
+        }
+
         [Fact]
         public void Start_ThenInsertGaugeFromTheRibbon_PutsItOnThePage()
         {
@@ -14,6 +19,9 @@ namespace WinDashboard.Tests
                 Pages page = Global.ActivePage;
                 Assert.NotNull(page);
                 Assert.Equal("Open", Ui.Field<C1.Win.C1Ribbon.RibbonButton>(form, "ribbonButton2").Text);
+                // The side panels: the overview page and the default tab group.
+                Assert.Single(form.c1DockingTab2.TabPages);
+                Assert.Equal("Default", form.c1FlexGrid1[0, 0]);
 
                 Ui.Call(form, "RibbonButton70_Click");
 
