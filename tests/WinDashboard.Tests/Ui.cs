@@ -19,12 +19,13 @@ namespace WinDashboard.Tests
         {
             if (Global.sLanguage == null)
                 Program.StartWithoutHost();
-            // A process runs one form; what an earlier test's form left (dashboard, mode, selection)
-            // goes back to its start values.
+            // A process runs one form; what an earlier test's form left (dashboard, mode, selection,
+            // page kind) goes back to its start values.
             Global.MainDashboard = new Main();
             Global.IsEditMode = false;
             Global.SelectedControls.Clear();
             Global.selectionType = HelperControls.Enums.SelectionType.None;
+            Global.StandardPanelListIndex = 0;
             var form = new DashboardForm();
             form.Show();
             Application.DoEvents();

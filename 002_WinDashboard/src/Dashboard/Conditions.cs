@@ -144,7 +144,7 @@ namespace WinDashboard.Dashboard
                     {
                         isChanged = true;
                         isChangedA = false;
-                        isChangedV = false;
+                        isChangedF = false;
                     }
                     
                     // No row of this head changed anything, so the last resolved control goes back
@@ -551,7 +551,7 @@ namespace WinDashboard.Dashboard
                 case "WinDashboard.UserControls.Label":
                     ((UserControls.Label)g).IsEnabled = true;
                     break;
-                case "WinDashboard.UserControls.NumericUpDown":
+                case "WinDashboard.UserControls.NumericEdit":
                     if (((NumericEdit)g).IsEnabled) ((NumericEdit)g).IsEnabledCond = true;
                     break;
                 case "WinDashboard.UserControls.Combobox":
@@ -583,7 +583,7 @@ namespace WinDashboard.Dashboard
                 case "WinDashboard.UserControls.Label":
                     ((UserControls.Label)g).IsEnabled = enabled;
                     break;
-                case "WinDashboard.UserControls.NumericUpDown":
+                case "WinDashboard.UserControls.NumericEdit":
                     if (((NumericEdit)g).IsEnabled) ((NumericEdit)g).IsEnabledCond = enabled;
                     break;
                 case "WinDashboard.UserControls.Combobox":
@@ -628,7 +628,7 @@ namespace WinDashboard.Dashboard
                     if (((UserControls.Label)g).BackColorUC != color && ((UserControls.Label)g).IsEnabled) 
                         ((UserControls.Label)g).BackColorUC = (color.Name == null || color.Name == "0" || color.Name == "0") ? lbl.BackColor : color;
                     break;
-                case "WinDashboard.UserControls.NumericUpDown":
+                case "WinDashboard.UserControls.NumericEdit":
                     spn = (NumericUpDown)Functions.GetDashObjectbyId(g.Tag.ToString(), pg);
                     if (((NumericEdit)g).BackColor != color && ((NumericEdit)g).IsEnabled) 
                         ((NumericEdit)g).BackColor = (color.Name == null || color.Name == "0") ? spn.BackColor : color;
@@ -1017,13 +1017,13 @@ namespace WinDashboard.Dashboard
         }
 
         /// <summary>
-        /// Derives a group id from the column's minimum. A minimum of 0 gives 1, and a minimum of 3
+        /// Derives a new id from the column's maximum. A maximum of 0 gives 1, and a maximum of 3
         /// gives 4.
         /// </summary>
         internal static int getMaxValue(C1FlexGrid flex, int colInd)
         {
             CellRange rng = flex.GetCellRange(1, colInd, flex.Rows.Count - 1, colInd);
-            return System.Convert.ToInt16(flex.Aggregate(C1.Win.C1FlexGrid.AggregateEnum.Min, rng) == 0 ? 1 : flex.Aggregate(C1.Win.C1FlexGrid.AggregateEnum.Min, rng) + 1);
+            return System.Convert.ToInt16(flex.Aggregate(C1.Win.C1FlexGrid.AggregateEnum.Max, rng) == 0 ? 1 : flex.Aggregate(C1.Win.C1FlexGrid.AggregateEnum.Max, rng) + 1);
         }
 
         /// <summary>

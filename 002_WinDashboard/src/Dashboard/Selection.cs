@@ -193,8 +193,8 @@ namespace WinDashboard.Dashboard
                         Functions.ShowProperties(CurDashObject);
                         // The group still lives on PrevPage, so its objects are looked up there.
                         RemoveSelectionGroup(CurPage == PrevPage ? CurPage : PrevPage);
-                        Functions.FindPanelOfControl(Global.SelectedControls[0]).DrawResizeRectangle(SizableRectAction.Create);            //Prevcontrol zu Simple Selection mit Quadraten
                         SelectedControlList.Update(CurControl, CurDashObject);                                    //select
+                        Functions.FindPanelOfControl(Global.SelectedControls[0]).DrawResizeRectangle(SizableRectAction.Create);            //Prevcontrol zu Simple Selection mit Quadraten
                         ChangePageSelection();
                         o.CurrentForm.userPropertyGrid.SetObject(CurDashObject, CurControl);
                         Global.selectionType = SelectionType.Simple;

@@ -3,6 +3,6 @@ namespace C1.Win.C1FlexGrid
 {
     public enum AggregateEnum
     {
-        Min,
+        Max,
     }
 }

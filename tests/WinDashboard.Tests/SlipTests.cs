@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using WinDashboard.Dashboard;
+using Xunit;
+
+namespace WinDashboard.Tests
+{
+    /// <summary>
+    /// First-commit slips seen to give a wrong result on a job's path (issue 14).
+    /// </summary>
+    public class SlipTests
+    {
+        [Fact]
+        public void CtrlClickOnAnotherPage_WhileAGroupIsSelected_SelectsThatControl()
+        {
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (DashboardForm form = Ui.NewForm())
+            {
+                // A label on a second page, then two labels on the first page selected as a group.
+                Ui.Call(form, "RibbonButton6_Click");
+                Ui.Call(form, "RibbonButton10_Click");
+                Control other = Global.SelectedControls[0];
+                form.c1DockingTab1.SelectedIndex = 0;
+                Application.DoEvents();
+                Ui.Call(form, "RibbonButton10_Click");
+                Control a = Global.SelectedControls[0];
+                Ui.Call(form, "RibbonButton10_Click");
+                Control b = Global.SelectedControls[0];
+                form.o.SetSelection(a.Parent);
+                form.o.SetSelection(a);
+                Keys(System.Windows.Forms.Keys.Control, MouseButtons.Left);
+                try
+                {
+                    form.o.SetSelection(b);
+                    Assert.Equal(new[] { a, b }, Global.SelectedControls);
+                    form.o.SetSelection(other);
+                }
+                finally { Keys(System.Windows.Forms.Keys.None, MouseButtons.None); }
+
+                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
+                Assert.Equal(new[] { other }, Global.SelectedControls);
+            }
+        }
+
+        [Fact]
+        public void ParameterChange_ReappliesEachHeadOfThePage()
+        {
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (DashboardForm form = Ui.NewForm())
+            {
+                Global.MainParameters.ParameterCollection.Add(new HwParameters.Parameter { lNumber = 5, sFormat = "0", fParMax = 100 });
+                Ui.Call(form, "RibbonButton20_Click");
+                Control bulb = Global.SelectedControls[0];
+                Ui.Call(form, "RibbonButton10_Click");
+                Control label = Global.SelectedControls[0];
+                Ui.Call(form, "RibbonButton27_Click");
+                Control numeric = Global.SelectedControls[0];
+                ((UserControls.NumericEdit)numeric).IsEnabled = true; // as when bound to a writable parameter
+                Pages page = Global.ActivePage;
+                var panel = form.o.FindPanelofPage(page.Id);
+                int hid = 0;
+                foreach (var rule in new[] { Tuple.Create(bulb, "Flashing", (object)true), Tuple.Create(label, "Visible", (object)false), Tuple.Create(numeric, "BackColor", (object)System.Drawing.Color.Red) })
+                {
+                    string name = Functions.GetDashObjectbyId(rule.Item1.Tag.ToString(), page).ControlName;
+                    page.ConditionHeads.Add(new ConditionHead { ControlName = name, ControlProperty = rule.Item2, Hid = ++hid });
+                    page.Conditions.Add(new Condition { ControlName = name, ControlProperty = rule.Item2, Hid = hid, Cid = 1, ParamNumber = 5, Sign = ">", ParamValue = 10, ConvertParamValue = 10, PropValue = rule.Item3 });
+                }
+
+                Global.MainParameters.Get(5).fValue = 20;
+                new Conditions().SetConditions(panel, page, 5);
+                Assert.False(label.Visible);
+                Assert.Equal(System.Drawing.Color.Red, numeric.BackColor);
+                // The flashing head does not keep the next head marked as changed.
+                Global.MainParameters.Get(5).fValue = 0;
+                new Conditions().SetConditions(panel, page, 5);
+                Assert.True(label.Visible);
+                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
+            }
+        }
+
+        [Fact]
+        public void GroupingRowsInTheConditionsGrid_GivesANewGroupIdBesideAnExistingGroup()
+        {
+            Global.sLanguage = Global.sLanguage ?? LanguageTable.Load();
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (var grid = new C1.Win.C1FlexGrid.C1FlexGrid())
+            {
+                grid.Cols.Count = 4;
+                grid.Cols[1].Name = "ControlProperty";
+                grid.Cols[2].Name = "PropValue";
+                grid.Cols[3].Name = "GroupId";
+                grid.Rows.Count = 5;
+                grid[1, "GroupId"] = 1;
+                grid[2, "GroupId"] = 1;
+                grid[3, "GroupId"] = 0;
+                grid[4, "GroupId"] = 0;
+
+                Conditions.setMerged(grid, 3, 4, 0);
+                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
+
+                Assert.Equal(2, Convert.ToInt32(grid[3, "GroupId"]));
+            }
+        }
+
+        /// <summary>Holds modifier keys and mouse buttons as Mono's X11 driver reports them.</summary>
+        private static void Keys(Keys modifiers, MouseButtons buttons)
+        {
+            Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            x11.GetField("MouseState", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, buttons);
+            object keyboard = x11.GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var table = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keyboard);
+            table[0x11] = (byte)((modifiers & System.Windows.Forms.Keys.Control) != 0 ? 0x80 : 0);
+        }
+    }
+}
