@@ -980,7 +980,7 @@ namespace WinDashboard
                         // Text is taken from the control after SetControlText, so the stored
                         // element keeps the control's formatted text.
                         uc.SetControlText();
-                        h.Text = uc.Text;
+                        h.Text = uc.TextUC;
                         // The control's caption runs the same check against its own caption, so
                         // the stored element and the screen are decided separately.
                         if (Global.MainParameters.IsChangableUnits.Invoke(false).Contains(par.sOriginalUnit) && Global.MainParameters.IsChangableUnits.Invoke(!Global.MainParameters.UnitAngloAmerican).Contains(uc.UnitCaption))

@@ -105,6 +105,50 @@ namespace WinDashboard.Tests
             }
         }
 
+        [Fact]
+        public void OnOffSwitch_ContextMenuIsTitledWithItsOwnName()
+        {
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (DashboardForm form = Ui.NewForm())
+            {
+                Ui.Call(form, "RibbonButton26_Click");
+
+                Assert.Equal(Properties.Resources.OnOff, Global.SelectedControls[0].ContextMenuStrip.Items[0].Text);
+            }
+        }
+
+        [Fact]
+        public void HexErrorValueOnARow_ShowsWithoutItsFlagBits_InTheFlagsColour_AndReachesTheModel()
+        {
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (DashboardForm form = Ui.NewForm())
+            {
+                var par = new HwParameters.Parameter { lNumber = 7, sFormat = "0", bHexValue = true, fIntMax = 65535, fParMax = 65535 };
+                Global.MainParameters.ParameterCollection.Add(par);
+                Global.MainParameters.IsErrorNumber = n => n == 7;
+                Global.MainParameters.GetParamFormat = (n, v, clearText) => v.ToString();
+                Global.MainParameters.IsChangableUnits = anglo => new string[0];
+                Ui.Call(form, "RibbonButton33_Click");
+                var row = (UserControls.LTLcontainer)Global.SelectedControls[0];
+                Pages page = Global.ActivePage;
+                Dashboard.LTLcontainer model = page.LTLcontainers.Single();
+                model.Parameter = par.Copy();
+                model.ParameterNumber = "7";
+                MethodInfo update = typeof(DashboardForm).GetMethod("UpdateControlsValue", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                foreach (var shown in new[] { Tuple.Create(0xC012, System.Drawing.Color.Red), Tuple.Create(0x4012, System.Drawing.Color.Magenta), Tuple.Create(0x0012, System.Drawing.Color.Black) })
+                {
+                    par.fValue = shown.Item1;
+                    update.Invoke(form, new object[] { par, form.o.FindPanelofPage(page.Id), page, form.o });
+
+                    Assert.Equal("0012", row.TextUC);
+                    Assert.Equal(shown.Item2, row.ForeColorUC);
+                    Assert.Equal("0012", model.Text);
+                }
+                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
+            }
+        }
+
         /// <summary>Holds modifier keys and mouse buttons as Mono's X11 driver reports them.</summary>
         private static void Keys(Keys modifiers, MouseButtons buttons)
         {

@@ -153,8 +153,7 @@ namespace WinDashboard.SetControls
 
             // Tag menu item
             TagFlowLayoutPanel = new ToolStripMenuItem();
-            // The title item shows the FlowLayoutPanel resource text.
-            TagFlowLayoutPanel.Text = Resources.FlowLayoutPanel;
+            TagFlowLayoutPanel.Text = Resources.OnOff;
             TagFlowLayoutPanel.Font = new Font(TagFlowLayoutPanel.Font.FontFamily, TagFlowLayoutPanel.Font.Size, FontStyle.Bold);
             menueLabel.Items.Add(TagFlowLayoutPanel);
 

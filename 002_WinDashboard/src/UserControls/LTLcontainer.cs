@@ -750,7 +750,7 @@ namespace WinDashboard.UserControls
         {
             if (_dashObject.Parameter.bHexValue)
             {
-                int intValue = int.Parse(sValue.ToString(), System.Globalization.NumberStyles.HexNumber);
+                int intValue = Convert.ToInt32(sValue);
 
                 // Error parameters carry status flags in the top bits. Bit 15 (0x8000) colours the
                 // field red and masks bits 14 and 15 out of intValue, so 0xC012 gives red and
@@ -771,8 +771,8 @@ namespace WinDashboard.UserControls
                             ForeColorUC = Color.Magenta;
                             intValue = intValue & (int)(~(0x4000));
                         }
-
-                        ForeColorUC = Color.Black;
+                        else
+                            ForeColorUC = Color.Black;
                     }
                 }
 
@@ -781,12 +781,12 @@ namespace WinDashboard.UserControls
                 if (_dashObject.Parameter.fIntMax > 255)
                 {
                     textBox1.MaxLength = 4;
-                    TextUC = String.Format("{0:X4}", Convert.ToInt32(sValue));
+                    TextUC = String.Format("{0:X4}", intValue);
                 }
                 else
                 {
                     textBox1.MaxLength = 2;
-                    TextUC = String.Format("{0:X2}", Convert.ToInt32(sValue));
+                    TextUC = String.Format("{0:X2}", intValue);
                 }
             }
             else
