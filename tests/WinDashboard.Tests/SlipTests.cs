@@ -149,6 +149,110 @@ namespace WinDashboard.Tests
             }
         }
 
+        [Fact]
+        public void ConditionsDialog_RuleDraggedBelowTheLastRow_MovesToTheEndOfThePageRules()
+        {
+            Global.sLanguage = Global.sLanguage ?? LanguageTable.Load();
+            if (!Global.MainParameters.NumberExist(5))
+                Global.MainParameters.ParameterCollection.Add(new HwParameters.Parameter { lNumber = 5, sFormat = "0", fParMax = 100 });
+            Global.MainParameters.GetParamFormat = (n, v, clearText) => v.ToString();
+            var page = new Pages { Id = "p", ControlName = "Page1" };
+            foreach (string name in new[] { "A", "B", "C" })
+            {
+                page.Labels.Add(new Dashboard.Label { Id = name, ControlName = name });
+                page.ControlNames.Add(name);
+                page.ConditionHeads.Add(new ConditionHead { ControlName = name, ControlProperty = "Visible", Hid = page.ConditionHeads.Count + 1 });
+                page.Conditions.Add(new Condition { ControlName = name, ControlProperty = "Visible", Hid = page.ConditionHeads.Count, Cid = 1, ParamNumber = 5, Sign = "=", PropValue = false });
+            }
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (var dialog = new PropertyForms.FrmConditions(page, null) { ShowInTaskbar = false })
+            {
+                dialog.Show();
+                var grid = Ui.Field<C1.Win.C1FlexGrid.C1FlexGrid>(dialog, "c1FlexGrid2");
+                grid.Select(1, 0, 1, grid.Cols.Count - 1);
+                var data = new DataObject(typeof(string).FullName, grid.Clip);
+                System.Drawing.Point below = grid.PointToScreen(new System.Drawing.Point(5, grid.Height - 2));
+                typeof(PropertyForms.FrmConditions).GetMethod("c1FlexGrid2_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(dialog, new object[] { grid, new DragEventArgs(data, 0, below.X, below.Y, DragDropEffects.Move, DragDropEffects.Move) });
+
+                Assert.Equal(new[] { "B", "C", "A" }, page.ConditionHeads.Select(h => h.ControlName));
+                Assert.Equal(new[] { "B", "C", "A" }, Enumerable.Range(1, 3).Select(r => grid[r, "ControlName"]));
+                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
+            }
+        }
+
+        [Fact]
+        public void ControlConditionsDialog_PropertyChangedWithoutLoadingItsRule_ThenRowCut()
+        {
+            Global.sLanguage = Global.sLanguage ?? LanguageTable.Load();
+            if (!Global.MainParameters.NumberExist(5))
+                Global.MainParameters.ParameterCollection.Add(new HwParameters.Parameter { lNumber = 5, sFormat = "0", fParMax = 100 });
+            Global.MainParameters.GetParamFormat = (n, v, clearText) => v.ToString();
+            Global.MainParameters.SearchNextNumber = (int n, bool up, out bool back, short mask) => { back = false; return n + 1; };
+            var page = new Pages { Id = "p", ControlName = "Page1" };
+            page.Labels.Add(new Dashboard.Label { Id = "l1", ControlName = "Label1" });
+            page.ControlNames.Add("Label1");
+            page.ConditionHeads.Add(new ConditionHead { ControlName = "Label1", ControlProperty = "Enabled", Hid = 1 });
+            page.Conditions.Add(new Condition { ControlName = "Label1", ControlProperty = "Enabled", Hid = 1, Cid = 1, ParamNumber = 5, Sign = "=", PropValue = false });
+            var panel = new UserControls.DBPanel { Tag = page.Id };
+            panel.Controls.Add(new UserControls.Label { Tag = "l1" });
+            using (var boxes = new Ui.Boxes(DialogResult.No))
+            using (var form = new Form { ShowInTaskbar = false })
+            using (var dialog = new PropertyForms.FrmControlConditions(page, "l1") { ShowInTaskbar = false })
+            {
+                form.Controls.Add(panel);
+                form.Show();
+                dialog.Show();
+                var combo = Ui.Field<C1.Win.C1List.C1Combo>(dialog, "c1Combo2");
+                combo.Text = "Visible";
+                foreach (var cell in new[] { Tuple.Create("ParamNumber", "5"), Tuple.Create("Sign", ">"), Tuple.Create("ParamValue", "10"), Tuple.Create("PropValue", "False") })
+                {
+                    dialog.c1FlexGrid1.StartEditing(1, dialog.c1FlexGrid1.Cols[cell.Item1].Index);
+                    if (dialog.c1FlexGrid1.Editor is ComboBox)
+                        ((ComboBox)dialog.c1FlexGrid1.Editor).SelectedItem = cell.Item2;
+                    else
+                        dialog.c1FlexGrid1.Editor.Text = cell.Item2;
+                    dialog.c1FlexGrid1.FinishEditing();
+                }
+
+                // The stored Enabled rule is not loaded: the row typed stays, for Enabled.
+                combo.Text = "Enabled";
+                Assert.True(boxes.Texts.Count == 1, string.Join("\n", boxes.Texts));
+                Assert.Equal("5", Convert.ToString(dialog.c1FlexGrid1[1, "ParamNumber"]));
+                Assert.Equal("Enabled", dialog.c1FlexGrid1[1, "ControlProperty"]);
+
+                // Cutting that (ungrouped) first row leaves the header's captions.
+                object caption = dialog.c1FlexGrid1[0, "AndOr"];
+                dialog.c1FlexGrid1.Select(1, 0, 1, dialog.c1FlexGrid1.Cols.Count - 1);
+                typeof(PropertyForms.FrmControlConditions).GetMethod("menuItemCut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                Assert.Equal(caption, dialog.c1FlexGrid1[0, "AndOr"]);
+                Assert.Single(boxes.Texts);
+            }
+        }
+
+        [Fact]
+        public void ScaleDialog_LabelIntervalArrowKeysAtItsLimits_StayThere()
+        {
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (DashboardForm form = Ui.NewForm())
+            {
+                Ui.Call(form, "RibbonButton70_Click");
+                using (var dialog = new PropertyForms.ConfigScala { CurrentObject = Global.SelectedControls[0], ShowInTaskbar = false })
+                {
+                    dialog.Show();
+                    var field = Ui.Field<System.Windows.Forms.NumericUpDown>(dialog, "numericUpDown4");
+                    MethodInfo keyDown = typeof(PropertyForms.ConfigScala).GetMethod("numericUpDown4_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
+                    foreach (var limit in new[] { Tuple.Create(System.Windows.Forms.Keys.Up, field.Maximum), Tuple.Create(System.Windows.Forms.Keys.Down, field.Minimum) })
+                    {
+                        field.Value = limit.Item2;
+                        keyDown.Invoke(dialog, new object[] { field, new KeyEventArgs(limit.Item1) });
+                        Assert.Equal(limit.Item2, field.Value);
+                    }
+                }
+                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
+            }
+        }
+
         /// <summary>Holds modifier keys and mouse buttons as Mono's X11 driver reports them.</summary>
         private static void Keys(Keys modifiers, MouseButtons buttons)
         {

@@ -419,16 +419,16 @@ namespace WinDashboard.PropertyForms
                     break;
                 case Keys.Up:
                     // Marking the key handled stops the control's own Up stepping. The label
-                    // interval then moves by exactly 1 whatever Increment is.
+                    // interval then moves by exactly 1 whatever Increment is, up to Maximum.
                     e.Handled = true;
                     // The text is selected before the change so the new value shows selected.
                     selectOnFocus(sender, e);
-                    numericUpDown4.Value += 1;
+                    numericUpDown4.Value = Math.Min(numericUpDown4.Value + 1, numericUpDown4.Maximum);
                     break;
                 case Keys.Down:
                     e.Handled = true;
                     selectOnFocus(sender, e);
-                    numericUpDown4.Value -= 1;
+                    numericUpDown4.Value = Math.Max(numericUpDown4.Value - 1, numericUpDown4.Minimum);
                     break;
             }
         }

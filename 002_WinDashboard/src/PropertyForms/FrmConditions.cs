@@ -543,6 +543,7 @@ namespace WinDashboard.PropertyForms
                 // last data row.
                 if (r2 > c1flex.Rows.Count)
                 {
+                    updateConditionHead(sr, r2 - 1);
                     c1flex.Rows.Insert(r2 - 1);
                     c1flex.Select(r2 - 1, 0, r2 - 1, c1flex.Cols.Count - 1, false);
                     c1flex.Clip = Convert.ToString(e.Data.GetData(typeof(string)));

@@ -1517,7 +1517,7 @@ namespace WinDashboard.PropertyForms
 
                 Clipboard.SetData("Condition", this.c1FlexGrid1.Clip);
                 C1.Win.C1FlexGrid.CellRange group = this.c1FlexGrid1.GetMergedRange(this.c1FlexGrid1.RowSel, 0);
-                if (group.r2 == this.c1FlexGrid1.RowSel)
+                if (group.r2 == this.c1FlexGrid1.RowSel && group.r2 > 1)
                 {
                     this.c1FlexGrid1[group.r2 - 1, "AndOr"] = " ";
                 }
@@ -2152,7 +2152,7 @@ namespace WinDashboard.PropertyForms
                     {
                         this.removeAllMerged();
                         C1.Win.C1FlexGrid.CellRange r = this.c1FlexGrid1.GetCellRange(1, this.c1FlexGrid1.Cols["ControlProperty"].Index, this.c1FlexGrid1.Rows.Count - 2, this.c1FlexGrid1.Cols["ControlProperty"].Index);
-                        r.UserData = this.c1Combo2.Text;
+                        r.Data = this.c1Combo2.Text;
                         Conditions.setAllMerge(this.c1FlexGrid1);
                     }
                 }
