@@ -147,6 +147,13 @@ namespace WinDashboard.Tests
                     form.o.OnMouseUp(r[1], new MouseEventArgs(MouseButtons.Left, 1, 45, 45, 0));
                     Assert.Equal(b + new Size(10, 20), r[1].Location);
 
+                    // The group pasted from the ribbon is the new selection.
+                    Ui.Call(form, "RibbonButton40_Click");
+                    Ui.Call(form, "RibbonButton62_Click");
+                    Assert.Equal(2, Global.SelectedControls.Count);
+                    Assert.DoesNotContain(r[0], Global.SelectedControls);
+                    Assert.DoesNotContain(r[1], Global.SelectedControls);
+
                     // A gauge joining the selection is framed as a member of it.
                     Ui.Call(form, "RibbonButton70_Click");
                     var gauge = (UserControls.TransparentHost)Global.SelectedControls[0];

@@ -168,6 +168,8 @@ namespace WinDashboard.SetControls
                 Pages page = FindActivePage()[Global.StandardPanelListIndex];
                 if (page == null) return;
                 CurrentForm.s.RemoveSelection();
+                // Several elements are pasted as one selected group, as undo and redo restore them.
+                if (clipboard.Count > 1) Global.selectionType = HelperControls.Enums.SelectionType.Group;
                 Global.pastePoint = Global.pastePoint + new Size(10, 10);
                 List<DashObjectChange> undo = new List<DashObjectChange>();
                 foreach (DashObjectWithConditions item in clipboard)
@@ -181,6 +183,7 @@ namespace WinDashboard.SetControls
                     if (link) PasteConditions(buffered, added, page);
                 }
                 if (undo.Count != 0) page.UnDoObject.InsertObjectforUndoRedo(undo);
+                if (clipboard.Count > 1) Global.selectionType = HelperControls.Enums.SelectionType.GroupCtrl;
             }
             catch (Exception ex)
             {
