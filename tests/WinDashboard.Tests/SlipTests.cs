@@ -253,6 +253,50 @@ namespace WinDashboard.Tests
             }
         }
 
+        [Fact]
+        public void TopHandleDraggedUpOnTheRaster_GrowsTheControlFromTheFirstMove()
+        {
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (DashboardForm form = Ui.NewForm())
+            {
+                Ui.Field<C1.Win.C1Ribbon.RibbonToggleButton>(form, "ribbonToggleButton1").Pressed = true;
+                Ui.Call(form, "RibbonToggleButton1_Click");
+                Ui.Field<C1.Win.C1Ribbon.RibbonNumericBox>(form, "ribbonNumericBox1").Value = 10;
+                Ui.Field<C1.Win.C1Ribbon.RibbonCheckBox>(form, "ribbonCheckBox1").Checked = true;
+                try
+                {
+                    // A first drag on a control near the top, then one on a lower control.
+                    foreach (int top in new[] { 50, 200 })
+                    {
+                        Ui.Call(form, "RibbonButton10_Click");
+                        Control label = Global.SelectedControls[0];
+                        label.Top = top;
+                        form.o.SetSelection(label);
+                        var panel = (UserControls.DBPanel)label.Parent;
+                        panel.DrawResizeRectangle(HelperControls.Enums.SizableRectAction.Show);
+                        Control handle = panel.Controls.Find("Label " + HelperControls.Enums.PosSizableRect.UpMiddle, true).Single();
+                        var press = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
+                        Mouse(panel, handle, "ResizeFrameMouseDown", press);
+                        Cursor.Position = panel.PointToScreen(new System.Drawing.Point(label.Left + 5, top - 15));
+                        Mouse(panel, handle, "MouseOverResizeFrame", press);
+                        Mouse(panel, handle, "ResizeFrameMouseUp", press);
+
+                        Assert.Equal(top - 20, label.Top);
+                    }
+                }
+                finally
+                {
+                    Ui.Field<C1.Win.C1Ribbon.RibbonCheckBox>(form, "ribbonCheckBox1").Checked = false;
+                }
+                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
+            }
+        }
+
+        private static void Mouse(UserControls.DBPanel panel, Control handle, string handler, MouseEventArgs e)
+        {
+            typeof(UserControls.DBPanel).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { handle, e });
+        }
+
         /// <summary>Holds modifier keys and mouse buttons as Mono's X11 driver reports them.</summary>
         private static void Keys(Keys modifiers, MouseButtons buttons)
         {

@@ -288,10 +288,10 @@ namespace WinDashboard.UserControls
 				{
 					Dashboard.Global.bIsMove = true;
 					Dashboard.Global.nodeSelected = (HelperControls.Enums.PosSizableRect)((System.Windows.Forms.Label)sender).Tag;
+					Dashboard.ResizeRectangle._oldLocation = Dashboard.Functions.GetLocation(Dashboard.Global.SelectedControls[0]);
 					Dashboard.ResizeRectangle._oldX = Dashboard.ResizeRectangle._oldLocation.X;
 					Dashboard.ResizeRectangle._oldY = Dashboard.ResizeRectangle._oldLocation.Y;
                     Dashboard.ResizeRectangle._oldCursorPoint = Dashboard.Functions.GetParent(Dashboard.Global.SelectedControls[0]).PointToClient(Cursor.Position);
-					Dashboard.ResizeRectangle._oldLocation = Dashboard.Functions.GetLocation(Dashboard.Global.SelectedControls[0]);
 					Dashboard.ResizeRectangle._oldSize = Dashboard.Global.SelectedControls[0].Size;
 					DrawResizeRectangle(HelperControls.Enums.SizableRectAction.Hide);
 					if (Dashboard.Global.nodeSelected == HelperControls.Enums.PosSizableRect.Move)
