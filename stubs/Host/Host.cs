@@ -24,6 +24,8 @@ namespace HostStandIn
         public static readonly Dictionary<int, string> DeviceTexts = new Dictionary<int, string>();
 
         private static readonly HashSet<int> errorNumbers = new HashSet<int>();
+        // The device answers on the host's message loop, after the write has returned.
+        private static Control answers;
         private static readonly Dictionary<string, long> windowLocks = new Dictionary<string, long>();
         private static long lastHandle;
 
@@ -52,6 +54,12 @@ namespace HostStandIn
             Parameters parameters = new Parameters { wLanguageIndex = 1 };
             parameters.FunctionNamesCurve = new Collection<string>();
             parameters.FunctionNamesMap = new Collection<string>();
+            if (answers == null)
+            {
+                answers = new Control();
+                // Reading Handle makes the window that takes the answers.
+                IntPtr window = answers.Handle;
+            }
             DeviceValues.Clear();
             DeviceTexts.Clear();
             errorNumbers.Clear();
@@ -141,8 +149,8 @@ namespace HostStandIn
         }
 
         /// <summary>
-        /// The device takes the written value (within the parameter's limits) and reports it back,
-        /// so every control bound to the parameter shows it.
+        /// The device takes the written value (within the parameter's limits) and reports it back
+        /// once the write has returned, so every control bound to the parameter shows it.
         /// </summary>
         private static void ParameterToHost(Parameter parameter, string sValue = null)
         {
@@ -153,7 +161,7 @@ namespace HostStandIn
                 DeviceValues[parameter.lNumber] = Math.Min(Math.Max(parameter.fValue, parameter.fParMin), parameter.fParMax);
             Parameter reported = parameter.Copy();
             reported.fValue = DeviceValues[parameter.lNumber];
-            Global.MainParameters.UpdateToDashboard(reported);
+            answers.BeginInvoke((Action)(() => Global.MainParameters.UpdateToDashboard(reported)));
         }
 
         /// <summary>

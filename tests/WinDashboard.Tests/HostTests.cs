@@ -18,6 +18,7 @@ namespace WinDashboard.Tests
             Host.Setup(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Parameters.txt"));
             try
             {
+                using (var boxes = new Ui.Boxes(DialogResult.OK))
                 using (DashboardForm form = Ui.NewForm())
                 {
                     // On the overview page, which is updated after the (unbound) standard page.
@@ -37,17 +38,55 @@ namespace WinDashboard.Tests
                     var field = panel.Controls.OfType<UserControls.NumericEdit>().Single();
                     field.Value = 250;
                     form.o.NumericUpDownLeave(field, EventArgs.Empty);
+                    Application.DoEvents();
 
                     Assert.Equal(250, Host.DeviceValues[100]);
                     Assert.Equal(250, page.Gauge1s[0].Value);
                     Assert.Equal(250, panel.Controls.OfType<UserControls.Gauge1>().Single().Value);
                     Assert.Equal(250.0.ToString("0.0"), panel.Controls.OfType<UserControls.LTLcontainer>().Single().TextUC);
+                    Assert.Empty(boxes.Texts);
                 }
             }
             finally
             {
                 Global.MainParameters = before;
                 Global.StandardPanelListIndex = 0;
+                Global.bFullAccess = fullAccess;
+                Global.bBitParamsInClearText = clearText;
+            }
+        }
+
+        [Fact]
+        public void TextField_WritesItsTextParameterToTheDevice()
+        {
+            HwParameters.Parameters before = Global.MainParameters;
+            bool fullAccess = Global.bFullAccess, clearText = Global.bBitParamsInClearText;
+            Host.Setup(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Parameters.txt"));
+            try
+            {
+                using (var boxes = new Ui.Boxes(DialogResult.OK))
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    SetEditMode(form, true);
+                    Pages page = Global.ActivePage;
+                    Ui.Call(form, "RibbonButton9_Click");
+                    BindInPropertyGrid(form, page.Textboxes[0], "500");
+                    SetEditMode(form, false);
+
+                    var panel = form.o.FindPanelofPage(page.Id);
+                    var text = panel.Controls.OfType<UserControls.ParameterTextBox>().Single();
+                    Assert.Equal("Demo", text.TextUC);
+                    text.TextUC = "Hello";
+                    form.o.TextBoxLeave(text, EventArgs.Empty);
+                    Application.DoEvents();
+
+                    Assert.Equal("Hello", Host.DeviceTexts[500]);
+                    Assert.Empty(boxes.Texts);
+                }
+            }
+            finally
+            {
+                Global.MainParameters = before;
                 Global.bFullAccess = fullAccess;
                 Global.bBitParamsInClearText = clearText;
             }

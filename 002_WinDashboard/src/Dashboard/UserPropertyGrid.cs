@@ -349,6 +349,11 @@ namespace WinDashboard.Dashboard
             // A parameter field can be used in view mode only when the element may write its parameter.
             if (prop == "ParameterNumber" && control is UserControls.IEnabled)
                 ((UserControls.IEnabled)control).IsEnabled = obj.Enabled();
+            // A text field shows its new parameter's value (leaving it compares the text with it).
+            if (prop == "ParameterNumber" && control is UserControls.ParameterTextBox)
+                ((UserControls.ParameterTextBox)control).SetControlText();
+            else if (prop == "ParameterNumber" && control is UserControls.LTLcontainer)
+                ((UserControls.LTLcontainer)control).SetControlText();
             if (control != null)
                 o.CurrentForm.UpdateProperies(control, obj);
         }

@@ -96,6 +96,16 @@ namespace WinDashboard.UserControls
         }
 
         /// <summary>
+        /// Global.IsEditMode is only read, never watched, so callers refresh after switching mode
+        /// (as the LTL/LNL containers do).
+        /// </summary>
+        public override void Refresh()
+        {
+            base.Refresh();
+            refresh();
+        }
+
+        /// <summary>
         /// In edit mode the field cannot be changed; in run mode a disabled field (by its object
         /// or by a condition) is greyed and a read-only one shows its value in the disabled colour.
         /// </summary>

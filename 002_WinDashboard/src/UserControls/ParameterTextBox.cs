@@ -135,13 +135,24 @@ namespace WinDashboard.UserControls
         }
 
         /// <summary>
+        /// Global.IsEditMode is only read, never watched, so callers refresh after switching mode
+        /// (as the LTL/LNL containers do).
+        /// </summary>
+        public override void Refresh()
+        {
+            base.Refresh();
+            refresh();
+        }
+
+        /// <summary>
         /// In edit mode the box is read-only; in run mode a disabled box (by its object or by a
-        /// condition) is greyed and a read-only one shows its value in the disabled colour.
+        /// condition) is greyed, one its object disables is read-only too (leaving it writes
+        /// nothing), and a read-only one shows its value in the disabled colour.
         /// </summary>
         private void refresh()
         {
             textBox1.Enabled = Global.IsEditMode || _enabled || _readonly;
-            textBox1.ReadOnly = Global.IsEditMode || _readonly;
+            textBox1.ReadOnly = Global.IsEditMode || _readonly || !_enabled;
             if ((_enabled || _readonly) && _enabledCond)
             {
                 textBox1.BackColor = _backColor;
