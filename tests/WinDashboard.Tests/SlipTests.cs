@@ -297,6 +297,33 @@ namespace WinDashboard.Tests
             typeof(UserControls.DBPanel).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { handle, e });
         }
 
+        [Fact]
+        public void PictureCopiedOntoAScrolledPage_IsStoredWhereItIsShown()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "slip-picture.png");
+            using (var bitmap = new System.Drawing.Bitmap(20, 20))
+                bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (DashboardForm form = Ui.NewForm())
+            {
+                new SetControls.Image().Create(form.o, file);
+                Pages page = Global.ActivePage;
+                Dashboard.Image source = page.Images.Single();
+                Ui.Call(form, "RibbonButton10_Click");
+                var panel = (UserControls.DBPanel)Global.SelectedControls[0].Parent;
+                Global.SelectedControls[0].Top = 3000;
+                panel.AutoScrollPosition = new System.Drawing.Point(0, 400);
+                Application.DoEvents();
+                Assert.NotEqual(0, panel.AutoScrollPosition.Y);
+
+                Control pasted = form.o.PasteObject(source);
+
+                Dashboard.Image copy = page.Images.Last();
+                Assert.Equal(System.Drawing.Point.Subtract(pasted.Location, new System.Drawing.Size(panel.AutoScrollPosition)), copy.Location);
+                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
+            }
+        }
+
         /// <summary>Holds modifier keys and mouse buttons as Mono's X11 driver reports them.</summary>
         private static void Keys(Keys modifiers, MouseButtons buttons)
         {

@@ -107,10 +107,9 @@ namespace WinDashboard.SetControls
                 currentPage.ControlNames.Add(dashObj.ControlName);
                 currentPanel.Controls.Add(newImage);
                 // New pictures always start at 50,50; pastes keep their offset point. The stored
-                // location is overwritten with this, replacing the scroll-adjusted value set
-                // above.
+                // location is this one without the scroll offset, as above.
                 newImage.Location = new Point(bPaste ? pastePoint.X : 50, bPaste ? pastePoint.Y : 50);
-                dashObj.Location = newImage.Location;
+                dashObj.Location = newImage.Location - new Size(currentPanel.AutoScrollPosition);
 
                 // Only fresh creations record an undo step here.
                 if (dashObjCopy == null)
