@@ -192,6 +192,14 @@ namespace WinDashboard.Tests
                     Edit.Menu(r[1], SidebarType.AlignLeft);
                     Assert.Equal(r[0].Left, r[1].Left);
                     Assert.Equal(r[0].Left, Edit.Model(r[1]).Location.X);
+                    // A value set for the selection goes to each element, and back as one undo step.
+                    float width = r[0].LineWidth;
+                    UndoRedoTests.ChangeInGrid(form, "LineWidth", width + 3);
+                    Assert.Equal(new[] { width + 3, width + 3 }, r.Select(x => x.LineWidth));
+                    Assert.Equal(Edit.Model(r[0]).Size, r[0].Size);
+                    Assert.NotEqual(r[1].Size, r[0].Size);
+                    Ui.Call(form, "RibbonButton49_Click");
+                    Assert.Equal(new[] { width, width }, r.Select(x => ((DrawObject)Edit.Model(x)).LineWidth));
 
                     // The larger rectangle is right-clicked where the other does not cover it.
                     Edit.Click(form, panel);

@@ -18,14 +18,29 @@ namespace WinDashboard.Dashboard
 
         /// <summary>
         /// Merges the object into Global.genObject: an empty set takes all of its properties,
-        /// otherwise only properties it shares are kept and differing values become null.
+        /// otherwise only properties it shares are kept and differing values become null. The
+        /// selected elements are read anew, as one may have been moved or resized since.
         /// </summary>
         internal static void Create(DashObject obj)
         {
             if (obj == null)
                 return;
             GeneralObject g = Global.genObject;
-            List<CustomProperty> props = Read(obj);
+            if (g._items.Count != 0)
+            {
+                g._items.Clear();
+                foreach (System.Windows.Forms.Control c in Global.SelectedControls)
+                {
+                    DashObject selected = Functions.GetDashObjectbyId(Functions.GetControlId(c), Functions.FindPageOfControl(c));
+                    if (selected != null && selected != obj)
+                        Merge(g, Read(selected));
+                }
+            }
+            Merge(g, Read(obj));
+        }
+
+        private static void Merge(GeneralObject g, List<CustomProperty> props)
+        {
             if (g._items.Count == 0)
             {
                 g._items.AddRange(props);
@@ -56,11 +71,12 @@ namespace WinDashboard.Dashboard
             foreach (PropertyInfo info in obj.GetType().GetProperties())
             {
                 BrowsableAttribute browsable = (BrowsableAttribute)Attribute.GetCustomAttribute(info, typeof(BrowsableAttribute));
-                if (!info.CanRead || info.GetIndexParameters().Length > 0 || (browsable != null && !browsable.Browsable))
+                // UpdateGeneralProperties writes every shared value back, so only writable ones are shared.
+                if (!info.CanRead || !info.CanWrite || info.GetIndexParameters().Length > 0 || (browsable != null && !browsable.Browsable))
                     continue;
                 ReadOnlyAttribute readOnly = (ReadOnlyAttribute)Attribute.GetCustomAttribute(info, typeof(ReadOnlyAttribute));
                 CategoryAttribute category = (CategoryAttribute)Attribute.GetCustomAttribute(info, typeof(CategoryAttribute));
-                list.Add(new CustomProperty(info.Name, info.GetValue(obj, null), !info.CanWrite || (readOnly != null && readOnly.IsReadOnly),
+                list.Add(new CustomProperty(info.Name, info.GetValue(obj, null), readOnly != null && readOnly.IsReadOnly,
                     category != null ? category.Category : "General properties")
                 {
                     PropertyType = info.PropertyType,
