@@ -352,7 +352,7 @@ namespace WinDashboard
                         userPropertyGrid.Refreshc1Combo(firstPageGroup.ControlName + " " + Properties.Resources.GroupName);
                         FGFunctions.setUpDownEnabled(c1FlexGrid1, toolStripButton1, toolStripButton2);
                         c1DockingTabPage1.CaptionText = "";
-                        c1DockingTabPage1.CaptionText = Global.sLanguage[1561] + " - " + Translation.GetCaption(Global.MainDashboard.TabGroups[c1FlexGrid1.RowSel], 0) + " - Edit Mode";
+                        c1DockingTabPage1.CaptionText = Global.sLanguage[1561] + " - " + Translation.GetCaption(firstPageGroup, 0) + " - Edit Mode";
                         SetGroupDeleteEditEnabled();
                         SetPageButtonsEnabled(false);
                         c1DockingTabPage5.Focus();

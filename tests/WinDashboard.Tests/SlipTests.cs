@@ -324,6 +324,29 @@ namespace WinDashboard.Tests
             }
         }
 
+        [Fact]
+        public void GroupWithPagesDeleted_PanelCaptionNamesTheDefaultGroupItsPagesMovedTo()
+        {
+            using (var boxes = new Ui.Boxes(DialogResult.Yes))
+            using (DashboardForm form = Ui.NewForm())
+            {
+                Ui.Field<C1.Win.C1Ribbon.RibbonToggleButton>(form, "ribbonToggleButton1").Pressed = true;
+                Ui.Call(form, "RibbonToggleButton1_Click");
+                Ui.Call(form, "toolStripButton3_Click");
+                Ui.Call(form, "toolStripButton3_Click");
+                Group deleted = Global.MainDashboard.TabGroups[0];
+                Assert.Equal(0, form.c1FlexGrid1.RowSel);
+                Ui.Call(form, "RibbonButton6_Click");
+                Assert.Equal(deleted.ControlName, Global.ActivePage.GroupName);
+
+                Ui.Call(form, "toolStripButton4_Click");
+
+                Group shown = Global.MainDashboard.TabGroups.Single(g => g.IsDefault);
+                Assert.Equal(Global.sLanguage[1561] + " - " + Translation.GetCaption(shown, 0) + " - Edit Mode", Ui.Field<C1.Win.C1Command.C1DockingTabPage>(form, "c1DockingTabPage1").CaptionText);
+                Assert.DoesNotContain(boxes.Texts, t => t.Contains("Exception"));
+            }
+        }
+
         /// <summary>Holds modifier keys and mouse buttons as Mono's X11 driver reports them.</summary>
         private static void Keys(Keys modifiers, MouseButtons buttons)
         {
