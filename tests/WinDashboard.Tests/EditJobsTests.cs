@@ -252,7 +252,7 @@ namespace WinDashboard.Tests
                     Edit.Call(form, "DashboardForm_KeyDown", form, new KeyEventArgs(Keys.Delete));
                     Assert.Equal(new[] { Global.sLanguage[1644] }, boxes.Texts);
                     Assert.DoesNotContain(page.Rectangles, x => x.ControlName == name);
-                    Assert.False(r[0].IsHandleCreated && r[0].Parent != null);
+                    Assert.Null(r[0].Parent);
                     Assert.DoesNotContain(page.ConditionHeads, h => h.ControlName == name);
                 }
             }
