@@ -251,10 +251,9 @@ namespace WinDashboard
                         Pages pg = Global.MainDashboard.PageList.Where(x => x.Id == pageId).FirstOrDefault();
                         DBPanel panel = actPanels.Where(x => x.Tag != null && x.Tag.ToString() == pageId).FirstOrDefault();
 
-                        // A page missing from the dictionary stops all remaining pages, while a
-                        // page with an empty list only skips itself.
+                        // A page missing from the dictionary, or with an empty list, is skipped.
                         if (!Global.MainParameters.ActivePageParameters.ContainsKey(pageId))
-                            return;
+                            continue;
 
                         if (Global.MainParameters.ActivePageParameters[pageId].Count == 0)
                             continue;
