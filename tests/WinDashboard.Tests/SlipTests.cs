@@ -274,7 +274,7 @@ namespace WinDashboard.Tests
                         form.o.SetSelection(label);
                         var panel = (UserControls.DBPanel)label.Parent;
                         panel.DrawResizeRectangle(HelperControls.Enums.SizableRectAction.Show);
-                        Control handle = panel.Controls.Find("Label " + HelperControls.Enums.PosSizableRect.UpMiddle, true).Single();
+                        Control handle = panel.Controls.Find("Label " + HelperControls.Enums.PosSizableRect.UpMiddle, true).First();
                         var press = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
                         Mouse(panel, handle, "ResizeFrameMouseDown", press);
                         Cursor.Position = panel.PointToScreen(new System.Drawing.Point(label.Left + 5, top - 15));
@@ -366,6 +366,41 @@ namespace WinDashboard.Tests
 
                 Assert.Equal(42, Global.MainParameters.ActivePageParameters[overview.Id].Single().fValue);
                 Assert.Equal(1, toHost);
+                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
+            }
+        }
+
+        [Fact]
+        public void EscapeDuringADragOnAScrolledPage_PutsTheElementBackWhereItWas()
+        {
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (DashboardForm form = Ui.NewForm())
+            {
+                Ui.Field<C1.Win.C1Ribbon.RibbonToggleButton>(form, "ribbonToggleButton1").Pressed = true;
+                Ui.Call(form, "RibbonToggleButton1_Click");
+                try
+                {
+                    Ui.Call(form, "RibbonButton10_Click");
+                    Global.SelectedControls[0].Top = 3000;
+                    Ui.Call(form, "RibbonButton10_Click");
+                    Control label = Global.SelectedControls[0];
+                    var panel = (UserControls.DBPanel)label.Parent;
+                    panel.AutoScrollPosition = new System.Drawing.Point(0, 400);
+                    Application.DoEvents();
+                    System.Drawing.Point shown = label.Location;
+                    Assert.NotEqual(Functions.GetDashObjectbyId(label.Tag.ToString(), Global.ActivePage).Location, shown);
+
+                    form.o.OnMouseDown(label, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    form.o.OnMouseMove(label, new MouseEventArgs(MouseButtons.Left, 0, 35, 25, 0));
+                    Assert.NotEqual(shown, label.Location);
+                    form.o.GlobalKeyHandler(form, new KeyEventArgs(System.Windows.Forms.Keys.Escape));
+
+                    Assert.Equal(shown, label.Location);
+                }
+                finally
+                {
+                    Global.bIsMove = false;
+                }
                 Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
             }
         }

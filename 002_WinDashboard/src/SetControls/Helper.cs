@@ -162,14 +162,15 @@ namespace WinDashboard.SetControls
                 if (e.KeyCode == Keys.Escape && Global.SelectedControls.Count > 0)
                 {
                     // Escape during a drag puts every selected control back at the location stored
-                    // in its dashboard object, which is only updated once the move is accepted.
+                    // in its dashboard object (scroll-free), which is only updated once the move is
+                    // accepted.
                     if (Global.bIsMove)
                     {
                         // restore control position
                         foreach (Control ctrl in Global.SelectedControls)
                         {
                             DashObject dashObj = Functions.GetDashObjectbyId(ctrl.Tag.ToString(), CurrentForm.s.CurPage);
-                            ctrl.Location = dashObj.Location;
+                            ctrl.Location = dashObj.Location + (ctrl.Parent is DBPanel ? new System.Drawing.Size(((DBPanel)ctrl.Parent).AutoScrollPosition) : System.Drawing.Size.Empty);
                         }
 
                         // restore resizable rectangles
