@@ -405,6 +405,25 @@ namespace WinDashboard.Tests
             }
         }
 
+        [Fact]
+        public void HorizontalScaleInserted_IsOneUndoStep()
+        {
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (DashboardForm form = Ui.NewForm())
+            {
+                Ui.Field<C1.Win.C1Ribbon.RibbonToggleButton>(form, "ribbonToggleButton1").Pressed = true;
+                Ui.Call(form, "RibbonToggleButton1_Click");
+                Ui.Call(form, "RibbonButton44_Click");
+                Assert.Single(Global.ActivePage.Gauge5s);
+
+                Ui.Call(form, "RibbonButton49_Click");
+
+                Assert.Empty(Global.ActivePage.Gauge5s);
+                Assert.False(Ui.Field<C1.Win.C1Ribbon.RibbonButton>(form, "ribbonButton49").Enabled);
+                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
+            }
+        }
+
         /// <summary>Holds modifier keys and mouse buttons as Mono's X11 driver reports them.</summary>
         private static void Keys(Keys modifiers, MouseButtons buttons)
         {

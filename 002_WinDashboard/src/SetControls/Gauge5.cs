@@ -59,9 +59,6 @@ namespace WinDashboard.SetControls
                     localPanel.AutoScrollPosition = new Point(0, 0);
                     Global.selectionType = HelperControls.Enums.SelectionType.Create;
                     Functions.SetDashObjName(activePage, dashObject);
-                    // An undo entry is inserted here and again after the control is added, so a
-                    // fresh gauge gets two entries while a pasted one gets none from this method.
-                    Global.ActivePage.UnDoObject.InsertUndoRedo(dashObject, activePage.Id, newGauge.Tag.ToString());
                 }
 
                 // connect/create converter nodes only, if needed and nodes are not manually connected or already connected (DashBridge)
