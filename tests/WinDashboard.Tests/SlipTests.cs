@@ -424,6 +424,27 @@ namespace WinDashboard.Tests
             }
         }
 
+        [Fact]
+        public void ComboBoxDisabledByACondition_StaysDisabledWhenItsPageIsRefreshed()
+        {
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (DashboardForm form = Ui.NewForm())
+            {
+                Ui.Call(form, "RibbonButton24_Click");
+                var combo = (UserControls.Combobox)Global.SelectedControls[0];
+                combo.IsEnabled = true; // as when bound to a writable parameter
+                combo.IsEnabledCond = false;
+                var list = Ui.Field<Control>(combo, "c1ComboBox1");
+                Assert.False(list.Enabled);
+
+                combo.Refresh();
+
+                Assert.False(list.Enabled);
+                Assert.Equal(System.Drawing.SystemColors.Control, list.BackColor);
+                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
+            }
+        }
+
         /// <summary>Holds modifier keys and mouse buttons as Mono's X11 driver reports them.</summary>
         private static void Keys(Keys modifiers, MouseButtons buttons)
         {

@@ -143,8 +143,7 @@ namespace WinDashboard.UserControls
         public override void Refresh()
         {
             base.Refresh();
-            // Colours are reapplied after the base refresh. This path looks only at edit mode and
-            // _enabled.
+            // Colours are reapplied after the base refresh.
             refresh();
         }
 
@@ -158,7 +157,7 @@ namespace WinDashboard.UserControls
             {
                 c1ComboBox1.BackColor = Color.White;
             }
-            else if (_enabled)
+            else if (_enabled && _enabledCond)
             {
                 c1ComboBox1.BackColor = BackColorUC;
             }
@@ -166,7 +165,7 @@ namespace WinDashboard.UserControls
             {
                 c1ComboBox1.BackColor = System.Drawing.SystemColors.Control;
             }
-            c1ComboBox1.Enabled = !Dashboard.Global.IsEditMode && _enabled;
+            c1ComboBox1.Enabled = !Dashboard.Global.IsEditMode && _enabled && _enabledCond;
         }
 
 
