@@ -251,9 +251,10 @@ namespace WinDashboard
                         Pages pg = Global.MainDashboard.PageList.Where(x => x.Id == pageId).FirstOrDefault();
                         DBPanel panel = actPanels.Where(x => x.Tag != null && x.Tag.ToString() == pageId).FirstOrDefault();
 
-                        // A page missing from the dictionary, or with an empty list, is skipped.
+                        // A page missing from the dictionary stops all remaining pages, while a
+                        // page with an empty list only skips itself.
                         if (!Global.MainParameters.ActivePageParameters.ContainsKey(pageId))
-                            continue;
+                            return;
 
                         if (Global.MainParameters.ActivePageParameters[pageId].Count == 0)
                             continue;

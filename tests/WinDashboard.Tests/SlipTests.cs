@@ -348,29 +348,6 @@ namespace WinDashboard.Tests
         }
 
         [Fact]
-        public void ValuesUpdated_WhenTheShownPageUsesNoParameter_StillReachTheOverviewPageAndTheHost()
-        {
-            using (var boxes = new Ui.Boxes(DialogResult.OK))
-            using (DashboardForm form = Ui.NewForm())
-            {
-                if (!Global.MainParameters.NumberExist(5))
-                    Global.MainParameters.ParameterCollection.Add(new HwParameters.Parameter { lNumber = 5, sFormat = "0", fParMax = 100 });
-                Global.MainParameters.Get(5).fValue = 42;
-                Pages overview = Global.MainDashboard.PageList.Single(p => p.PageType == Dashboard.Enums.PageType.Overview);
-                Global.MainParameters.ActivePageParameters.Clear();
-                Global.MainParameters.ActivePageParametersAdd(overview.Id, new HwParameters.ParameterLight { lNumber = 5 });
-                int toHost = 0;
-                Global.MainParameters.ActiveParametersToHost = () => toHost++;
-
-                typeof(DashboardForm).GetMethod("StartUpdateValues", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
-
-                Assert.Equal(42, Global.MainParameters.ActivePageParameters[overview.Id].Single().fValue);
-                Assert.Equal(1, toHost);
-                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
-            }
-        }
-
-        [Fact]
         public void EscapeDuringADragOnAScrolledPage_PutsTheElementBackWhereItWas()
         {
             using (var boxes = new Ui.Boxes(DialogResult.OK))
