@@ -40,6 +40,27 @@ namespace WinDashboard.Tests
             Application.DoEvents();
         }
 
+        /// <summary>Enters or leaves edit mode through the ribbon's toggle.</summary>
+        internal static void SetEditMode(DashboardForm form, bool on)
+        {
+            Field<C1.Win.C1Ribbon.RibbonToggleButton>(form, "ribbonToggleButton1").Pressed = on;
+            Call(form, "RibbonToggleButton1_Click");
+        }
+
+        /// <summary>Sets a row of the property panel for its shown object, as the user does.</summary>
+        internal static void SetProperty(DashboardForm form, string name, object value)
+        {
+            PropertyGrid grid = form.userPropertyGrid.propertyGrid1;
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            Func<GridItem, GridItem> find = null;
+            find = g => g.PropertyDescriptor != null && g.PropertyDescriptor.Name == name ? g : g.GridItems.Cast<GridItem>().Select(find).FirstOrDefault(f => f != null);
+            GridItem row = find(root);
+            object old = row.Value;
+            row.PropertyDescriptor.SetValue(grid.SelectedObject, value);
+            Call(form.userPropertyGrid, "PropertyGrid1_PropertyValueChanged", new PropertyValueChangedEventArgs(row, old));
+        }
+
         internal static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace WinDashboard.Dashboard
@@ -26,7 +27,22 @@ namespace WinDashboard.Dashboard
         {
             ((UserControls.Combobox)n).BackColorUC = BackColor;
             n.Size = Size;
+            SetList(((UserControls.Combobox)n).c1ComboBox1);
             UpdateLocation(n, bPaste);
+        }
+
+        /// <summary>
+        /// Refills the list with the parameter's possible values, as the list box does, and selects
+        /// the entry of Key; without possible values the list stays empty.
+        /// </summary>
+        internal void SetList(C1.Win.C1Input.C1ComboBox combo)
+        {
+            combo.Items.Clear();
+            if (Parameter == null || Parameter.ParPossibleValues == null)
+                return;
+            foreach (var item in Parameter.ParPossibleValues)
+                combo.Items.Add(Listbox.Item(item));
+            combo.SelectedIndex = Parameter.ParPossibleValues.ToList().FindIndex(v => v.Key == Key);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -35,16 +36,7 @@ namespace WinDashboard.Dashboard
             if (Parameter.ParPossibleValues != null && Parameter.ParPossibleValues.Count != 0)
             {
                 foreach (var item in Parameter.ParPossibleValues)
-                {
-                    string text = item.Value, toolTip = "";
-                    int tip = text.IndexOf("t/");
-                    if (tip >= 0)
-                    {
-                        toolTip = text.Substring(tip + 2);
-                        text = text.Substring(0, tip);
-                    }
-                    list.Items.Add(new ItemToopTip(string.Format("[{0}] {1}", item.Key, text), toolTip));
-                }
+                    list.Items.Add(Item(item));
                 current = "[" + Key + "]";
             }
             else
@@ -63,6 +55,21 @@ namespace WinDashboard.Dashboard
                     break;
                 }
             }
+        }
+
+        /// <summary>
+        /// The entry of a possible value: "[key] text", with the tooltip that may follow "t/".
+        /// </summary>
+        internal static ItemToopTip Item(KeyValuePair<int, string> value)
+        {
+            string text = value.Value, toolTip = "";
+            int tip = text.IndexOf("t/");
+            if (tip >= 0)
+            {
+                toolTip = text.Substring(tip + 2);
+                text = text.Substring(0, tip);
+            }
+            return new ItemToopTip(string.Format("[{0}] {1}", value.Key, text), toolTip);
         }
 
         internal override void Update(Control n, bool bPaste = false)

@@ -491,7 +491,8 @@ namespace WinDashboard.SetControls
                 }
                 if (!Global.MainParameters.NumberExist(dashObj.Parameter.lNumber)) return;
                 double value = panel.Value ? dashObj.Parameter.fParMin : dashObj.Parameter.fParMax;
-                if (value == dashObj.Parameter.fValue) return;
+                // Values from the device reach the panel, not its model: the device's last value decides.
+                if (value == Global.MainParameters.Get(dashObj.Parameter.lNumber).fValue) return;
                 dashObj.Parameter.fValue = value;
                 Global.MainParameters.UpdateToHost(dashObj.Parameter);
             }
