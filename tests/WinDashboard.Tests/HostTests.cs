@@ -57,7 +57,7 @@ namespace WinDashboard.Tests
         }
 
         [Fact]
-        public void TextField_WritesItsTextParameterToTheDevice()
+        public void TextAndRowFields_WriteTheirParameterToTheDevice()
         {
             HwParameters.Parameters before = Global.MainParameters;
             bool fullAccess = Global.bFullAccess, clearText = Global.bBitParamsInClearText;
@@ -71,6 +71,8 @@ namespace WinDashboard.Tests
                     Pages page = Global.ActivePage;
                     Ui.Call(form, "RibbonButton9_Click");
                     BindInPropertyGrid(form, page.Textboxes[0], "500");
+                    Ui.Call(form, "RibbonButton35_Click");
+                    BindInPropertyGrid(form, page.LNLcontainers[0], "102");
                     SetEditMode(form, false);
 
                     var panel = form.o.FindPanelofPage(page.Id);
@@ -78,9 +80,13 @@ namespace WinDashboard.Tests
                     Assert.Equal("Demo", text.TextUC);
                     text.TextUC = "Hello";
                     form.o.TextBoxLeave(text, EventArgs.Empty);
+                    var row = panel.Controls.OfType<UserControls.LNLcontainer>().Single();
+                    row.numericEdit1.Value = 3.5m;
+                    form.o.NumericUpDownLeave(row.numericEdit1, EventArgs.Empty);
                     Application.DoEvents();
 
                     Assert.Equal("Hello", Host.DeviceTexts[500]);
+                    Assert.Equal(3.5, Host.DeviceValues[102]);
                     Assert.Empty(boxes.Texts);
                 }
             }

@@ -509,7 +509,12 @@ namespace WinDashboard.SetControls
         private static void CommitNumeric(NumericEdit edit)
         {
             if (Global.IsEditMode || edit.DashObject == null || edit.DashObject.Parameter == null) return;
-            if (!edit.IsEnabled || !edit.IsEnabledCond || edit.IsReadonly || edit.Value == edit.OldValue) return;
+            // The field of a name/value/unit row stays disabled itself; the row holds its state.
+            Control row = edit.Parent;
+            while (row != null && !(row is UserControls.LNLcontainer)) row = row.Parent;
+            UserControls.LNLcontainer lnl = row as UserControls.LNLcontainer;
+            if (lnl != null ? !lnl.IsEnabled || !lnl.IsEnabledCond || lnl.IsReadonly : !edit.IsEnabled || !edit.IsEnabledCond || edit.IsReadonly) return;
+            if (edit.Value == edit.OldValue) return;
             HwParameters.Parameter par = edit.DashObject.Parameter;
             if (!Global.MainParameters.NumberExist(par.lNumber)) return;
             par.fValue = Convert.ToDouble(edit.Value);
