@@ -182,6 +182,38 @@ namespace WinDashboard.Tests
         }
 
         [Fact]
+        public void ConditionsDialog_ForOneControl_UpAndDragMoveThatControlsRules()
+        {
+            Global.sLanguage = Global.sLanguage ?? LanguageTable.Load();
+            var page = new Pages { Id = "p", ControlName = "Page1" };
+            foreach (string name in new[] { "A", "B" })
+            {
+                page.Labels.Add(new Dashboard.Label { Id = name, ControlName = name });
+                page.ControlNames.Add(name);
+            }
+            foreach (string head in new[] { "A.Visible", "B.Visible", "A.Enabled", "A.ForeColor" })
+                page.ConditionHeads.Add(new ConditionHead { ControlName = head.Split('.')[0], ControlProperty = head.Split('.')[1], Hid = page.ConditionHeads.Count + 1 });
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (var dialog = new PropertyForms.FrmConditions(page, "A") { ShowInTaskbar = false })
+            {
+                dialog.Show();
+                var grid = Ui.Field<C1.Win.C1FlexGrid.C1FlexGrid>(dialog, "c1FlexGrid2");
+                grid.Select(2, 0, 2, grid.Cols.Count - 1);
+                Ui.Call(dialog, "toolStripButton1_Click");
+                Assert.Equal(new[] { "A.Enabled", "B.Visible", "A.Visible", "A.ForeColor" }, page.ConditionHeads.Select(h => h.ControlName + "." + h.ControlProperty));
+
+                grid.Select(1, 0, 1, grid.Cols.Count - 1);
+                var data = new DataObject(typeof(string).FullName, grid.Clip);
+                System.Drawing.Point below = grid.PointToScreen(new System.Drawing.Point(5, grid.Height - 2));
+                typeof(PropertyForms.FrmConditions).GetMethod("c1FlexGrid2_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(dialog, new object[] { grid, new DragEventArgs(data, 0, below.X, below.Y, DragDropEffects.Move, DragDropEffects.Move) });
+                Assert.Equal(new[] { "A.Visible", "B.Visible", "A.ForeColor", "A.Enabled" }, page.ConditionHeads.Select(h => h.ControlName + "." + h.ControlProperty));
+                Assert.Equal(new[] { "Visible", "ForeColor", "Enabled" }, Enumerable.Range(1, 3).Select(r => grid[r, "ControlProperty"]));
+                Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
+            }
+        }
+
+        [Fact]
         public void ControlConditionsDialog_PropertyChangedWithoutLoadingItsRule_ThenRowCut()
         {
             Global.sLanguage = Global.sLanguage ?? LanguageTable.Load();

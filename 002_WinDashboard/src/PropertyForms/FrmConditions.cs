@@ -845,16 +845,21 @@ namespace WinDashboard.PropertyForms
 
         /// <summary>
         /// Grid row r shows ConditionHeads[r - 1] because row 0 is the header, so this repeats a
-        /// grid row move in the page list. It holds only while the grid lists every head in list
-        /// order. Moving row 3 to row 1 takes item 2 out and reinserts it at index 0.
+        /// grid row move in the page list. Moving row 3 to row 1 takes item 2 out and reinserts it
+        /// at index 0. In single-control mode the rows are that control's heads only: they are
+        /// moved among themselves and put back in the page list slots they held.
         /// </summary>
         private void updateConditionHead(int oldindex, int newindex)
         {
             try
             {
-                ConditionHead ch = currentPage.ConditionHeads[oldindex - 1];
-                currentPage.ConditionHeads.RemoveAt(oldindex - 1);
-                currentPage.ConditionHeads.Insert(newindex - 1, ch);
+                string name = dashObjectId == null || dashObjectId.Length == 0 ? null : Functions.GetDashObjectbyId(dashObjectId, currentPage).ControlName;
+                IList<ConditionHead> heads = name == null ? currentPage.ConditionHeads : (IList<ConditionHead>)currentPage.ConditionHeads.Where(x => x.ControlName == name).ToList();
+                ConditionHead ch = heads[oldindex - 1];
+                heads.RemoveAt(oldindex - 1);
+                heads.Insert(newindex - 1, ch);
+                for (int i = 0, k = 0; name != null && i < currentPage.ConditionHeads.Count; i++)
+                    if (currentPage.ConditionHeads[i].ControlName == name) currentPage.ConditionHeads[i] = heads[k++];
             }
             catch (System.Exception ex)
             {
