@@ -91,5 +91,47 @@ namespace WinDashboard.Tests
             }
             finally { Edit.Reset(); }
         }
+
+        [Fact]
+        public void ResizeUndoRedoOnAScrolledPage_KeepsTheElementWhereItIsShown()
+        {
+            try
+            {
+                using (var boxes = new Ui.Boxes(DialogResult.Yes))
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    var rects = Edit.EditModeWithRectangles(form, 2);
+                    UserControls.Rectangle r = rects[0];
+                    var panel = Edit.Panel(form);
+                    rects[1].Top = 3000;
+                    r.Top = 500;
+                    Functions.SetDashObject(r, 0);
+                    panel.AutoScrollPosition = new Point(0, 400);
+                    Application.DoEvents();
+                    Assert.NotEqual(0, panel.AutoScrollPosition.Y);
+                    Edit.Click(form, r);
+                    Point shown = r.Location;
+
+                    var handle = panel.Controls.OfType<System.Windows.Forms.Label>().First(l => l.Name == "Label RightBottom");
+                    Cursor.Position = handle.PointToScreen(new Point(3, 3));
+                    Edit.Call(panel, "ResizeFrameMouseDown", handle, new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0));
+                    Cursor.Position = handle.PointToScreen(new Point(23, 43));
+                    Edit.Call(panel, "MouseOverResizeFrame", handle, new MouseEventArgs(MouseButtons.Left, 0, 23, 43, 0));
+                    Edit.Call(panel, "ResizeFrameMouseUp", handle, new MouseEventArgs(MouseButtons.Left, 1, 23, 43, 0));
+                    Size size = r.Size;
+                    Assert.Equal(shown, r.Location);
+
+                    Ui.Call(form, "RibbonButton49_Click");
+                    Assert.Equal(shown, r.Location);
+                    Assert.Equal(shown - new Size(panel.AutoScrollPosition), Edit.Model(r).Location);
+                    Ui.Call(form, "RibbonButton50_Click");
+                    Assert.Equal(size, r.Size);
+                    Assert.Equal(shown, r.Location);
+                    Assert.Equal(shown - new Size(panel.AutoScrollPosition), Edit.Model(r).Location);
+                    Assert.Empty(boxes.Texts);
+                }
+            }
+            finally { Edit.Reset(); }
+        }
     }
 }

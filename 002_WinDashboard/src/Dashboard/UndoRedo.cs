@@ -113,7 +113,7 @@ namespace WinDashboard.Dashboard
                                 Undolocaion = new Point(((TransparentHost)ctrl).HostLocation.X - CurrentVisiblePanel.AutoScrollPosition.X, ((TransparentHost)ctrl).HostLocation.Y - CurrentVisiblePanel.AutoScrollPosition.Y);
                                 Undosize = ((TransparentHost)ctrl).HostSize;
                                 ((TransparentHost)ctrl).HostSize = c.size;
-                                ((TransparentHost)ctrl).HostLocation = c.location;
+                                ((TransparentHost)ctrl).HostLocation = c.location + (Size)CurrentVisiblePanel.AutoScrollPosition;
                             }
                             else
                             {
@@ -443,17 +443,17 @@ namespace WinDashboard.Dashboard
                                 CurrentLocation = new Point(((TransparentHost)ctrl).HostLocation.X - CurrentVisiblePanel.AutoScrollPosition.X, ((TransparentHost)ctrl).HostLocation.Y - CurrentVisiblePanel.AutoScrollPosition.Y);
                                 CurrentSize = ((TransparentHost)ctrl).HostSize;
                                 ((TransparentHost)ctrl).HostSize = c.size;
-                                ((TransparentHost)ctrl).HostLocation = c.location;
+                                ((TransparentHost)ctrl).HostLocation = c.location + (Size)CurrentVisiblePanel.AutoScrollPosition;
                             }
                             else
                             {
-                                // Unlike Undo, the recorded location is set directly without
-                                // adding the scroll offset. The control is hidden while it changes
+                                // As in Undo, the recorded page location is shown under the
+                                // current scroll. The control is hidden while it changes
                                 // so the move and resize show as one update.
                                 CurrentLocation = new Point(ctrl.Location.X, ctrl.Location.Y);
                                 CurrentSize = ctrl.Size;
                                 ctrl.Visible = false;
-                                ctrl.Location = c.location;
+                                ctrl.Location = c.location + (Size)CurrentVisiblePanel.AutoScrollPosition;
                                 ctrl.Size = c.size;
                                 ctrl.Visible = true;
                             }

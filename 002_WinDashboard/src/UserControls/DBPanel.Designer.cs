@@ -313,7 +313,7 @@ namespace WinDashboard.UserControls
 				Dashboard.Global.bIsMove = false;
 				if (Math.Abs(Dashboard.Global.SelectedControls[0].Width - Dashboard.ResizeRectangle._oldSize.Width) > 1 || Math.Abs(Dashboard.Global.SelectedControls[0].Height - Dashboard.ResizeRectangle._oldSize.Height) > 1)
 				{
-					Dashboard.DashObjectChange item = Dashboard.Global.ActivePage.UnDoObject.Resize(Dashboard.ResizeRectangle._oldLocation, Dashboard.ResizeRectangle._oldSize, Dashboard.Global.SelectedControls[0].Tag.ToString());
+					Dashboard.DashObjectChange item = Dashboard.Global.ActivePage.UnDoObject.Resize(Dashboard.ResizeRectangle._oldLocation - new Size(AutoScrollPosition), Dashboard.ResizeRectangle._oldSize, Dashboard.Global.SelectedControls[0].Tag.ToString());
 					List<Dashboard.DashObjectChange> list = new List<Dashboard.DashObjectChange>();
 					list.Add(item);
 					Dashboard.Global.ActivePage.UnDoObject.InsertObjectforUndoRedo(list);
