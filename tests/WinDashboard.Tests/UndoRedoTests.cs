@@ -93,6 +93,45 @@ namespace WinDashboard.Tests
         }
 
         [Fact]
+        public void UndoRedoOfPasteWithConditions_AndOfDelete_TakeTheConditionsAlong()
+        {
+            try
+            {
+                using (var boxes = new Ui.Boxes(DialogResult.Yes))
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    var r = Edit.EditModeWithRectangles(form, 1)[0];
+                    Pages page = Global.ActivePage;
+                    string name = Edit.Model(r).ControlName;
+                    page.ConditionHeads.Add(new ConditionHead { ControlName = name, Hid = 1, ControlProperty = "Visible" });
+                    page.Conditions.Add(new Condition { ControlName = name, Hid = 1, Cid = 1, Sign = "=", ControlProperty = "Visible" });
+                    Edit.Click(form, r);
+                    Ui.Call(form, "RibbonButton40_Click");
+                    Ui.Call(form, "RibbonButton63_Click");
+                    string pasted = page.Rectangles[1].ControlName;
+                    // The owners of the page's heads and conditions, in order.
+                    Func<string[]> owners = () => page.ConditionHeads.Select(h => h.ControlName).Concat(page.Conditions.Select(c => c.ControlName)).OrderBy(n => n).ToArray();
+                    string[] both = new[] { name, name, pasted, pasted }.OrderBy(n => n).ToArray();
+                    Assert.Equal(both, owners());
+
+                    Ui.Call(form, "RibbonButton49_Click");
+                    Assert.Equal(new[] { name, name }, owners());
+                    Ui.Call(form, "RibbonButton50_Click");
+                    Assert.Equal(pasted, page.Rectangles[1].ControlName);
+                    Assert.Equal(both, owners());
+
+                    Edit.Click(form, r);
+                    form.o.DeleteAll();
+                    Assert.Equal(new[] { pasted, pasted }, owners());
+                    Ui.Call(form, "RibbonButton49_Click");
+                    Assert.Equal(both, owners());
+                    Assert.Empty(boxes.Texts);
+                }
+            }
+            finally { Edit.Reset(); }
+        }
+
+        [Fact]
         public void ResizeUndoRedoOnAScrolledPage_KeepsTheElementWhereItIsShown()
         {
             try

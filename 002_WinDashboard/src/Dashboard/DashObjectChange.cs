@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using WinDashboard.Dashboard.Enums;
 
@@ -5,7 +6,8 @@ namespace WinDashboard.Dashboard
 {
     /// <summary>
     /// One step of the undo and redo history: what was done (action) to which object of which
-    /// page, with the location, size or property value to go back to.
+    /// page, with the location, size or property value to go back to, and the conditions of an
+    /// element that a step removes.
     /// </summary>
     internal class DashObjectChange
     {
@@ -18,5 +20,7 @@ namespace WinDashboard.Dashboard
         public Size size;
         public string propertyName;
         public object propertyValue;
+        public List<ConditionHead> conditionHeads;
+        public List<Condition> conditions;
     }
 }

@@ -2,6 +2,7 @@ using C1.Win.C1Input;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using WinDashboard.SetControls;
@@ -81,18 +82,21 @@ namespace WinDashboard.Dashboard
                         Control ctrl = Functions.GetControlbyTag(c.controlId, CurrentVisiblePanel);
                         if (c.action == ActionType.Delete)
                         {
-                            // The control is recreated from the stored object clone, and the redo
-                            // entry that deletes it again is built from the same clone.
+                            // The control is recreated from the stored object clone, with the
+                            // conditions it had, and the redo entry that deletes it again is built
+                            // from the same clone.
                             o.Recreate(c);
+                            RestoreConditions(c);
                             DashObjectChange d = Delete(c.dashObject, c.pageId, c.controlId);
                             RedoObject.Add(d);
                         }
                         else if (c.action == ActionType.Insert)
                         {
                             // The inserted control is removed; the redo entry keeps a clone of its
-                            // object so redo can rebuild it with the same id and parent.
-                            o.DeleteControl(ctrl, true);
+                            // object and its conditions so redo can rebuild it with the same id,
+                            // parent and conditions.
                             DashObjectChange d = Insert(c.dashObject, c.pageId, c.controlId, c.parentId);
+                            o.DeleteControl(ctrl, true);
                             o.CurrentForm.userPropertyGrid.SetObject(CurrentVisiblePage);
                             RedoObject.Add(d);
                         }
@@ -406,8 +410,8 @@ namespace WinDashboard.Dashboard
                         Control ctrl = Functions.GetControlbyTag(c.controlId, CurrentVisiblePanel);
                         if (c.action == ActionType.Delete)
                         {
-                            o.DeleteControl(ctrl, true);
                             DashObjectChange d = RedoDelete(c.dashObject, c.pageId, c.controlId);
+                            o.DeleteControl(ctrl, true);
                             o.CurrentForm.userPropertyGrid.SetObject(CurrentVisiblePage);
                             UndoObject.Add(d);
                         }
@@ -416,6 +420,7 @@ namespace WinDashboard.Dashboard
                             // The recreated controls are collected so that they, and not the stale
                             // lookup, become the selection after the step.
                             ctrlUndoObject.Add(o.Recreate(c));
+                            RestoreConditions(c);
                             DashObjectChange d = RedoInsert(c.dashObject, c.pageId, c.controlId, c.parentId);
                             UndoObject.Add(d);
                         }
@@ -856,7 +861,31 @@ namespace WinDashboard.Dashboard
         {
             // The object is cloned so that later edits to the live object do not change the
             // recorded state.
-            return new DashObjectChange { action = ActionType.Insert, dashObject = dashObject.Clone(), controlId = controlId, pageId = pageId, parentId = parentId };
+            return WithConditions(new DashObjectChange { action = ActionType.Insert, dashObject = dashObject.Clone(), controlId = controlId, pageId = pageId, parentId = parentId });
+        }
+        /// <summary>
+        /// A record that removes an element keeps the element's conditions, which go with it.
+        /// </summary>
+        private static DashObjectChange WithConditions(DashObjectChange change)
+        {
+            Pages page = Global.MainDashboard.PageList.FirstOrDefault(x => x.Id == change.pageId);
+            change.conditionHeads = page.ConditionHeads.Where(h => h.ControlName == change.dashObject.ControlName).ToList();
+            change.conditions = page.Conditions.Where(c => c.ControlName == change.dashObject.ControlName).ToList();
+            return change;
+        }
+        /// <summary>
+        /// The conditions of a rebuilt element are back on its page, with their parameters.
+        /// </summary>
+        private static void RestoreConditions(DashObjectChange change)
+        {
+            Pages page = Global.MainDashboard.PageList.FirstOrDefault(x => x.Id == change.pageId);
+            if (change.conditionHeads == null) return;
+            foreach (ConditionHead head in change.conditionHeads) page.ConditionHeads.Add(head);
+            foreach (Condition condition in change.conditions)
+            {
+                page.Conditions.Add(condition);
+                page.updatePageParamsList(0, condition.ParamNumber, false);
+            }
         }
         /// <summary>
         /// Records a single insertion as its own undo step. No parent id is stored, so undoing it
@@ -875,7 +904,7 @@ namespace WinDashboard.Dashboard
         }
         internal DashObjectChange Delete(DashObject dashObject, string pageId, string controlId)
         {
-            return new DashObjectChange { action = ActionType.Delete, dashObject = dashObject.Clone(), controlId = controlId, pageId = pageId };
+            return WithConditions(new DashObjectChange { action = ActionType.Delete, dashObject = dashObject.Clone(), controlId = controlId, pageId = pageId });
         }
         internal DashObjectChange Move(Point locaion, string controlId, string parentId)
         {
@@ -934,7 +963,7 @@ namespace WinDashboard.Dashboard
         }
         internal DashObjectChange RedoDelete(DashObject dashObject, string pageId, string controlId)
         {
-            return new DashObjectChange { action = ActionType.Delete, dashObject = dashObject.Clone(), pageId = pageId, controlId = controlId };
+            return WithConditions(new DashObjectChange { action = ActionType.Delete, dashObject = dashObject.Clone(), pageId = pageId, controlId = controlId });
         }
         internal DashObjectChange RedoMove(Point locaion, string controlId, string parentId)
         {
