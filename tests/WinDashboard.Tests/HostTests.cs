@@ -22,17 +22,17 @@ namespace WinDashboard.Tests
                 using (DashboardForm form = Ui.NewForm())
                 {
                     // On the overview page, which is updated after the (unbound) standard page.
-                    SetEditMode(form, true);
+                    Ui.SetEditMode(form, true);
                     Ui.Call(form, "C1DockingTab2_Click");
                     Pages page = Global.ActivePage;
                     Assert.Equal(Dashboard.Enums.PageType.Overview, page.PageType);
                     Ui.Call(form, "RibbonButton27_Click");
-                    BindInPropertyGrid(form, page.NumericUpDowns[0], "100");
+                    Ui.SetProperty(form, "ParameterNumber", "100");
                     Ui.Call(form, "RibbonButton70_Click");
-                    BindInPropertyGrid(form, page.Gauge1s[0], "100");
+                    Ui.SetProperty(form, "ParameterNumber", "100");
                     Ui.Call(form, "RibbonButton33_Click");
-                    BindInPropertyGrid(form, page.LTLcontainers[0], "100");
-                    SetEditMode(form, false);
+                    Ui.SetProperty(form, "ParameterNumber", "100");
+                    Ui.SetEditMode(form, false);
 
                     var panel = form.o.FindPanelofPage(page.Id);
                     var field = panel.Controls.OfType<UserControls.NumericEdit>().Single();
@@ -67,13 +67,13 @@ namespace WinDashboard.Tests
                 using (var boxes = new Ui.Boxes(DialogResult.OK))
                 using (DashboardForm form = Ui.NewForm())
                 {
-                    SetEditMode(form, true);
+                    Ui.SetEditMode(form, true);
                     Pages page = Global.ActivePage;
                     Ui.Call(form, "RibbonButton9_Click");
-                    BindInPropertyGrid(form, page.Textboxes[0], "500");
+                    Ui.SetProperty(form, "ParameterNumber", "500");
                     Ui.Call(form, "RibbonButton35_Click");
-                    BindInPropertyGrid(form, page.LNLcontainers[0], "102");
-                    SetEditMode(form, false);
+                    Ui.SetProperty(form, "ParameterNumber", "102");
+                    Ui.SetEditMode(form, false);
 
                     var panel = form.o.FindPanelofPage(page.Id);
                     var text = panel.Controls.OfType<UserControls.ParameterTextBox>().Single();
@@ -96,36 +96,6 @@ namespace WinDashboard.Tests
                 Global.bFullAccess = fullAccess;
                 Global.bBitParamsInClearText = clearText;
             }
-        }
-
-        private static void SetEditMode(DashboardForm form, bool on)
-        {
-            Ui.Field<C1.Win.C1Ribbon.RibbonToggleButton>(form, "ribbonToggleButton1").Pressed = on;
-            Ui.Call(form, "RibbonToggleButton1_Click");
-        }
-
-        /// <summary>Types the number into the element's ParameterNumber row, as the user does.</summary>
-        private static void BindInPropertyGrid(DashboardForm form, DashObject element, string number)
-        {
-            PropertyGrid grid = form.userPropertyGrid.propertyGrid1;
-            Assert.Same(element, grid.SelectedObject);
-            GridItem root = grid.SelectedGridItem;
-            while (root.Parent != null) root = root.Parent;
-            GridItem row = Find(root, "ParameterNumber");
-            object old = row.Value;
-            row.PropertyDescriptor.SetValue(element, number);
-            Ui.Call(form.userPropertyGrid, "PropertyGrid1_PropertyValueChanged", new PropertyValueChangedEventArgs(row, old));
-        }
-
-        private static GridItem Find(GridItem item, string name)
-        {
-            if (item.PropertyDescriptor != null && item.PropertyDescriptor.Name == name) return item;
-            foreach (GridItem child in item.GridItems)
-            {
-                GridItem found = Find(child, name);
-                if (found != null) return found;
-            }
-            return null;
         }
     }
 }

@@ -9,12 +9,6 @@ namespace WinDashboard.Tests
 {
     public class PanelJobsTests
     {
-        private static void EditMode(DashboardForm form, bool on)
-        {
-            Ui.Field<RibbonToggleButton>(form, "ribbonToggleButton1").Pressed = on;
-            Ui.Call(form, "RibbonToggleButton1_Click");
-        }
-
         [Fact]
         public void UnboundTree_ListsNewAndFaultyItems_ItsNodeSelectsTheItem_AndItsTabComesBack()
         {
@@ -22,7 +16,7 @@ namespace WinDashboard.Tests
             {
                 var tree = Ui.Field<TreeView>(form, "treeView1");
                 var treeTab = Ui.Field<C1DockingTabPage>(form, "c1DockingTabPage3");
-                EditMode(form, true);
+                Ui.SetEditMode(form, true);
                 try
                 {
                     Ui.Call(form, "RibbonButton9_Click");
@@ -35,8 +29,8 @@ namespace WinDashboard.Tests
                     // Bound to a parameter the device does not have: listed as faulty once the
                     // tree is built anew, as entering edit mode does.
                     box.Parameter = new HwParameters.Parameter { lNumber = 987654 };
-                    EditMode(form, false);
-                    EditMode(form, true);
+                    Ui.SetEditMode(form, false);
+                    Ui.SetEditMode(form, true);
                     node = tree.Nodes[page.Name].Nodes[box.Name];
                     Assert.Equal(Dashboard.Enums.ItemStatus.ParameterNotExist.ToString(), node.ToolTipText);
 
@@ -52,7 +46,7 @@ namespace WinDashboard.Tests
                 }
                 finally
                 {
-                    EditMode(form, false);
+                    Ui.SetEditMode(form, false);
                 }
             }
         }
