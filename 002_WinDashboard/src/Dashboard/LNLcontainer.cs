@@ -61,15 +61,17 @@ namespace WinDashboard.Dashboard
         /// True when the unit captions differ for another reason than the switch between metric
         /// and imperial units, which changes convertible units on its own.
         /// </summary>
-        internal bool CompareUnitCaptions(LNLcontainer other)
+        internal bool CompareUnitCaptions(LNLcontainer other) => UnitCaptionsDiffer(UnitCaption, other.UnitCaption);
+
+        internal static bool UnitCaptionsDiffer(string unit, string otherUnit)
         {
-            if (UnitCaption == other.UnitCaption)
+            if (unit == otherUnit)
                 return false;
             var units = Global.MainParameters.IsChangableUnits;
             if (units == null)
                 return true;
             Func<string, bool> convertible = u => units(false).Contains(u) || units(true).Contains(u);
-            return !(convertible(UnitCaption) && convertible(other.UnitCaption));
+            return !(convertible(unit) && convertible(otherUnit));
         }
     }
 }

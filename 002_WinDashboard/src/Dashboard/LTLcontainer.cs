@@ -72,15 +72,6 @@ namespace WinDashboard.Dashboard
         /// True when the unit captions differ for another reason than the switch between metric
         /// and imperial units, which changes convertible units on its own.
         /// </summary>
-        internal bool CompareUnitCaptions(LTLcontainer other)
-        {
-            if (UnitCaption == other.UnitCaption)
-                return false;
-            var units = Global.MainParameters.IsChangableUnits;
-            if (units == null)
-                return true;
-            Func<string, bool> convertible = u => units(false).Contains(u) || units(true).Contains(u);
-            return !(convertible(UnitCaption) && convertible(other.UnitCaption));
-        }
+        internal bool CompareUnitCaptions(LTLcontainer other) => LNLcontainer.UnitCaptionsDiffer(UnitCaption, other.UnitCaption);
     }
 }
