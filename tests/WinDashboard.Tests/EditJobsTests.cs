@@ -77,6 +77,36 @@ namespace WinDashboard.Tests
             Press(c, new Point(5, 5), 1, true);
         }
 
+        /// <summary>
+        /// Clicks the control and types the text through the X server: '\r' is Return, '\t' Tab,
+        /// '^' before a key holds Ctrl for it.
+        /// </summary>
+        internal static void Type(Control c, string text)
+        {
+            Press(c, new Point(5, 5), 1, false);
+            Keys(text);
+        }
+
+        internal static void Keys(string text)
+        {
+            IntPtr d = XOpenDisplay(IntPtr.Zero);
+            uint ctrl = XKeysymToKeycode(d, (UIntPtr)0xffe3);
+            for (int i = 0; i < text.Length; i++)
+            {
+                bool withCtrl = text[i] == '^';
+                if (withCtrl) i++;
+                uint sym = text[i] == '\r' ? 0xff0du : text[i] == '\t' ? 0xff09u : text[i];
+                uint key = XKeysymToKeycode(d, (UIntPtr)sym);
+                if (withCtrl) XTestFakeKeyEvent(d, ctrl, true, UIntPtr.Zero);
+                XTestFakeKeyEvent(d, key, true, UIntPtr.Zero);
+                Pump(d);
+                XTestFakeKeyEvent(d, key, false, UIntPtr.Zero);
+                if (withCtrl) XTestFakeKeyEvent(d, ctrl, false, UIntPtr.Zero);
+                Pump(d);
+            }
+            XCloseDisplay(d);
+        }
+
         private static void Press(Control c, Point at, uint button, bool ctrl)
         {
             IntPtr d = XOpenDisplay(IntPtr.Zero);

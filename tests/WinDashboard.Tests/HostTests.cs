@@ -11,7 +11,7 @@ namespace WinDashboard.Tests
     public class HostTests
     {
         [Fact]
-        public void ValueWrittenFromANumericField_ReachesTheDeviceAndComesBackToTheGaugeAndRowBoundToIt()
+        public void ValueTypedIntoANumericFieldOrRowWithEnter_ReachesTheDeviceAndComesBackToEveryElementBoundToIt()
         {
             HwParameters.Parameters before = Global.MainParameters;
             bool fullAccess = Global.bFullAccess, clearText = Global.bBitParamsInClearText;
@@ -21,29 +21,39 @@ namespace WinDashboard.Tests
                 using (var boxes = new Ui.Boxes(DialogResult.OK))
                 using (DashboardForm form = Ui.NewForm())
                 {
-                    // On the overview page, which is updated after the (unbound) standard page.
                     Ui.SetEditMode(form, true);
-                    Ui.Call(form, "C1DockingTab2_Click");
                     Pages page = Global.ActivePage;
-                    Assert.Equal(Dashboard.Enums.PageType.Overview, page.PageType);
-                    Ui.Call(form, "RibbonButton27_Click");
-                    Ui.SetProperty(form, "ParameterNumber", "100");
-                    Ui.Call(form, "RibbonButton70_Click");
-                    Ui.SetProperty(form, "ParameterNumber", "100");
-                    Ui.Call(form, "RibbonButton33_Click");
-                    Ui.SetProperty(form, "ParameterNumber", "100");
+                    // Each is inserted at the same point: all but the gauge are moved beside it.
+                    int y = 0;
+                    foreach (string button in new[] { "70", "27", "35", "10" })
+                    {
+                        Ui.Call(form, "RibbonButton" + button + "_Click");
+                        Ui.SetProperty(form, "ParameterNumber", "100");
+                        if (button != "70")
+                            Ui.SetProperty(form, "Location", new System.Drawing.Point(400, y += 50));
+                    }
+                    Ui.SetProperty(form, "ParameterDisplay", Dashboard.Enums.ParameterDisplay.Value);
                     Ui.SetEditMode(form, false);
 
                     var panel = form.o.FindPanelofPage(page.Id);
                     var field = panel.Controls.OfType<UserControls.NumericEdit>().Single();
-                    field.Value = 250;
-                    form.o.NumericUpDownLeave(field, EventArgs.Empty);
-                    Application.DoEvents();
-
+                    var row = panel.Controls.OfType<UserControls.LNLcontainer>().Single();
+                    var label = panel.Controls.OfType<UserControls.Label>().Single();
+                    var gauge = panel.Controls.OfType<UserControls.Gauge1>().Single();
+                    Edit.Type(field, "^a250\r");
                     Assert.Equal(250, Host.DeviceValues[100]);
-                    Assert.Equal(250, page.Gauge1s[0].Value);
-                    Assert.Equal(250, panel.Controls.OfType<UserControls.Gauge1>().Single().Value);
-                    Assert.Equal(250.0.ToString("0.0"), panel.Controls.OfType<UserControls.LTLcontainer>().Single().TextUC);
+                    Assert.Equal(250, gauge.Value);
+                    Assert.Equal(250m, row.Value);
+                    Assert.Equal("250.0", label.TextUC);
+
+                    Edit.Type(row.numericEdit1, "^a150\r");
+                    Assert.Equal(150, Host.DeviceValues[100]);
+                    Assert.Equal(150m, field.Value);
+                    Assert.Equal("150.0", label.TextUC);
+                    // Over the maximum (500): limited, as leaving the field limits it.
+                    Edit.Type(field, "^a900\r");
+                    Assert.Equal(500, Host.DeviceValues[100]);
+                    Assert.Equal(500, gauge.Value);
                     Assert.Empty(boxes.Texts);
                 }
             }

@@ -19,6 +19,15 @@ namespace WinDashboard.UserControls
         private Color _disabledForeColor = SystemColors.GrayText;
         private Color _backColor = Color.White;
 
+        /// <summary>
+        /// Mono hands the edit box's KeyDown and KeyPress on to the field but not its KeyUp, which
+        /// the field raises itself, as it does on Windows.
+        /// </summary>
+        public NumericEdit()
+        {
+            Controls[1].KeyUp += delegate(object sender, KeyEventArgs e) { OnKeyUp(e); };
+        }
+
         public DashObject DashObject { get; set; }
 
         /// <summary>
