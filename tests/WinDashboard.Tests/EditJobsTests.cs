@@ -224,7 +224,7 @@ namespace WinDashboard.Tests
                     Assert.Equal(r[0].Left, Edit.Model(r[1]).Location.X);
                     // A value set for the selection goes to each element, and back as one undo step.
                     float width = r[0].LineWidth;
-                    UndoRedoTests.ChangeInGrid(form, "LineWidth", width + 3);
+                    Ui.SetProperty(form, "LineWidth", width + 3);
                     Assert.Equal(new[] { width + 3, width + 3 }, r.Select(x => x.LineWidth));
                     Assert.Equal(Edit.Model(r[0]).Size, r[0].Size);
                     Assert.NotEqual(r[1].Size, r[0].Size);
@@ -301,10 +301,10 @@ namespace WinDashboard.Tests
                     Edit.Click(form, r[0]);
                     PropertyGrid grid = form.userPropertyGrid.propertyGrid1;
                     Assert.Same(Edit.Model(r[0]), grid.SelectedObject);
-                    UndoRedoTests.ChangeInGrid(form, "FillColor", Color.Red);
+                    Ui.SetProperty(form, "FillColor", Color.Red);
                     Assert.Equal(Color.Red, r[0].FillColor);
                     Assert.Equal(Color.Red, ((DrawObject)Edit.Model(r[0])).FillColor);
-                    UndoRedoTests.ChangeInGrid(form, "Location", new Point(200, 150));
+                    Ui.SetProperty(form, "Location", new Point(200, 150));
                     Assert.Equal(new Point(200, 150), r[0].Location);
                     Assert.Equal(new Point(200, 150), Edit.Model(r[0]).Location);
 

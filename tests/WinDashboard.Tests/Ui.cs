@@ -47,7 +47,10 @@ namespace WinDashboard.Tests
             Call(form, "RibbonToggleButton1_Click");
         }
 
-        /// <summary>Sets a row of the property panel for its shown object, as the user does.</summary>
+        /// <summary>
+        /// Sets a row of the property panel for its shown object, as the user does: the row is
+        /// selected and its grid entry takes the value, writes it and raises PropertyValueChanged.
+        /// </summary>
         internal static void SetProperty(DashboardForm form, string name, object value)
         {
             PropertyGrid grid = form.userPropertyGrid.propertyGrid1;
@@ -56,9 +59,10 @@ namespace WinDashboard.Tests
             Func<GridItem, GridItem> find = null;
             find = g => g.PropertyDescriptor != null && g.PropertyDescriptor.Name == name ? g : g.GridItems.Cast<GridItem>().Select(find).FirstOrDefault(f => f != null);
             GridItem row = find(root);
-            object old = row.Value;
-            row.PropertyDescriptor.SetValue(grid.SelectedObject, value);
-            Call(form.userPropertyGrid, "PropertyGrid1_PropertyValueChanged", new PropertyValueChangedEventArgs(row, old));
+            grid.SelectedGridItem = row;
+            object[] args = { value, null };
+            row.GetType().GetMethod("SetValue", new[] { typeof(object), typeof(string).MakeByRefType() }).Invoke(row, args);
+            Application.DoEvents();
         }
 
         internal static T Field<T>(object target, string name)

@@ -10,23 +10,6 @@ namespace WinDashboard.Tests
 {
     public class UndoRedoTests
     {
-        /// <summary>
-        /// Sets a property in the panel's grid as an edit there does, and raises its change.
-        /// </summary>
-        internal static void ChangeInGrid(DashboardForm form, string property, object value)
-        {
-            PropertyGrid grid = form.userPropertyGrid.propertyGrid1;
-            GridItem root = grid.SelectedGridItem;
-            while (root.Parent != null)
-                root = root.Parent;
-            Func<GridItem, GridItem> find = null;
-            find = g => g.GridItems.Cast<GridItem>().Select(c => c.PropertyDescriptor != null && c.PropertyDescriptor.Name == property ? c : find(c)).FirstOrDefault(c => c != null);
-            GridItem item = find(root);
-            object old = item.Value;
-            item.PropertyDescriptor.SetValue(grid.SelectedObject, value);
-            Edit.Call(form.userPropertyGrid, "PropertyGrid1_PropertyValueChanged", grid, new PropertyValueChangedEventArgs(item, old));
-        }
-
         [Fact]
         public void RibbonUndoRedo_OfInsertMoveResizePropertyAndDelete()
         {
@@ -55,7 +38,7 @@ namespace WinDashboard.Tests
                     Edit.Call(panel, "ResizeFrameMouseUp", handle, new MouseEventArgs(MouseButtons.Left, 1, 23, 43, 0));
                     Size size = r.Size;
                     Assert.NotEqual(new Size(100, 100), size);
-                    ChangeInGrid(form, "LineWidth", width + 2);
+                    Ui.SetProperty(form, "LineWidth", width + 2);
                     form.o.DeleteAll();
                     Assert.Empty(page.Rectangles);
 
@@ -87,6 +70,80 @@ namespace WinDashboard.Tests
                     Assert.Empty(page.Rectangles);
                     Assert.False(redo.Enabled);
                     Assert.Empty(boxes.Texts);
+                }
+            }
+            finally { Edit.Reset(); }
+        }
+
+        [Fact]
+        public void PropertyPanelChanges_KnowTheValueTheyReplace_ForUndoAndForRenamesOfGroupsAndElements()
+        {
+            try
+            {
+                using (var boxes = new Ui.Boxes(DialogResult.OK))
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    var r = Edit.EditModeWithRectangles(form, 1)[0];
+                    Pages page = Global.ActivePage;
+                    var panel = Edit.Panel(form);
+                    Color color = r.LineColor;
+                    Edit.Click(form, r);
+                    Ui.SetProperty(form, "LineColor", Color.Blue);
+                    Ui.Call(form, "RibbonButton10_Click");
+                    var label = panel.Controls.OfType<UserControls.Label>().Single();
+                    string caption = label.TextUC;
+                    Ui.SetProperty(form, "English", "Hello");
+                    Assert.Equal("Hello", label.TextUC);
+                    Edit.Click(form, panel);
+                    Ui.SetProperty(form, "English", "Main");
+                    var tab = (C1.Win.C1Command.C1DockingTabPage)panel.Parent;
+                    Assert.Equal("Main", tab.Text);
+                    Ui.Call(form, "RibbonButton49_Click");
+                    Assert.Equal("Page1", tab.Text);
+                    Ui.Call(form, "RibbonButton49_Click");
+                    Assert.Equal(caption, label.TextUC);
+                    Ui.Call(form, "RibbonButton49_Click");
+                    Ui.Call(form, "RibbonButton49_Click");
+                    Assert.Equal(color, r.LineColor);
+                    Assert.Equal(color, ((DrawObject)Edit.Model(r)).LineColor);
+                    Ui.Call(form, "RibbonButton50_Click");
+                    Assert.Equal(Color.Blue, r.LineColor);
+
+                    // A renamed element keeps its conditions.
+                    string name = Edit.Model(r).ControlName;
+                    page.ConditionHeads.Add(new ConditionHead { ControlName = name, Hid = 1, ControlProperty = "Visible" });
+                    page.Conditions.Add(new Condition { ControlName = name, Hid = 1, Cid = 1, Sign = "=", ControlProperty = "Visible" });
+                    Edit.Click(form, r);
+                    Ui.SetProperty(form, "ControlName", "Pump1");
+                    Assert.Equal("Pump1", page.ConditionHeads.Single().ControlName);
+                    Assert.Equal("Pump1", page.Conditions.Single().ControlName);
+                    Assert.Contains("Pump1", page.ControlNames);
+                    Assert.DoesNotContain(name, page.ControlNames);
+
+                    // Groups: a name another group has is refused; a new name takes the pages along.
+                    Ui.Call(form, "toolStripButton3_Click");
+                    Ui.Call(form, "toolStripButton3_Click");
+                    Group first = Global.MainDashboard.TabGroups[0], second = Global.MainDashboard.TabGroups[1];
+                    form.c1FlexGrid1.Row = 1;
+                    Application.DoEvents();
+                    Assert.Same(second, form.userPropertyGrid.SelectedObject);
+                    string secondName = second.ControlName;
+                    Ui.SetProperty(form, "ControlName", first.ControlName);
+                    Assert.Equal(secondName, second.ControlName);
+                    Assert.Contains(boxes.Texts, t => t.Contains("already exists"));
+                    form.c1FlexGrid1.Row = 2;
+                    Application.DoEvents();
+                    Edit.Click(form, panel);
+                    Ui.SetProperty(form, "GroupName", secondName);
+                    form.c1FlexGrid1.Row = 1;
+                    Application.DoEvents();
+                    Ui.SetProperty(form, "ControlName", "PumpGrp");
+                    Assert.Equal("PumpGrp", page.GroupName);
+                    form.c1FlexGrid1.Row = 0;
+                    Application.DoEvents();
+                    form.c1FlexGrid1.Row = 1;
+                    Application.DoEvents();
+                    Assert.True(tab.TabVisible);
                 }
             }
             finally { Edit.Reset(); }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -21,6 +23,7 @@ namespace WinDashboard.Dashboard
         internal ComboBox comboBox1;
         internal PropertyGrid propertyGrid1;
         private bool _filling;
+        private readonly Dictionary<string, object> _shownValues = new Dictionary<string, object>();
 
         public UserPropertyGrid()
         {
@@ -44,7 +47,24 @@ namespace WinDashboard.Dashboard
         internal object SelectedObject
         {
             get { return propertyGrid1.SelectedObject; }
-            set { propertyGrid1.SelectedObject = value; }
+            set
+            {
+                propertyGrid1.SelectedObject = value;
+                ReadShownValues();
+            }
+        }
+
+        /// <summary>
+        /// Keeps the values the grid shows, so that a change knows the value it replaces: Mono's
+        /// PropertyGrid hands the new value as PropertyValueChangedEventArgs.OldValue.
+        /// </summary>
+        private void ReadShownValues()
+        {
+            _shownValues.Clear();
+            if (SelectedObject == null)
+                return;
+            foreach (PropertyDescriptor p in TypeDescriptor.GetProperties(SelectedObject, new Attribute[] { BrowsableAttribute.Yes }))
+                _shownValues[p.Name] = p.GetValue(SelectedObject);
         }
 
         /// <summary>
@@ -55,6 +75,7 @@ namespace WinDashboard.Dashboard
         internal void RefreshPG()
         {
             propertyGrid1.Refresh();
+            ReadShownValues();
         }
 
         internal void SetObject(DashObject obj, Control control)
@@ -213,14 +234,18 @@ namespace WinDashboard.Dashboard
             {
                 string name = e.ChangedItem.PropertyDescriptor.Name;
                 object value = e.ChangedItem.Value;
+                object oldValue = e.OldValue;
+                // A property of the object itself (not a part of one, such as Location.X).
+                if (e.ChangedItem.Parent.GridItemType != GridItemType.Property && _shownValues.ContainsKey(name))
+                    oldValue = _shownValues[name];
                 if (SelectedObject is Pages)
-                    PageChanged((Pages)SelectedObject, name, e.OldValue, value);
+                    PageChanged((Pages)SelectedObject, name, oldValue, value);
                 else if (SelectedObject is Group)
-                    GroupChanged((Group)SelectedObject, name, e.OldValue, value);
+                    GroupChanged((Group)SelectedObject, name, oldValue, value);
                 else if (SelectedObject is GeneralObject)
                     SelectionChanged(name);
                 else if (SelectedObject is DashObject)
-                    ObjectChanged((DashObject)SelectedObject, name, e.OldValue, value);
+                    ObjectChanged((DashObject)SelectedObject, name, oldValue, value);
                 RefreshPG();
             }
             catch (Exception ex)
