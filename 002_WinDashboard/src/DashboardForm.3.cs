@@ -302,6 +302,7 @@ namespace WinDashboard
                             s.SetVisualSelection(false);
                             SavePageListOrder();
                             SaveGroups();
+                            userPropertyGrid.ShowSameObjectAnew();
                             SetDefaultConfiguration(Global.MainDashboard, true);
                             // These three parameter sets are null while Save and SaveConfigFile
                             // run. Afterwards they are restored from _parRemember, not from the
@@ -333,6 +334,7 @@ namespace WinDashboard
                 s.SetVisualSelection(false);
                 SavePageListOrder();
                 SaveGroups();
+                userPropertyGrid.ShowSameObjectAnew();
                 Global.MainParameters.ParameterToDashboard = null;
                 Global.MainParameters.ParameterToHost = null;
                 Global.MainParameters.ActiveParametersToHost = null;
@@ -461,6 +463,8 @@ namespace WinDashboard
                     Global.MainParameters.ActivePageParameters.TryAdd(page.Id, activeParameters[page.Id]);
                 }
             }
+            // The shown page follows its clone, as s.CurPage does.
+            Global.ActivePage = Global.MainDashboard.PageList.FirstOrDefault(p => p.Id == Global.ActivePage.Id) ?? Global.ActivePage;
         }
     }
 }

@@ -82,5 +82,56 @@ namespace WinDashboard.Tests
                 Global.TempFolder = "";
             }
         }
+
+        [Fact]
+        public void AfterSave_EditsAndPageCommandsActOnTheDashboardsCurrentPages()
+        {
+            string dsh = Path.Combine(Path.GetTempPath(), "dsh_" + Guid.NewGuid().ToString("N") + ".dsh");
+            HwParameters.Parameters before = Global.MainParameters;
+            HostStandIn.Host.Setup(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Parameters.txt"));
+            // The replace dialog, as the user fills it in: parameter 101 becomes 102.
+            var replace = new Timer { Interval = 100 };
+            replace.Tick += delegate
+            {
+                foreach (PropertyForms.FrmParameterReplce dialog in Application.OpenForms.OfType<PropertyForms.FrmParameterReplce>().ToList())
+                {
+                    Ui.Field<System.Windows.Forms.NumericUpDown>(dialog, "numericUpDown1").Value = 101;
+                    Ui.Field<System.Windows.Forms.NumericUpDown>(dialog, "numericUpDown2").Value = 102;
+                    Ui.Field<System.Windows.Forms.Button>(dialog, "cmdOk").PerformClick();
+                }
+            };
+            try
+            {
+                using (var boxes = new Ui.Boxes(DialogResult.OK))
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    Ui.SetEditMode(form, true);
+                    Ui.Call(form, "RibbonButton10_Click");
+                    Ui.SetProperty(form, "ParameterNumber", "101");
+                    Global.CurrentFile = dsh;
+                    Ui.Call(form, "RibbonButton3_Click");
+
+                    Pages page = Global.MainDashboard.PageList.First(p => p.PageType == Dashboard.Enums.PageType.Standard);
+                    var label = form.o.FindPanelofPage(page.Id).Controls.OfType<UserControls.Label>().Single();
+                    Ui.SetProperty(form, "English", "Speed");
+                    Assert.Equal("Speed", label.TextUC);
+                    Assert.Equal("Speed", page.Labels.Single().English);
+
+                    replace.Start();
+                    Ui.Call(form, "RibbonButton69_Click");
+                    Assert.Equal(102, page.Labels.Single().Parameter.lNumber);
+                    Assert.Empty(boxes.Texts);
+                }
+            }
+            finally
+            {
+                replace.Dispose();
+                Global.MainParameters = before;
+                Global.CurrentFile = "";
+                Global.IsEditMode = false;
+                foreach (string file in new[] { dsh, Path.ChangeExtension(dsh, "zip") })
+                    File.Delete(file);
+            }
+        }
     }
 }

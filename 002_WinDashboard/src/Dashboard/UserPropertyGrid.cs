@@ -78,6 +78,23 @@ namespace WinDashboard.Dashboard
             ReadShownValues();
         }
 
+        /// <summary>
+        /// Shows the object of the same id again, taken from the dashboard's pages and groups as
+        /// they are now (a save replaces them by their clones).
+        /// </summary>
+        internal void ShowSameObjectAnew()
+        {
+            if (SelectedObject is Group)
+                SelectedObject = Global.MainDashboard.TabGroups.FirstOrDefault(g => g.Id == ((Group)SelectedObject).Id);
+            else if (SelectedObject is Pages)
+                SelectedObject = Global.MainDashboard.PageList.FirstOrDefault(p => p.Id == ((Pages)SelectedObject).Id);
+            else if (SelectedObject is DashObject)
+            {
+                string id = ((DashObject)SelectedObject).Id;
+                SelectedObject = Global.MainDashboard.PageList.Select(p => Functions.GetDashObjectbyId(id, p)).FirstOrDefault(d => d != null);
+            }
+        }
+
         internal void SetObject(DashObject obj, Control control)
         {
             TagPG = control;
