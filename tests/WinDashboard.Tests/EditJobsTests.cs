@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -197,6 +198,54 @@ namespace WinDashboard.Tests
         }
 
         [Fact]
+        public void RasterSizeTypedIntoItsBox_DrawsTheRasterAndSnapsADrag_RefusesZeroAndLimitsTo900()
+        {
+            try
+            {
+                using (var boxes = new Ui.Boxes(DialogResult.Yes))
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    var r = Edit.EditModeWithRectangles(form, 1)[0];
+                    var panel = Edit.Panel(form);
+                    Func<Control, IEnumerable<Control>> all = null;
+                    all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+                    var box = all(form).OfType<System.Windows.Forms.NumericUpDown>().Single(b => b.Parent is ToolStrip);
+                    // Its group lies past the window's right edge: scrolled into view, as the
+                    // ribbon's scroll bar does.
+                    ((ScrollableControl)box.Parent.Parent.Parent).ScrollControlIntoView(box.Parent.Parent);
+                    Application.DoEvents();
+
+                    Edit.Type(box, "^a20\r");
+                    Assert.Equal(20, Global.RasterPixel);
+                    Ui.Field<RibbonToggleButton>(form, "ribbonToggleButton2").Pressed = true;
+                    Ui.Call(form, "RibbonToggleButton2_Click");
+                    using (var bmp = new Bitmap(panel.Width, panel.Height))
+                    {
+                        panel.DrawToBitmap(bmp, new System.Drawing.Rectangle(Point.Empty, panel.Size));
+                        Assert.NotEqual(panel.BackColor.ToArgb(), bmp.GetPixel(420, 300).ToArgb());
+                        Assert.Equal(panel.BackColor.ToArgb(), bmp.GetPixel(410, 300).ToArgb());
+                    }
+                    Ui.Field<RibbonCheckBox>(form, "ribbonCheckBox1").Checked = true;
+                    Point a = r.Location + new Size(13, 22);
+                    form.o.OnMouseDown(r, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    form.o.OnMouseMove(r, new MouseEventArgs(MouseButtons.Left, 0, 18, 27, 0));
+                    form.o.OnMouseUp(r, new MouseEventArgs(MouseButtons.Left, 1, 18, 27, 0));
+                    Assert.Equal(new Point(a.X - a.X % 20, a.Y - a.Y % 20), r.Location);
+
+                    Edit.Type(box, "^a0\r");
+                    Assert.Equal(20, Global.RasterPixel);
+                    Edit.Type(box, "^a-5\r");
+                    Assert.Equal(20, Global.RasterPixel);
+                    Edit.Type(box, "^a950\r");
+                    Assert.Equal(900, Global.RasterPixel);
+                    Assert.Equal("900", box.Text);
+                    Assert.Empty(boxes.Texts);
+                }
+            }
+            finally { Edit.Reset(); }
+        }
+
+        [Fact]
         public void HandleResize_MenuAlignAndZOrder_ChangeElementAndModel()
         {
             try
@@ -290,7 +339,7 @@ namespace WinDashboard.Tests
         }
 
         [Fact]
-        public void PropertyPanelChange_ColorsTheElement_RasterShowsOnThePage()
+        public void PropertyPanelChange_ColorsAndMovesTheElement()
         {
             try
             {
@@ -307,17 +356,6 @@ namespace WinDashboard.Tests
                     Ui.SetProperty(form, "Location", new Point(200, 150));
                     Assert.Equal(new Point(200, 150), r[0].Location);
                     Assert.Equal(new Point(200, 150), Edit.Model(r[0]).Location);
-
-                    var panel = Edit.Panel(form);
-                    Ui.Field<RibbonNumericBox>(form, "ribbonNumericBox1").Value = 10;
-                    Ui.Field<RibbonToggleButton>(form, "ribbonToggleButton2").Pressed = true;
-                    Ui.Call(form, "RibbonToggleButton2_Click");
-                    using (var bmp = new Bitmap(panel.Width, panel.Height))
-                    {
-                        panel.DrawToBitmap(bmp, new System.Drawing.Rectangle(Point.Empty, panel.Size));
-                        Assert.NotEqual(panel.BackColor.ToArgb(), bmp.GetPixel(400, 300).ToArgb());
-                        Assert.Equal(panel.BackColor.ToArgb(), bmp.GetPixel(405, 305).ToArgb());
-                    }
                     Assert.Empty(boxes.Texts);
                 }
             }

@@ -76,6 +76,40 @@ namespace WinDashboard.Tests
         }
 
         [Fact]
+        public void UndoRedoKeys_KeepWorkingAfterAnUndoRemovesTheFocusedElement()
+        {
+            try
+            {
+                using (var boxes = new Ui.Boxes(DialogResult.Yes))
+                using (DashboardForm form = Ui.NewForm())
+                {
+                    var r = Edit.EditModeWithRectangles(form, 1)[0];
+                    Pages page = Global.ActivePage;
+                    var panel = Edit.Panel(form);
+                    Point start = r.Location;
+                    form.o.OnMouseDown(r, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    form.o.OnMouseMove(r, new MouseEventArgs(MouseButtons.Left, 0, 35, 25, 0));
+                    form.o.OnMouseUp(r, new MouseEventArgs(MouseButtons.Left, 1, 35, 25, 0));
+                    Point moved = r.Location;
+
+                    Edit.Type(r, "^z^z");
+                    Assert.Empty(page.Rectangles);
+                    Edit.Keys("^y");
+                    r = panel.Controls.OfType<UserControls.Rectangle>().Single();
+                    Assert.Equal(start, r.Location);
+                    Edit.Keys("^y");
+                    Assert.Equal(moved, r.Location);
+                    Edit.Keys("^z^z");
+                    Assert.Empty(panel.Controls.OfType<UserControls.Rectangle>());
+                    Edit.Keys("^y^y");
+                    Assert.Equal(moved, panel.Controls.OfType<UserControls.Rectangle>().Single().Location);
+                    Assert.Empty(boxes.Texts);
+                }
+            }
+            finally { Edit.Reset(); }
+        }
+
+        [Fact]
         public void PropertyPanelChanges_KnowTheValueTheyReplace_ForUndoAndForRenamesOfGroupsAndElements()
         {
             try

@@ -245,6 +245,9 @@ namespace WinDashboard.SetControls
         /// </summary>
         internal void DeleteControl(Control control, bool isUndo)
         {
+            // Under Mono no key reaches the form while the focus stays on a control taken off its
+            // page: the focus goes back to the pages' tab control.
+            bool focused = control != null && control.ContainsFocus;
             switch (control)
             {
                 case null: return;
@@ -276,6 +279,7 @@ namespace WinDashboard.SetControls
                 case C1.Win.C1Input.C1CheckBox c: Checkbox.Delete(c, this); break;
                 case ListBox c: Listbox.Delete(c, this); break;
             }
+            if (focused) CurrentForm.c1DockingTab1.Focus();
         }
 
         /// <summary>

@@ -27,11 +27,13 @@ namespace C1.Win.C1Ribbon
             set { _visible = value; Host.Visible = value; }
         }
 
+        // Adds the tools of new items only: a hosted control taken off the strip and added again is
+        // left detached from it under Mono (the box shows blank and takes no clicks or keys).
         private void ShowItems()
         {
-            Host.Strip.Items.Clear();
             foreach (var item in Items)
-                foreach (var t in item.Tools) Host.Strip.Items.Add(t);
+                foreach (var t in item.Tools)
+                    if (!Host.Strip.Items.Contains(t)) Host.Strip.Items.Add(t);
             Host.Fit();
         }
     }

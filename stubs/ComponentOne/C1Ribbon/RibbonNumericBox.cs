@@ -13,10 +13,14 @@ namespace C1.Win.C1Ribbon
         {
             // The box shows a new value only after raising ValueChanged; handlers read the text.
             Box.ValueChanged += (s, e) => { Box.Text = Box.Value.ToString(); ValueChanged?.Invoke(this, e); };
-            Box.KeyUp += (s, e) => KeyUp?.Invoke(this, e);
             Box.Leave += (s, e) => LostFocus?.Invoke(this, e);
             Box.MouseLeave += BoxMouseLeave;
-            foreach (Control c in Box.Controls) c.MouseLeave += BoxMouseLeave;
+            // Keys come up in the box's edit field; Mono does not hand them on to the box.
+            foreach (Control c in Box.Controls)
+            {
+                c.MouseLeave += BoxMouseLeave;
+                c.KeyUp += (s, e) => KeyUp?.Invoke(this, e);
+            }
         }
 
         // The box is made of an edit field and arrows: raised only when the pointer leaves the whole box.
