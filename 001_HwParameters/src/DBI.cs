@@ -169,12 +169,12 @@ namespace HwParameters
 
             ConfigPackager configPackager = null;
 
-            byte[] reverse = File.ReadAllBytes(iniFileName);
-            byte[] res = new byte[reverse.Length];
             try
             {
                 if (File.Exists(iniFileName))
                 {
+                    byte[] reverse = File.ReadAllBytes(iniFileName);
+                    byte[] res = new byte[reverse.Length];
                     Parameters.PutText(ref reverse, ref res, reverse.Length);
                     stream = new MemoryStream(res);
                     object value = serializer.Deserialize(stream);
@@ -1332,7 +1332,7 @@ namespace HwParameters
             else
             {
                 return
-                Math.Max(((int)parameter.fParMax).ToString().Length, ((int)parameter.fParMin).ToString().Length) + (Math.Log(parameter.fNk) / Math.Log(10.0) >= 1 ? (int)(1.0 + Math.Log(parameter.fNk) / Math.Log(10.0)) : 0);
+                Math.Max(((int)parameter.fParMax).ToString().Length, ((int)parameter.fParMin).ToString().Length) + (Math.Log10(parameter.fNk) >= 1 ? (int)(1.0 + Math.Log10(parameter.fNk)) : 0);
             }
         }
 

@@ -622,7 +622,7 @@ namespace WinDashboard
 
         private void RibbonSplitButton4_Click(object sender, EventArgs e)
         {
-            new SetControls.Line().Create(o, (Enums.LineTypes)ribbonSplitButton4.Tag, null, false);
+            Insert(() => new SetControls.Line().Create(o, (Enums.LineTypes)ribbonSplitButton4.Tag, null, false));
         }
 
         private void RibbonButton70_Click(object sender, EventArgs e)
@@ -639,7 +639,7 @@ namespace WinDashboard
 
         private void RibbonSplitButton7_Click(object sender, EventArgs e)
         {
-            new SetControls.Gauge1().Create(o, (Enums.GaugeTypes)ribbonSplitButton7.Tag, null, false);
+            Insert(() => new SetControls.Gauge1().Create(o, (Enums.GaugeTypes)ribbonSplitButton7.Tag, null, false));
         }
 
         /// <summary>

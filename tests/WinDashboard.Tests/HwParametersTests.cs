@@ -31,6 +31,7 @@ namespace WinDashboard.Tests
             Assert.Equal(5, read.lHardware);
             Assert.Equal("Page1", read.MenuItems[0].Name);
             Assert.Null(ConfigPackager.LoadConfigDBFile(Path.Combine(dir, "missing.db")));
+            Assert.Null(ConfigPackager.LoadConfigFile(Path.Combine(dir, "missing.ini")));
         }
 
         [Fact]
@@ -104,6 +105,9 @@ namespace WinDashboard.Tests
             Assert.Equal(16, Parameters.MaxLengthParametersValue(text));
             var number = new Parameter { fParMax = 1000, fParMin = -50, fNk = 10 };
             Assert.Equal(6, Parameters.MaxLengthParametersValue(number));
+            // "-100.000": three decimals count exactly.
+            var fine = new Parameter { fParMax = 100, fParMin = -100, fNk = 1000 };
+            Assert.Equal(8, Parameters.MaxLengthParametersValue(fine));
         }
 
         [Fact]

@@ -56,6 +56,7 @@ namespace WinDashboard.Tests
                 Ui.Call(form, "RibbonToggleButton1_Click");
                 Pages page = Global.ActivePage;
                 Control panel = form.o.FindPanelofPage(page.Id);
+                var tree = Ui.Field<TreeView>(form, "treeView1");
                 foreach (object[] insert in Inserts)
                 {
                     int before = Functions.GetDashObjects(page).Count();
@@ -64,7 +65,11 @@ namespace WinDashboard.Tests
                     Assert.True(before + 1 == Functions.GetDashObjects(page).Count(), (string)insert[0]);
                     Assert.True(Functions.GetControlbyTag(added.Id, panel) != null, (string)insert[0]);
                     if (insert.Length > 2)
+                    {
                         Assert.True((bool)insert[2] == ((GaugeObject)added).AddScale, (string)insert[0]);
+                        // An unbound gauge is listed in the tree of unbound elements, also from a split button.
+                        Assert.True(tree.Nodes.Find(added.Name, true).Length == 1, (string)insert[0]);
+                    }
                 }
 
                 // The picture button asks for the file, then hands it to this factory.
