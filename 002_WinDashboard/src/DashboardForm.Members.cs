@@ -394,13 +394,40 @@ namespace WinDashboard
 
         #region Docking tabs and tree
 
-        private void C1DockingTab1_SelectedTabChanged(object sender, EventArgs e) => SelectPageOfTab(c1DockingTab1);
-        private void C1DockingTab1_Click(object sender, EventArgs e) => SelectPageOfTab(c1DockingTab1);
-        private void C1DockingTab1_MouseDown(object sender, MouseEventArgs e) => SelectPageOfTab(c1DockingTab1);
-        private void C1DockingTab2_SelectedTabChanged(object sender, EventArgs e) => SelectPageOfTab(c1DockingTab2);
-        private void C1DockingTab2_Click(object sender, EventArgs e) => SelectPageOfTab(c1DockingTab2);
-        private void C1DockingTab2_MouseDown(object sender, MouseEventArgs e) => SelectPageOfTab(c1DockingTab2);
-        private void C1DockingTabPage2_Click(object sender, EventArgs e) => SelectPageOfTab(c1DockingTab2);
+        private void C1DockingTab1_SelectedTabChanged(object sender, EventArgs e)
+        {
+            SelectPageOfTab(c1DockingTab1);
+        }
+
+        private void C1DockingTab1_Click(object sender, EventArgs e)
+        {
+            SelectPageOfTab(c1DockingTab1);
+        }
+
+        private void C1DockingTab1_MouseDown(object sender, MouseEventArgs e)
+        {
+            SelectPageOfTab(c1DockingTab1);
+        }
+
+        private void C1DockingTab2_SelectedTabChanged(object sender, EventArgs e)
+        {
+            SelectPageOfTab(c1DockingTab2);
+        }
+
+        private void C1DockingTab2_Click(object sender, EventArgs e)
+        {
+            SelectPageOfTab(c1DockingTab2);
+        }
+
+        private void C1DockingTab2_MouseDown(object sender, MouseEventArgs e)
+        {
+            SelectPageOfTab(c1DockingTab2);
+        }
+
+        private void C1DockingTabPage2_Click(object sender, EventArgs e)
+        {
+            SelectPageOfTab(c1DockingTab2);
+        }
 
         private void C1DockingTab1_SelectedIndexChanging(object sender, SelectedIndexChangingEventArgs e)
         {
@@ -575,25 +602,100 @@ namespace WinDashboard
 
         #region Insert buttons
 
-        private void RibbonButton9_Click(object sender, EventArgs e) => Insert(() => new SetControls.Textbox().Create(o));
-        private void RibbonButton10_Click(object sender, EventArgs e) => Insert(() => new SetControls.Label().Create(o));
-        private void RibbonButton33_Click(object sender, EventArgs e) => Insert(() => new SetControls.LTLcontainer().Create(o));
-        private void RibbonButton35_Click(object sender, EventArgs e) => Insert(() => new SetControls.LNLcontainer().Create(o));
-        private void RibbonButton11_Click(object sender, EventArgs e) => Insert(() => new SetControls.Line().Create(o, Enums.LineTypes.Horiz));
-        private void RibbonButton12_Click(object sender, EventArgs e) => Insert(() => new SetControls.Line().Create(o, Enums.LineTypes.Vert));
-        private void RibbonButton13_Click(object sender, EventArgs e) => Insert(() => new SetControls.Rectangle().Create(o));
-        private void RibbonButton15_Click(object sender, EventArgs e) => Insert(() => new SetControls.Circle().Create(o));
-        private void RibbonButton34_Click(object sender, EventArgs e) => Insert(() => new SetControls.Rhombus().Create(o));
-        private void RibbonButton68_Click(object sender, EventArgs e) => Insert(() => new SetControls.Gauge10().Create(o));
-        private void RibbonButton20_Click(object sender, EventArgs e) => Insert(() => new SetControls.BulbImage().Create(o));
-        private void RibbonButton22_Click(object sender, EventArgs e) => Insert(() => new SetControls.Gauge6().Create(o));
-        private void RibbonButton23_Click(object sender, EventArgs e) => Insert(() => new SetControls.Listbox().Create(o));
-        private void RibbonButton24_Click(object sender, EventArgs e) => Insert(() => new SetControls.Combobox().Create(o));
-        private void RibbonButton25_Click(object sender, EventArgs e) => Insert(() => new SetControls.Checkbox().Create(o));
-        private void RibbonButton26_Click(object sender, EventArgs e) => Insert(() => new SetControls.OnOff().Create(o));
-        private void RibbonButton27_Click(object sender, EventArgs e) => Insert(() => new SetControls.NumericUpDown().Create(o));
-        private void RibbonButton46_Click(object sender, EventArgs e) => Insert(() => new SetControls.Button().Create(o));
-        private void RibbonButton47_Click(object sender, EventArgs e) => Insert(() => new SetControls.FlowLayoutPanel().Create(o));
+        private void RibbonButton9_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Textbox().Create(o));
+        }
+
+        private void RibbonButton10_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Label().Create(o));
+        }
+
+        private void RibbonButton33_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.LTLcontainer().Create(o));
+        }
+
+        private void RibbonButton35_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.LNLcontainer().Create(o));
+        }
+
+        private void RibbonButton11_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Line().Create(o, Enums.LineTypes.Horiz));
+        }
+
+        private void RibbonButton12_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Line().Create(o, Enums.LineTypes.Vert));
+        }
+
+        private void RibbonButton13_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Rectangle().Create(o));
+        }
+
+        private void RibbonButton15_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Circle().Create(o));
+        }
+
+        private void RibbonButton34_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Rhombus().Create(o));
+        }
+
+        private void RibbonButton68_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Gauge10().Create(o));
+        }
+
+        private void RibbonButton20_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.BulbImage().Create(o));
+        }
+
+        private void RibbonButton22_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Gauge6().Create(o));
+        }
+
+        private void RibbonButton23_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Listbox().Create(o));
+        }
+
+        private void RibbonButton24_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Combobox().Create(o));
+        }
+
+        private void RibbonButton25_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Checkbox().Create(o));
+        }
+
+        private void RibbonButton26_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.OnOff().Create(o));
+        }
+
+        private void RibbonButton27_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.NumericUpDown().Create(o));
+        }
+
+        private void RibbonButton46_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.Button().Create(o));
+        }
+
+        private void RibbonButton47_Click(object sender, EventArgs e)
+        {
+            Insert(() => new SetControls.FlowLayoutPanel().Create(o));
+        }
 
         /// <summary>
         /// Inserts a picture chosen from a file.

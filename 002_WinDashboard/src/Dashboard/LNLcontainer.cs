@@ -61,7 +61,10 @@ namespace WinDashboard.Dashboard
         /// True when the unit captions differ for another reason than the switch between metric
         /// and imperial units, which changes convertible units on its own.
         /// </summary>
-        internal bool CompareUnitCaptions(LNLcontainer other) => UnitCaptionsDiffer(UnitCaption, other.UnitCaption);
+        internal bool CompareUnitCaptions(LNLcontainer other)
+        {
+            return UnitCaptionsDiffer(UnitCaption, other.UnitCaption);
+        }
 
         internal static bool UnitCaptionsDiffer(string unit, string otherUnit)
         {

@@ -72,6 +72,9 @@ namespace WinDashboard.Dashboard
         /// True when the unit captions differ for another reason than the switch between metric
         /// and imperial units, which changes convertible units on its own.
         /// </summary>
-        internal bool CompareUnitCaptions(LTLcontainer other) => LNLcontainer.UnitCaptionsDiffer(UnitCaption, other.UnitCaption);
+        internal bool CompareUnitCaptions(LTLcontainer other)
+        {
+            return LNLcontainer.UnitCaptionsDiffer(UnitCaption, other.UnitCaption);
+        }
     }
 }

@@ -13,7 +13,10 @@ namespace WinDashboard.Dashboard
         /// <summary>
         /// Languages\English.txt beside the program.
         /// </summary>
-        internal static string DefaultFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages", "English.txt");
+        internal static string DefaultFile
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages", "English.txt"); }
+        }
 
         public static string[] Load(string path = null)
         {

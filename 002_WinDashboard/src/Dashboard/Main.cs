@@ -246,36 +246,33 @@ namespace WinDashboard.Dashboard
         /// </summary>
         private static Control GetControl(Helper o, DashObject d)
         {
-            switch (d)
-            {
-                case Textbox x: return new SetControls.Textbox().GetTextbox(x, o);
-                case Label x: return new SetControls.Label().GetLabel(x, o);
-                case Line x: return new SetControls.Line().GetLine(x, o);
-                case Rectangle x: return new SetControls.Rectangle().GetRect(x, o);
-                case Rhombus x: return new SetControls.Rhombus().GetRhomb(x, o);
-                case Circle x: return new SetControls.Circle().GetCircle(x, o);
-                case Gauge1 x: return new SetControls.Gauge1().GetGauge(x, o);
-                case Gauge2 x: return new SetControls.Gauge2().GetGauge(x, o);
-                case Gauge3 x: return new SetControls.Gauge3().GetGauge(x, o);
-                case Gauge4 x: return new SetControls.Gauge4().GetGauge(x, o);
-                case Gauge5 x: return new SetControls.Gauge5().GetGauge(x, o);
-                case Gauge6 x: return new SetControls.Gauge6().GetGauge(x, o);
-                case Gauge7 x: return new SetControls.Gauge7().GetGauge(x, o);
-                case Gauge9 x: return new SetControls.Gauge9().GetGauge(x, o);
-                case Gauge10 x: return new SetControls.Gauge10().GetGauge(x, o);
-                case BulbImage x: return new SetControls.BulbImage().GetBulb(x, o);
-                case Listbox x: return new SetControls.Listbox().GetList(x, o);
-                case Combobox x: return new SetControls.Combobox().GetCombobox(x, o);
-                case Checkbox x: return new SetControls.Checkbox().GetCheckbox(x, o);
-                case OnOff x: return new SetControls.OnOff().GetOnOff(x, o);
-                case Image x: return new SetControls.Image().GetImage(x, o);
-                case NumericUpDown x: return new SetControls.NumericUpDown().GetNumericUpDown(x, o);
-                case FlowLayoutPanel x: return new SetControls.FlowLayoutPanel().GetFlowLayoutPanel(x, o);
-                case Button x: return new SetControls.Button().GetButton(x, o);
-                case LTLcontainer x: return new SetControls.LTLcontainer().GetLTLcontainer(x, o);
-                case LNLcontainer x: return new SetControls.LNLcontainer().GetLNLcontainer(x, o);
-                default: return null;
-            }
+            if (d is Textbox) return new SetControls.Textbox().GetTextbox((Textbox)d, o);
+            if (d is Label) return new SetControls.Label().GetLabel((Label)d, o);
+            if (d is Line) return new SetControls.Line().GetLine((Line)d, o);
+            if (d is Rectangle) return new SetControls.Rectangle().GetRect((Rectangle)d, o);
+            if (d is Rhombus) return new SetControls.Rhombus().GetRhomb((Rhombus)d, o);
+            if (d is Circle) return new SetControls.Circle().GetCircle((Circle)d, o);
+            if (d is Gauge1) return new SetControls.Gauge1().GetGauge((Gauge1)d, o);
+            if (d is Gauge2) return new SetControls.Gauge2().GetGauge((Gauge2)d, o);
+            if (d is Gauge3) return new SetControls.Gauge3().GetGauge((Gauge3)d, o);
+            if (d is Gauge4) return new SetControls.Gauge4().GetGauge((Gauge4)d, o);
+            if (d is Gauge5) return new SetControls.Gauge5().GetGauge((Gauge5)d, o);
+            if (d is Gauge6) return new SetControls.Gauge6().GetGauge((Gauge6)d, o);
+            if (d is Gauge7) return new SetControls.Gauge7().GetGauge((Gauge7)d, o);
+            if (d is Gauge9) return new SetControls.Gauge9().GetGauge((Gauge9)d, o);
+            if (d is Gauge10) return new SetControls.Gauge10().GetGauge((Gauge10)d, o);
+            if (d is BulbImage) return new SetControls.BulbImage().GetBulb((BulbImage)d, o);
+            if (d is Listbox) return new SetControls.Listbox().GetList((Listbox)d, o);
+            if (d is Combobox) return new SetControls.Combobox().GetCombobox((Combobox)d, o);
+            if (d is Checkbox) return new SetControls.Checkbox().GetCheckbox((Checkbox)d, o);
+            if (d is OnOff) return new SetControls.OnOff().GetOnOff((OnOff)d, o);
+            if (d is Image) return new SetControls.Image().GetImage((Image)d, o);
+            if (d is NumericUpDown) return new SetControls.NumericUpDown().GetNumericUpDown((NumericUpDown)d, o);
+            if (d is FlowLayoutPanel) return new SetControls.FlowLayoutPanel().GetFlowLayoutPanel((FlowLayoutPanel)d, o);
+            if (d is Button) return new SetControls.Button().GetButton((Button)d, o);
+            if (d is LTLcontainer) return new SetControls.LTLcontainer().GetLTLcontainer((LTLcontainer)d, o);
+            if (d is LNLcontainer) return new SetControls.LNLcontainer().GetLNLcontainer((LNLcontainer)d, o);
+            return null;
         }
 
         #endregion

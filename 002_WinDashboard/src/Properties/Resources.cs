@@ -14,78 +14,355 @@ namespace WinDashboard.Properties
     /// </summary>
     internal static class Resources
     {
-        internal static string Bulb => "Bulb";
-        internal static string Bulb1 => Bulb;
-        internal static string BulbImage => "BulbImage";
-        internal static string Button => "Button";
-        internal static string Button1 => Button;
-        internal static string Checkbox => "Checkbox";
-        internal static string Checkbox1 => Checkbox;
-        internal static string Circle => "Circle";
-        internal static string Circle1 => Circle;
-        internal static string Combobox => "Combobox";
-        internal static string Combobox1 => Combobox;
-        internal static string FlowLayoutPanel => "FlowLayoutPanel";
-        internal static string FlowLayoutPanel1 => FlowLayoutPanel;
-        internal static string GageDial => "GageDial";
-        internal static string GageDial1 => GageDial;
-        internal static string GaugeHalfRound => "GaugeHalfRound";
-        internal static string GaugeHalfRound1 => GaugeHalfRound;
-        internal static string GaugeHalfRoundR => "GaugeHalfRoundR";
-        internal static string GaugeHalfRoundR1 => GaugeHalfRoundR;
-        internal static string GaugeRound => "GaugeRound";
-        internal static string GaugeRound1 => GaugeRound;
-        internal static string GroupRadioButton => "GroupRadioButton";
-        internal static string GroupRadioButton1 => GroupRadioButton;
-        internal static string HLine => "HLine";
-        internal static string HLine1 => HLine;
-        internal static string Image => "Image";
-        internal static string Image1 => Image;
-        internal static string Label => "Label";
-        internal static string Label1 => Label;
-        internal static string Line => "Line";
-        internal static string Line1 => Line;
-        internal static string Lineal => "Lineal";
-        internal static string Lineal1 => Lineal;
-        internal static string Listbox => "Listbox";
-        internal static string Listbox1 => Listbox;
-        internal static string NumericUpDown => "NumericUpDown";
-        internal static string NumericUpDown1 => NumericUpDown;
-        internal static string OnOff => "OnOff";
-        internal static string OnOff1 => OnOff;
-        internal static string Page => "Page";
-        internal static string Page1 => Page;
-        internal static string Rectangle => "Rectangle";
-        internal static string Rectangle1 => Rectangle;
-        internal static string Rhombus => "Rhombus";
-        internal static string Synchroscope => "Synchroscope";
-        internal static string Textbox => "Textbox";
-        internal static string Textbox1 => Textbox;
-        internal static string Thermometer => "Thermometer";
-        internal static string Thermometer1 => Thermometer;
-        internal static string VLine => "VLine";
-        internal static string VLine1 => VLine;
-        internal static string VLineal => "VLineal";
-        internal static string VLineal1 => VLineal;
+        internal static string Bulb
+        {
+            get { return "Bulb"; }
+        }
 
-        internal static string Overview => "Overview";
-        internal static string GroupName => "Group";
-        internal static string DefaultFileDsh => "Dashboard.dsh";
-        internal static string DashboardSave => "Save dashboard";
-        internal static string ParameterNotSet => "No parameter is assigned to this element.";
-        internal static string ToolTipHelp => "Help";
-        internal static string ToolTipMinimizeRibbon => "Minimize the ribbon";
+        internal static string Bulb1
+        {
+            get { return Bulb; }
+        }
 
-        internal static string c1Gauge3 => Dial(-120, 240, 0.5, 0.62, 0.52, 0.82, "#D8D8D8", "");
-        internal static string c1Gauge3_FullColor => Dial(-120, 240, 0.5, 0.62, 0.52, 0.82, "White", ColourBands);
-        internal static string c1Gauge3_HalfColor => Dial(-90, 180, 0.5, 0.85, 0.75, 0.68, "White", ColourBands);
-        internal static string c1Gauge4 => Vertical(0.3, "", false);
-        internal static string c1Gauge4_small => Vertical(0.6, "", false);
-        internal static string c1Gauge4_Marks => Vertical(0.3, SingleMarks, false);
-        internal static string c1Gauge4_Marks_medium => Vertical(0.45, SingleMarks, false);
-        internal static string c1Gauge4_2Scala => Vertical(0.3, "", true);
-        internal static string c1Gauge5 => Horizontal(false);
-        internal static string c1Gauge5_2Scala => Horizontal(true);
+        internal static string BulbImage
+        {
+            get { return "BulbImage"; }
+        }
+
+        internal static string Button
+        {
+            get { return "Button"; }
+        }
+
+        internal static string Button1
+        {
+            get { return Button; }
+        }
+
+        internal static string Checkbox
+        {
+            get { return "Checkbox"; }
+        }
+
+        internal static string Checkbox1
+        {
+            get { return Checkbox; }
+        }
+
+        internal static string Circle
+        {
+            get { return "Circle"; }
+        }
+
+        internal static string Circle1
+        {
+            get { return Circle; }
+        }
+
+        internal static string Combobox
+        {
+            get { return "Combobox"; }
+        }
+
+        internal static string Combobox1
+        {
+            get { return Combobox; }
+        }
+
+        internal static string FlowLayoutPanel
+        {
+            get { return "FlowLayoutPanel"; }
+        }
+
+        internal static string FlowLayoutPanel1
+        {
+            get { return FlowLayoutPanel; }
+        }
+
+        internal static string GageDial
+        {
+            get { return "GageDial"; }
+        }
+
+        internal static string GageDial1
+        {
+            get { return GageDial; }
+        }
+
+        internal static string GaugeHalfRound
+        {
+            get { return "GaugeHalfRound"; }
+        }
+
+        internal static string GaugeHalfRound1
+        {
+            get { return GaugeHalfRound; }
+        }
+
+        internal static string GaugeHalfRoundR
+        {
+            get { return "GaugeHalfRoundR"; }
+        }
+
+        internal static string GaugeHalfRoundR1
+        {
+            get { return GaugeHalfRoundR; }
+        }
+
+        internal static string GaugeRound
+        {
+            get { return "GaugeRound"; }
+        }
+
+        internal static string GaugeRound1
+        {
+            get { return GaugeRound; }
+        }
+
+        internal static string GroupRadioButton
+        {
+            get { return "GroupRadioButton"; }
+        }
+
+        internal static string GroupRadioButton1
+        {
+            get { return GroupRadioButton; }
+        }
+
+        internal static string HLine
+        {
+            get { return "HLine"; }
+        }
+
+        internal static string HLine1
+        {
+            get { return HLine; }
+        }
+
+        internal static string Image
+        {
+            get { return "Image"; }
+        }
+
+        internal static string Image1
+        {
+            get { return Image; }
+        }
+
+        internal static string Label
+        {
+            get { return "Label"; }
+        }
+
+        internal static string Label1
+        {
+            get { return Label; }
+        }
+
+        internal static string Line
+        {
+            get { return "Line"; }
+        }
+
+        internal static string Line1
+        {
+            get { return Line; }
+        }
+
+        internal static string Lineal
+        {
+            get { return "Lineal"; }
+        }
+
+        internal static string Lineal1
+        {
+            get { return Lineal; }
+        }
+
+        internal static string Listbox
+        {
+            get { return "Listbox"; }
+        }
+
+        internal static string Listbox1
+        {
+            get { return Listbox; }
+        }
+
+        internal static string NumericUpDown
+        {
+            get { return "NumericUpDown"; }
+        }
+
+        internal static string NumericUpDown1
+        {
+            get { return NumericUpDown; }
+        }
+
+        internal static string OnOff
+        {
+            get { return "OnOff"; }
+        }
+
+        internal static string OnOff1
+        {
+            get { return OnOff; }
+        }
+
+        internal static string Page
+        {
+            get { return "Page"; }
+        }
+
+        internal static string Page1
+        {
+            get { return Page; }
+        }
+
+        internal static string Rectangle
+        {
+            get { return "Rectangle"; }
+        }
+
+        internal static string Rectangle1
+        {
+            get { return Rectangle; }
+        }
+
+        internal static string Rhombus
+        {
+            get { return "Rhombus"; }
+        }
+
+        internal static string Synchroscope
+        {
+            get { return "Synchroscope"; }
+        }
+
+        internal static string Textbox
+        {
+            get { return "Textbox"; }
+        }
+
+        internal static string Textbox1
+        {
+            get { return Textbox; }
+        }
+
+        internal static string Thermometer
+        {
+            get { return "Thermometer"; }
+        }
+
+        internal static string Thermometer1
+        {
+            get { return Thermometer; }
+        }
+
+        internal static string VLine
+        {
+            get { return "VLine"; }
+        }
+
+        internal static string VLine1
+        {
+            get { return VLine; }
+        }
+
+        internal static string VLineal
+        {
+            get { return "VLineal"; }
+        }
+
+        internal static string VLineal1
+        {
+            get { return VLineal; }
+        }
+
+        internal static string Overview
+        {
+            get { return "Overview"; }
+        }
+
+        internal static string GroupName
+        {
+            get { return "Group"; }
+        }
+
+        internal static string DefaultFileDsh
+        {
+            get { return "Dashboard.dsh"; }
+        }
+
+        internal static string DashboardSave
+        {
+            get { return "Save dashboard"; }
+        }
+
+        internal static string ParameterNotSet
+        {
+            get { return "No parameter is assigned to this element."; }
+        }
+
+        internal static string ToolTipHelp
+        {
+            get { return "Help"; }
+        }
+
+        internal static string ToolTipMinimizeRibbon
+        {
+            get { return "Minimize the ribbon"; }
+        }
+
+        internal static string c1Gauge3
+        {
+            get { return Dial(-120, 240, 0.5, 0.62, 0.52, 0.82, "#D8D8D8", ""); }
+        }
+
+        internal static string c1Gauge3_FullColor
+        {
+            get { return Dial(-120, 240, 0.5, 0.62, 0.52, 0.82, "White", ColourBands); }
+        }
+
+        internal static string c1Gauge3_HalfColor
+        {
+            get { return Dial(-90, 180, 0.5, 0.85, 0.75, 0.68, "White", ColourBands); }
+        }
+
+        internal static string c1Gauge4
+        {
+            get { return Vertical(0.3, "", false); }
+        }
+
+        internal static string c1Gauge4_small
+        {
+            get { return Vertical(0.6, "", false); }
+        }
+
+        internal static string c1Gauge4_Marks
+        {
+            get { return Vertical(0.3, SingleMarks, false); }
+        }
+
+        internal static string c1Gauge4_Marks_medium
+        {
+            get { return Vertical(0.45, SingleMarks, false); }
+        }
+
+        internal static string c1Gauge4_2Scala
+        {
+            get { return Vertical(0.3, "", true); }
+        }
+
+        internal static string c1Gauge5
+        {
+            get { return Horizontal(false); }
+        }
+
+        internal static string c1Gauge5_2Scala
+        {
+            get { return Horizontal(true); }
+        }
 
         // Gauge layouts in the form C1Gauge.Load reads. The gauge controls look their parts up
         // by name: Gauges[0] holds "Labels", "Marks1", "Marks2", the caption "UnitCaption" and the
@@ -152,33 +429,135 @@ namespace WinDashboard.Properties
             return scale + "</C1Gauge>";
         }
 
-        internal static Image CopyHS => Blank(nameof(CopyHS), 16);
-        internal static Image CutHS => Blank(nameof(CutHS), 16);
-        internal static Image PasteHS => Blank(nameof(PasteHS), 16);
-        internal static Image DeleteHS => Blank(nameof(DeleteHS), 16);
-        internal static Image Cross => Blank(nameof(Cross), 17);
-        internal static Image Group => Blank(nameof(Group), 16);
+        internal static Image CopyHS
+        {
+            get { return Blank(nameof(CopyHS), 16); }
+        }
 
-        internal static Bitmap yellow_16 => Lamp(nameof(yellow_16), 16, Color.Gold);
-        internal static Bitmap yellow_24 => Lamp(nameof(yellow_24), 24, Color.Gold);
-        internal static Bitmap yellow_32 => Lamp(nameof(yellow_32), 32, Color.Gold);
-        internal static Bitmap yellow_48 => Lamp(nameof(yellow_48), 48, Color.Gold);
-        internal static Bitmap red_16 => Lamp(nameof(red_16), 16, Color.Red);
-        internal static Bitmap red_24 => Lamp(nameof(red_24), 24, Color.Red);
-        internal static Bitmap red_32 => Lamp(nameof(red_32), 32, Color.Red);
-        internal static Bitmap red_48 => Lamp(nameof(red_48), 48, Color.Red);
-        internal static Bitmap blau_16 => Lamp(nameof(blau_16), 16, Color.RoyalBlue);
-        internal static Bitmap blau_24 => Lamp(nameof(blau_24), 24, Color.RoyalBlue);
-        internal static Bitmap blau_32 => Lamp(nameof(blau_32), 32, Color.RoyalBlue);
-        internal static Bitmap blau_48 => Lamp(nameof(blau_48), 48, Color.RoyalBlue);
-        internal static Bitmap green_light_16 => Lamp(nameof(green_light_16), 16, Color.LimeGreen);
-        internal static Bitmap green_light_24 => Lamp(nameof(green_light_24), 24, Color.LimeGreen);
-        internal static Bitmap green_light_32 => Lamp(nameof(green_light_32), 32, Color.LimeGreen);
-        internal static Bitmap green_light_48 => Lamp(nameof(green_light_48), 48, Color.LimeGreen);
-        internal static Bitmap grey_d_16 => Lamp(nameof(grey_d_16), 16, Color.DimGray);
-        internal static Bitmap grey_d_24 => Lamp(nameof(grey_d_24), 24, Color.DimGray);
-        internal static Bitmap grey_d_32 => Lamp(nameof(grey_d_32), 32, Color.DimGray);
-        internal static Bitmap grey_d_48 => Lamp(nameof(grey_d_48), 48, Color.DimGray);
+        internal static Image CutHS
+        {
+            get { return Blank(nameof(CutHS), 16); }
+        }
+
+        internal static Image PasteHS
+        {
+            get { return Blank(nameof(PasteHS), 16); }
+        }
+
+        internal static Image DeleteHS
+        {
+            get { return Blank(nameof(DeleteHS), 16); }
+        }
+
+        internal static Image Cross
+        {
+            get { return Blank(nameof(Cross), 17); }
+        }
+
+        internal static Image Group
+        {
+            get { return Blank(nameof(Group), 16); }
+        }
+
+        internal static Bitmap yellow_16
+        {
+            get { return Lamp(nameof(yellow_16), 16, Color.Gold); }
+        }
+
+        internal static Bitmap yellow_24
+        {
+            get { return Lamp(nameof(yellow_24), 24, Color.Gold); }
+        }
+
+        internal static Bitmap yellow_32
+        {
+            get { return Lamp(nameof(yellow_32), 32, Color.Gold); }
+        }
+
+        internal static Bitmap yellow_48
+        {
+            get { return Lamp(nameof(yellow_48), 48, Color.Gold); }
+        }
+
+        internal static Bitmap red_16
+        {
+            get { return Lamp(nameof(red_16), 16, Color.Red); }
+        }
+
+        internal static Bitmap red_24
+        {
+            get { return Lamp(nameof(red_24), 24, Color.Red); }
+        }
+
+        internal static Bitmap red_32
+        {
+            get { return Lamp(nameof(red_32), 32, Color.Red); }
+        }
+
+        internal static Bitmap red_48
+        {
+            get { return Lamp(nameof(red_48), 48, Color.Red); }
+        }
+
+        internal static Bitmap blau_16
+        {
+            get { return Lamp(nameof(blau_16), 16, Color.RoyalBlue); }
+        }
+
+        internal static Bitmap blau_24
+        {
+            get { return Lamp(nameof(blau_24), 24, Color.RoyalBlue); }
+        }
+
+        internal static Bitmap blau_32
+        {
+            get { return Lamp(nameof(blau_32), 32, Color.RoyalBlue); }
+        }
+
+        internal static Bitmap blau_48
+        {
+            get { return Lamp(nameof(blau_48), 48, Color.RoyalBlue); }
+        }
+
+        internal static Bitmap green_light_16
+        {
+            get { return Lamp(nameof(green_light_16), 16, Color.LimeGreen); }
+        }
+
+        internal static Bitmap green_light_24
+        {
+            get { return Lamp(nameof(green_light_24), 24, Color.LimeGreen); }
+        }
+
+        internal static Bitmap green_light_32
+        {
+            get { return Lamp(nameof(green_light_32), 32, Color.LimeGreen); }
+        }
+
+        internal static Bitmap green_light_48
+        {
+            get { return Lamp(nameof(green_light_48), 48, Color.LimeGreen); }
+        }
+
+        internal static Bitmap grey_d_16
+        {
+            get { return Lamp(nameof(grey_d_16), 16, Color.DimGray); }
+        }
+
+        internal static Bitmap grey_d_24
+        {
+            get { return Lamp(nameof(grey_d_24), 24, Color.DimGray); }
+        }
+
+        internal static Bitmap grey_d_32
+        {
+            get { return Lamp(nameof(grey_d_32), 32, Color.DimGray); }
+        }
+
+        internal static Bitmap grey_d_48
+        {
+            get { return Lamp(nameof(grey_d_48), 48, Color.DimGray); }
+        }
 
         /// <summary>
         /// A 32x32 cursor file (.cur) whose pixels are all transparent.
@@ -209,7 +588,10 @@ namespace WinDashboard.Properties
 
         private static readonly Dictionary<string, Bitmap> images = new Dictionary<string, Bitmap>();
 
-        private static Bitmap Blank(string name, int size) => Lamp(name, size, Color.Empty);
+        private static Bitmap Blank(string name, int size)
+        {
+            return Lamp(name, size, Color.Empty);
+        }
 
         private static Bitmap Lamp(string name, int size, Color color)
         {

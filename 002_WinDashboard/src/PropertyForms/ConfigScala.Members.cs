@@ -20,6 +20,7 @@ namespace WinDashboard.PropertyForms
         private double _currentMinValue;
         private double _currentMaxValue;
         private bool b;
+        private const decimal Limit = 1000000000m;
 
         public ConfigScala()
         {
@@ -52,8 +53,6 @@ namespace WinDashboard.PropertyForms
             numericUpDown6.Increment = step;
             setValues(gauge.CalcMinValue, gauge.CalcMaxValue, gauge.IntervalLabel, gauge.IntervalMarks1, gauge.IntervalMarks2);
         }
-
-        private const decimal Limit = 1000000000m;
 
         /// <summary>
         /// The defaults: the parameter's limits (0 to 100 without a parameter), labelled and marked

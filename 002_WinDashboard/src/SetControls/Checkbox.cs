@@ -13,17 +13,35 @@ namespace WinDashboard.SetControls
     /// </summary>
     internal class Checkbox : ElementFactory<Dashboard.Checkbox, C1CheckBox>
     {
-        protected override ObjectType Kind => ObjectType.Checkbox;
+        protected override ObjectType Kind
+        {
+            get { return ObjectType.Checkbox; }
+        }
 
-        protected override string MenuTitle => Resources.Checkbox;
+        protected override string MenuTitle
+        {
+            get { return Resources.Checkbox; }
+        }
 
-        protected override short SearchMask => 3;
+        protected override short SearchMask
+        {
+            get { return 3; }
+        }
 
-        protected override Collection<Dashboard.Checkbox> Models(Pages page) => page.Checkboxes;
+        protected override Collection<Dashboard.Checkbox> Models(Pages page)
+        {
+            return page.Checkboxes;
+        }
 
-        internal C1CheckBox GetCheckbox(Dashboard.Checkbox b, Helper o) => Get(b, o);
+        internal C1CheckBox GetCheckbox(Dashboard.Checkbox b, Helper o)
+        {
+            return Get(b, o);
+        }
 
-        internal static void Delete(C1CheckBox obj, Helper o) => DeleteFrom(obj, o, p => p.Checkboxes);
+        internal static void Delete(C1CheckBox obj, Helper o)
+        {
+            DeleteFrom(obj, o, p => p.Checkboxes);
+        }
 
         protected override C1CheckBox NewControl(Helper o)
         {
@@ -42,13 +60,16 @@ namespace WinDashboard.SetControls
             return checkBox;
         }
 
-        protected override Dashboard.Checkbox NewModel(C1CheckBox control) => new Dashboard.Checkbox
+        protected override Dashboard.Checkbox NewModel(C1CheckBox control)
         {
-            Location = control.Location,
-            Size = control.Size,
-            English = control.Text,
-            On = control.Checked
-        };
+            return new Dashboard.Checkbox
+            {
+                Location = control.Location,
+                Size = control.Size,
+                English = control.Text,
+                On = control.Checked
+            };
+        }
 
         protected override void Fill(C1CheckBox control, Dashboard.Checkbox model, Helper o)
         {
@@ -56,6 +77,9 @@ namespace WinDashboard.SetControls
             control.Enabled = Global.IsEditMode || model.Enabled();
         }
 
-        protected override void CopySettings(Dashboard.Checkbox source, Dashboard.Checkbox target) => source.Copy(ref target);
+        protected override void CopySettings(Dashboard.Checkbox source, Dashboard.Checkbox target)
+        {
+            source.Copy(ref target);
+        }
     }
 }

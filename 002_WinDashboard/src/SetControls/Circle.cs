@@ -12,15 +12,30 @@ namespace WinDashboard.SetControls
     /// </summary>
     internal class Circle : ElementFactory<Dashboard.Circle, UserControls.Circle>
     {
-        protected override ObjectType Kind => ObjectType.Circle;
+        protected override ObjectType Kind
+        {
+            get { return ObjectType.Circle; }
+        }
 
-        protected override string MenuTitle => Resources.Circle;
+        protected override string MenuTitle
+        {
+            get { return Resources.Circle; }
+        }
 
-        protected override Collection<Dashboard.Circle> Models(Pages page) => page.Circles;
+        protected override Collection<Dashboard.Circle> Models(Pages page)
+        {
+            return page.Circles;
+        }
 
-        internal UserControls.Circle GetCircle(Dashboard.Circle b, Helper o) => Get(b, o);
+        internal UserControls.Circle GetCircle(Dashboard.Circle b, Helper o)
+        {
+            return Get(b, o);
+        }
 
-        internal static void Delete(UserControls.Circle obj, Helper o) => DeleteFrom(obj, o, p => p.Circles);
+        internal static void Delete(UserControls.Circle obj, Helper o)
+        {
+            DeleteFrom(obj, o, p => p.Circles);
+        }
 
         protected override UserControls.Circle NewControl(Helper o)
         {
@@ -38,14 +53,17 @@ namespace WinDashboard.SetControls
             return circle;
         }
 
-        protected override Dashboard.Circle NewModel(UserControls.Circle control) => new Dashboard.Circle
+        protected override Dashboard.Circle NewModel(UserControls.Circle control)
         {
-            Location = control.Location,
-            Size = control.Size,
-            LineColor = control.LineColor,
-            LineWidth = control.LineWidth,
-            FillColor = control.FillColor
-        };
+            return new Dashboard.Circle
+            {
+                Location = control.Location,
+                Size = control.Size,
+                LineColor = control.LineColor,
+                LineWidth = control.LineWidth,
+                FillColor = control.FillColor
+            };
+        }
 
         protected override void Fill(UserControls.Circle control, Dashboard.Circle model, Helper o)
         {

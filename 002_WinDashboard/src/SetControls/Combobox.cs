@@ -13,15 +13,30 @@ namespace WinDashboard.SetControls
     /// </summary>
     internal class Combobox : ElementFactory<Dashboard.Combobox, UserControls.Combobox>
     {
-        protected override ObjectType Kind => ObjectType.Combobox;
+        protected override ObjectType Kind
+        {
+            get { return ObjectType.Combobox; }
+        }
 
-        protected override string MenuTitle => Resources.Combobox;
+        protected override string MenuTitle
+        {
+            get { return Resources.Combobox; }
+        }
 
-        protected override Collection<Dashboard.Combobox> Models(Pages page) => page.Comboboxes;
+        protected override Collection<Dashboard.Combobox> Models(Pages page)
+        {
+            return page.Comboboxes;
+        }
 
-        internal UserControls.Combobox GetCombobox(Dashboard.Combobox b, Helper o) => Get(b, o);
+        internal UserControls.Combobox GetCombobox(Dashboard.Combobox b, Helper o)
+        {
+            return Get(b, o);
+        }
 
-        internal static void Delete(UserControls.Combobox obj, Helper o) => DeleteFrom(obj, o, p => p.Comboboxes);
+        internal static void Delete(UserControls.Combobox obj, Helper o)
+        {
+            DeleteFrom(obj, o, p => p.Comboboxes);
+        }
 
         protected override UserControls.Combobox NewControl(Helper o)
         {
@@ -39,12 +54,15 @@ namespace WinDashboard.SetControls
             return combobox;
         }
 
-        protected override Dashboard.Combobox NewModel(UserControls.Combobox control) => new Dashboard.Combobox
+        protected override Dashboard.Combobox NewModel(UserControls.Combobox control)
         {
-            Location = control.Location,
-            Size = control.Size,
-            BackColor = control.BackColorUC
-        };
+            return new Dashboard.Combobox
+            {
+                Location = control.Location,
+                Size = control.Size,
+                BackColor = control.BackColorUC
+            };
+        }
 
         protected override void Fill(UserControls.Combobox control, Dashboard.Combobox model, Helper o)
         {
@@ -52,6 +70,9 @@ namespace WinDashboard.SetControls
             control.IsEnabled = model.Enabled();
         }
 
-        protected override void CopySettings(Dashboard.Combobox source, Dashboard.Combobox target) => source.Copy(ref target);
+        protected override void CopySettings(Dashboard.Combobox source, Dashboard.Combobox target)
+        {
+            source.Copy(ref target);
+        }
     }
 }

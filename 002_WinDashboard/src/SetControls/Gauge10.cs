@@ -13,17 +13,35 @@ namespace WinDashboard.SetControls
     /// </summary>
     internal class Gauge10 : ElementFactory<Dashboard.Gauge10, UserControls.Gauge10>
     {
-        protected override ObjectType Kind => ObjectType.Gauge10;
+        protected override ObjectType Kind
+        {
+            get { return ObjectType.Gauge10; }
+        }
 
-        protected override string MenuTitle => Global.sLanguage[1606];
+        protected override string MenuTitle
+        {
+            get { return Global.sLanguage[1606]; }
+        }
 
-        protected override priorityType Priority => priorityType.Priority;
+        protected override priorityType Priority
+        {
+            get { return priorityType.Priority; }
+        }
 
-        protected override Collection<Dashboard.Gauge10> Models(Pages page) => page.Gauge10s;
+        protected override Collection<Dashboard.Gauge10> Models(Pages page)
+        {
+            return page.Gauge10s;
+        }
 
-        internal UserControls.Gauge10 GetGauge(Dashboard.Gauge10 b, Helper o) => Get(b, o);
+        internal UserControls.Gauge10 GetGauge(Dashboard.Gauge10 b, Helper o)
+        {
+            return Get(b, o);
+        }
 
-        internal static void Delete(UserControls.Gauge10 obj, Helper o) => DeleteFrom(obj, o, p => p.Gauge10s);
+        internal static void Delete(UserControls.Gauge10 obj, Helper o)
+        {
+            DeleteFrom(obj, o, p => p.Gauge10s);
+        }
 
         protected override UserControls.Gauge10 NewControl(Helper o)
         {

@@ -245,40 +245,37 @@ namespace WinDashboard.SetControls
         /// </summary>
         internal void DeleteControl(Control control, bool isUndo)
         {
+            if (control == null) return;
             // Under Mono no key reaches the form while the focus stays on a control taken off its
             // page: the focus goes back to the pages' tab control.
-            bool focused = control != null && control.ContainsFocus;
-            switch (control)
-            {
-                case null: return;
-                case UserControls.Gauge1 c: Gauge1.Delete(c, this); break;
-                case UserControls.Gauge2 c: Gauge2.Delete(c, this); break;
-                case UserControls.Gauge3 c: Gauge3.Delete(c, this); break;
-                case UserControls.Gauge4 c: Gauge4.Delete(c, this); break;
-                case UserControls.Gauge5 c: Gauge5.Delete(c, this); break;
-                case UserControls.Gauge6 c: Gauge6.Delete(c, this); break;
-                case UserControls.Gauge7 c: Gauge7.Delete(c, this); break;
-                case UserControls.Gauge9 c: Gauge9.Delete(c, this); break;
-                case UserControls.Gauge10 c: Gauge10.Delete(c, this); break;
-                case UserControls.Line c: Line.Delete(c, this); break;
-                case UserControls.Rectangle c: Rectangle.Delete(c, this); break;
-                case UserControls.Rhombus c: Rhombus.Delete(c, this); break;
-                case UserControls.Circle c: Circle.Delete(c, this); break;
-                case ParameterTextBox c: Textbox.Delete(c, this); break;
-                case UserControls.Label c: Label.Delete(c, this); break;
-                case NumericEdit c: NumericUpDown.Delete(c, this); break;
-                case UserControls.OnOff c: OnOff.Delete(c, this); break;
-                case UserControls.FlowLayoutPanel c: FlowLayoutPanel.Delete(c, this); break;
-                case UserControls.Button c: Button.Delete(c, this); break;
-                case UserControls.BulbImage c: BulbImage.Delete(c, this); break;
-                case ImageBox c: Image.Delete(c, this, isUndo); break;
-                case UserControls.Combobox c: Combobox.Delete(c, this); break;
-                case UserControls.LTLcontainer c: LTLcontainer.Delete(c, this); break;
-                case UserControls.LNLcontainer c: LNLcontainer.Delete(c, this); break;
-                case UserControls.Chart c: Chart.Delete(c, this); break;
-                case C1.Win.C1Input.C1CheckBox c: Checkbox.Delete(c, this); break;
-                case ListBox c: Listbox.Delete(c, this); break;
-            }
+            bool focused = control.ContainsFocus;
+            if (control is UserControls.Gauge1) Gauge1.Delete((UserControls.Gauge1)control, this);
+            else if (control is UserControls.Gauge2) Gauge2.Delete((UserControls.Gauge2)control, this);
+            else if (control is UserControls.Gauge3) Gauge3.Delete((UserControls.Gauge3)control, this);
+            else if (control is UserControls.Gauge4) Gauge4.Delete((UserControls.Gauge4)control, this);
+            else if (control is UserControls.Gauge5) Gauge5.Delete((UserControls.Gauge5)control, this);
+            else if (control is UserControls.Gauge6) Gauge6.Delete((UserControls.Gauge6)control, this);
+            else if (control is UserControls.Gauge7) Gauge7.Delete((UserControls.Gauge7)control, this);
+            else if (control is UserControls.Gauge9) Gauge9.Delete((UserControls.Gauge9)control, this);
+            else if (control is UserControls.Gauge10) Gauge10.Delete((UserControls.Gauge10)control, this);
+            else if (control is UserControls.Line) Line.Delete((UserControls.Line)control, this);
+            else if (control is UserControls.Rectangle) Rectangle.Delete((UserControls.Rectangle)control, this);
+            else if (control is UserControls.Rhombus) Rhombus.Delete((UserControls.Rhombus)control, this);
+            else if (control is UserControls.Circle) Circle.Delete((UserControls.Circle)control, this);
+            else if (control is ParameterTextBox) Textbox.Delete((ParameterTextBox)control, this);
+            else if (control is UserControls.Label) Label.Delete((UserControls.Label)control, this);
+            else if (control is NumericEdit) NumericUpDown.Delete((NumericEdit)control, this);
+            else if (control is UserControls.OnOff) OnOff.Delete((UserControls.OnOff)control, this);
+            else if (control is UserControls.FlowLayoutPanel) FlowLayoutPanel.Delete((UserControls.FlowLayoutPanel)control, this);
+            else if (control is UserControls.Button) Button.Delete((UserControls.Button)control, this);
+            else if (control is UserControls.BulbImage) BulbImage.Delete((UserControls.BulbImage)control, this);
+            else if (control is ImageBox) Image.Delete((ImageBox)control, this, isUndo);
+            else if (control is UserControls.Combobox) Combobox.Delete((UserControls.Combobox)control, this);
+            else if (control is UserControls.LTLcontainer) LTLcontainer.Delete((UserControls.LTLcontainer)control, this);
+            else if (control is UserControls.LNLcontainer) LNLcontainer.Delete((UserControls.LNLcontainer)control, this);
+            else if (control is UserControls.Chart) Chart.Delete((UserControls.Chart)control, this);
+            else if (control is C1.Win.C1Input.C1CheckBox) Checkbox.Delete((C1.Win.C1Input.C1CheckBox)control, this);
+            else if (control is ListBox) Listbox.Delete((ListBox)control, this);
             if (focused) CurrentForm.c1DockingTab1.Focus();
         }
 

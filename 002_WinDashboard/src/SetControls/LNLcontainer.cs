@@ -13,15 +13,30 @@ namespace WinDashboard.SetControls
     /// </summary>
     internal class LNLcontainer : ElementFactory<Dashboard.LNLcontainer, UserControls.LNLcontainer>
     {
-        protected override ObjectType Kind => ObjectType.LNLcontainer;
+        protected override ObjectType Kind
+        {
+            get { return ObjectType.LNLcontainer; }
+        }
 
-        protected override string MenuTitle => Global.sLanguage[1628];
+        protected override string MenuTitle
+        {
+            get { return Global.sLanguage[1628]; }
+        }
 
-        protected override Collection<Dashboard.LNLcontainer> Models(Pages page) => page.LNLcontainers;
+        protected override Collection<Dashboard.LNLcontainer> Models(Pages page)
+        {
+            return page.LNLcontainers;
+        }
 
-        internal UserControls.LNLcontainer GetLNLcontainer(Dashboard.LNLcontainer b, Helper o) => Get(b, o);
+        internal UserControls.LNLcontainer GetLNLcontainer(Dashboard.LNLcontainer b, Helper o)
+        {
+            return Get(b, o);
+        }
 
-        internal static void Delete(UserControls.LNLcontainer obj, Helper o) => DeleteFrom(obj, o, p => p.LNLcontainers);
+        internal static void Delete(UserControls.LNLcontainer obj, Helper o)
+        {
+            DeleteFrom(obj, o, p => p.LNLcontainers);
+        }
 
         protected override UserControls.LNLcontainer NewControl(Helper o)
         {
@@ -76,6 +91,9 @@ namespace WinDashboard.SetControls
             control.SetControlText();
         }
 
-        protected override void CopySettings(Dashboard.LNLcontainer source, Dashboard.LNLcontainer target) => source.Copy(ref target);
+        protected override void CopySettings(Dashboard.LNLcontainer source, Dashboard.LNLcontainer target)
+        {
+            source.Copy(ref target);
+        }
     }
 }

@@ -13,15 +13,30 @@ namespace WinDashboard.SetControls
     /// </summary>
     internal class LTLcontainer : ElementFactory<Dashboard.LTLcontainer, UserControls.LTLcontainer>
     {
-        protected override ObjectType Kind => ObjectType.LTLcontainer;
+        protected override ObjectType Kind
+        {
+            get { return ObjectType.LTLcontainer; }
+        }
 
-        protected override string MenuTitle => Global.sLanguage[1585];
+        protected override string MenuTitle
+        {
+            get { return Global.sLanguage[1585]; }
+        }
 
-        protected override Collection<Dashboard.LTLcontainer> Models(Pages page) => page.LTLcontainers;
+        protected override Collection<Dashboard.LTLcontainer> Models(Pages page)
+        {
+            return page.LTLcontainers;
+        }
 
-        internal UserControls.LTLcontainer GetLTLcontainer(Dashboard.LTLcontainer b, Helper o) => Get(b, o);
+        internal UserControls.LTLcontainer GetLTLcontainer(Dashboard.LTLcontainer b, Helper o)
+        {
+            return Get(b, o);
+        }
 
-        internal static void Delete(UserControls.LTLcontainer obj, Helper o) => DeleteFrom(obj, o, p => p.LTLcontainers);
+        internal static void Delete(UserControls.LTLcontainer obj, Helper o)
+        {
+            DeleteFrom(obj, o, p => p.LTLcontainers);
+        }
 
         protected override UserControls.LTLcontainer NewControl(Helper o)
         {
@@ -74,6 +89,9 @@ namespace WinDashboard.SetControls
             control.SetControlText();
         }
 
-        protected override void CopySettings(Dashboard.LTLcontainer source, Dashboard.LTLcontainer target) => source.Copy(ref target);
+        protected override void CopySettings(Dashboard.LTLcontainer source, Dashboard.LTLcontainer target)
+        {
+            source.Copy(ref target);
+        }
     }
 }

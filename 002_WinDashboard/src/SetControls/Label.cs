@@ -11,15 +11,30 @@ namespace WinDashboard.SetControls
     /// </summary>
     internal class Label : ElementFactory<Dashboard.Label, UserControls.Label>
     {
-        protected override ObjectType Kind => ObjectType.Label;
+        protected override ObjectType Kind
+        {
+            get { return ObjectType.Label; }
+        }
 
-        protected override string MenuTitle => Resources.Label;
+        protected override string MenuTitle
+        {
+            get { return Resources.Label; }
+        }
 
-        protected override Collection<Dashboard.Label> Models(Pages page) => page.Labels;
+        protected override Collection<Dashboard.Label> Models(Pages page)
+        {
+            return page.Labels;
+        }
 
-        internal UserControls.Label GetLabel(Dashboard.Label b, Helper o) => Get(b, o);
+        internal UserControls.Label GetLabel(Dashboard.Label b, Helper o)
+        {
+            return Get(b, o);
+        }
 
-        internal static void Delete(UserControls.Label obj, Helper o) => DeleteFrom(obj, o, p => p.Labels);
+        internal static void Delete(UserControls.Label obj, Helper o)
+        {
+            DeleteFrom(obj, o, p => p.Labels);
+        }
 
         protected override UserControls.Label NewControl(Helper o)
         {
@@ -36,13 +51,16 @@ namespace WinDashboard.SetControls
             return label;
         }
 
-        protected override Dashboard.Label NewModel(UserControls.Label control) => new Dashboard.Label
+        protected override Dashboard.Label NewModel(UserControls.Label control)
         {
-            Location = control.Location,
-            Size = control.Size,
-            BackColor = control.BackColorUC,
-            English = control.TextUC
-        };
+            return new Dashboard.Label
+            {
+                Location = control.Location,
+                Size = control.Size,
+                BackColor = control.BackColorUC,
+                English = control.TextUC
+            };
+        }
 
         protected override void Fill(UserControls.Label control, Dashboard.Label model, Helper o)
         {
@@ -51,6 +69,9 @@ namespace WinDashboard.SetControls
             control.IsEnabled = model.Enabled();
         }
 
-        protected override void CopySettings(Dashboard.Label source, Dashboard.Label target) => source.Copy(ref target);
+        protected override void CopySettings(Dashboard.Label source, Dashboard.Label target)
+        {
+            source.Copy(ref target);
+        }
     }
 }
