@@ -10,6 +10,18 @@ using WinDashboard.Dashboard;
 using WinDashboard.Properties;
 using WinDashboard.UserControls;
 using Enums = WinDashboard.Dashboard.Enums;
+using Combobox = WinDashboard.Dashboard.Combobox;
+using Gauge1 = WinDashboard.Dashboard.Gauge1;
+using Gauge10 = WinDashboard.Dashboard.Gauge10;
+using Gauge2 = WinDashboard.Dashboard.Gauge2;
+using Gauge3 = WinDashboard.Dashboard.Gauge3;
+using Gauge4 = WinDashboard.Dashboard.Gauge4;
+using Gauge5 = WinDashboard.Dashboard.Gauge5;
+using Gauge6 = WinDashboard.Dashboard.Gauge6;
+using Gauge7 = WinDashboard.Dashboard.Gauge7;
+using Gauge9 = WinDashboard.Dashboard.Gauge9;
+using LNLcontainer = WinDashboard.Dashboard.LNLcontainer;
+using LTLcontainer = WinDashboard.Dashboard.LTLcontainer;
 
 namespace WinDashboard
 {
@@ -346,7 +358,7 @@ namespace WinDashboard
                 // A gauge with AddScale is also listed when Parameter2Number is null or not in
                 // MainParameters. The null test runs first, so Convert.ToInt32 never sees null.
                 // Such gauges get their status from SetItemStatusAddScale.
-                foreach (Dashboard.Gauge1 g in pg.Gauge1s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Gauge1 g in pg.Gauge1s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -354,7 +366,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Dashboard.Gauge2 g in pg.Gauge2s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Gauge2 g in pg.Gauge2s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -362,7 +374,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Dashboard.Gauge3 g in pg.Gauge3s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Gauge3 g in pg.Gauge3s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -370,7 +382,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Dashboard.Gauge4 g in pg.Gauge4s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Gauge4 g in pg.Gauge4s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -378,7 +390,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Dashboard.Gauge5 g in pg.Gauge5s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Gauge5 g in pg.Gauge5s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -387,7 +399,7 @@ namespace WinDashboard
                     }
                 }
                 // Gauge6 has no AddScale test and is listed only by oi.
-                foreach (Dashboard.Gauge6 g in pg.Gauge6s.Where(x => oi(x.Parameter)).ToList())
+                foreach (Gauge6 g in pg.Gauge6s.Where(x => oi(x.Parameter)).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -400,7 +412,7 @@ namespace WinDashboard
                 // Textboxes, Listboxes, Comboboxes and Labels are enumerated without that check.
                 if (pg.Gauge7s != null)
                 {
-                    foreach (Dashboard.Gauge7 g in pg.Gauge7s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                    foreach (Gauge7 g in pg.Gauge7s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                     {
                         AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                         if (g.Selected == true)
@@ -411,7 +423,7 @@ namespace WinDashboard
                 }
                 if (pg.Gauge9s != null)
                 {
-                    foreach (Dashboard.Gauge9 g in pg.Gauge9s.Where(x => oi(x.Parameter)).ToList())
+                    foreach (Gauge9 g in pg.Gauge9s.Where(x => oi(x.Parameter)).ToList())
                     {
                         AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                         if (g.Selected == true)
@@ -422,7 +434,7 @@ namespace WinDashboard
                 }
                 if (pg.Gauge10s != null)
                 {
-                    foreach (Dashboard.Gauge10 g in pg.Gauge10s.Where(x => oi(x.Parameter)).ToList())
+                    foreach (Gauge10 g in pg.Gauge10s.Where(x => oi(x.Parameter)).ToList())
                     {
                         AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                         if (g.Selected == true)
@@ -456,7 +468,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Dashboard.Combobox o in pg.Comboboxes.Where(x => oi(x.Parameter)).ToList())
+                foreach (Combobox o in pg.Comboboxes.Where(x => oi(x.Parameter)).ToList())
                 {
                     AddNewNode(o.Id, o.Name, o.Type.ToString(), bActivePage, SetItemStatus(o.Parameter, false), ref lstTreeNodes);
                     if (o.Selected == true)
@@ -529,7 +541,7 @@ namespace WinDashboard
                 }
                 if (pg.LTLcontainers != null)
                 {
-                    foreach (Dashboard.LTLcontainer o in pg.LTLcontainers.Where(x => oi(x.Parameter)).ToList())
+                    foreach (LTLcontainer o in pg.LTLcontainers.Where(x => oi(x.Parameter)).ToList())
                     {
                         AddNewNode(o.Id, o.Name, o.Type.ToString(), bActivePage, SetItemStatus(o.Parameter, false), ref lstTreeNodes);
                         if (o.Selected == true)
@@ -540,7 +552,7 @@ namespace WinDashboard
                 }
                 if (pg.LNLcontainers != null)
                 {
-                    foreach (Dashboard.LNLcontainer o in pg.LNLcontainers.Where(x => oi(x.Parameter)).ToList())
+                    foreach (LNLcontainer o in pg.LNLcontainers.Where(x => oi(x.Parameter)).ToList())
                     {
                         AddNewNode(o.Id, o.Name, o.Type.ToString(), bActivePage, SetItemStatus(o.Parameter, false), ref lstTreeNodes);
                         if (o.Selected == true)

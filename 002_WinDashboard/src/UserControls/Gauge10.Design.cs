@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using WinDashboard.Dashboard;
+using Image = System.Drawing.Image;
 
 namespace WinDashboard.UserControls
 {
@@ -133,7 +134,7 @@ namespace WinDashboard.UserControls
     protected override void OnPaint(PaintEventArgs e)
     {
       Graphics graph = e.Graphics;
-      System.Drawing.Image bmpG = c1Gauge1.GetImage();
+      Image bmpG = c1Gauge1.GetImage();
       graph.DrawImage(bmpG, 0, 0);
       bmpG.Dispose();
 

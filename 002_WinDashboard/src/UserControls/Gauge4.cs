@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using WinDashboard.Dashboard;
 using WinDashboard.HelperControls.Enums;
 using WinDashboard.Properties;
+using Image = System.Drawing.Image;
 
 namespace WinDashboard.UserControls
 {
@@ -303,7 +304,7 @@ namespace WinDashboard.UserControls
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			Graphics graphics = e.Graphics;
-			System.Drawing.Image image = this.c1Gauge1.GetImage(base.Width - 2, base.Height - 2);
+			Image image = this.c1Gauge1.GetImage(base.Width - 2, base.Height - 2);
 			graphics.DrawImage(image, 1, 1, image.Width - 1, image.Height - 1);
 			// A new image is made on every paint, so it is disposed here.
 			image.Dispose();

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using WinDashboard.Dashboard;
+using Image = System.Drawing.Image;
 namespace WinDashboard.UserControls
 {
     /// <summary>
@@ -260,7 +261,7 @@ namespace WinDashboard.UserControls
             Graphics g = e.Graphics;
             // The image is 2 px smaller than the control and drawn at (1,1), leaving a 1 px margin
             // for the edit frame. At 300x100 the image is 298x98 and the frame is 0,0,299,99.
-            System.Drawing.Image image = c1Gauge1.GetImage(this.Width - 2, this.Height - 2);
+            Image image = c1Gauge1.GetImage(this.Width - 2, this.Height - 2);
             g.DrawImage(image, 1, 1, image.Width - 1, image.Height - 1);
             // GetImage produces a new image on every paint, so it is released here.
             image.Dispose();

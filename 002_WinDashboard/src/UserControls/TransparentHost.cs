@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Security.Permissions;
 
 using WinDashboard.Dashboard;
+using Enums = WinDashboard.Dashboard.Enums;
 
 namespace WinDashboard.UserControls
 {
@@ -125,9 +126,9 @@ namespace WinDashboard.UserControls
             set { _pointerLength = value; }
         }
 
-        private Dashboard.Enums.DBC1GaugePointerShape _pointerShape;
+        private Enums.DBC1GaugePointerShape _pointerShape;
 
-        public Dashboard.Enums.DBC1GaugePointerShape PointerShape
+        public Enums.DBC1GaugePointerShape PointerShape
         {
             get { return _pointerShape; }
             set { _pointerShape = value; }
