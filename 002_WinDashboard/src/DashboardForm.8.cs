@@ -39,7 +39,7 @@ namespace WinDashboard
                     object defaultValue = null;
 
                     // Update the Left panel size in the DSH.
-                    str1 = Global.MainParameters.GetRegistry?.Invoke(@"DashBoard\" + Global.MainDashboard.FileId, "LPanelSize", ref defaultValue);
+                    str1 = Global.MainParameters.GetRegistry(@"DashBoard\" + Global.MainDashboard.FileId, "LPanelSize", ref defaultValue);
                     if (str1 != null)
                     {
                         DshStartup.Configuration.LeftPanelWidth = Convert.ToInt16(str1);

@@ -89,8 +89,9 @@ namespace HostStandIn
             parameters.SearchNextNumber = SearchNextNumber;
             parameters.ParamValueStepChange = (number, e) => StepValue(number, e.KeyCode);
             parameters.ParamValueStepChangeKey = StepValue;
-            // The stand-in converts no units, so no unit is changeable.
+            // The stand-in converts no units: no unit is changeable, and values stay as entered.
             parameters.IsChangableUnits = angloAmerican => new string[0];
+            parameters.ConvertValueToOrigin = (value, number) => value;
             Global.MainParameters = parameters;
             // The user at the stand-in has the full access level, and bits show their clear texts.
             Global.bFullAccess = true;

@@ -11,20 +11,27 @@ using NumericUpDown = System.Windows.Forms.NumericUpDown;
 
 namespace WinDashboard.Tests
 {
-    public class PropertyDialogTests
+    public class PropertyDialogTests : System.IDisposable
     {
         private readonly Pages page = new Pages { Id = "page1", ControlName = "Page1" };
         private readonly DBPanel panel;
+        private readonly Parameters before = Global.MainParameters;
 
         public PropertyDialogTests()
         {
             Global.sLanguage = LanguageTable.Load();
-            Global.MainParameters = new Parameters();
+            // The dialogs' host: its parameters, and values kept as entered.
+            Global.MainParameters = new Parameters { ConvertValueToOrigin = (value, number) => value };
             Global.MainParameters.ParameterCollection.Add(new Parameter { lNumber = 5, sName = "Speed", sFormat = "0", fNk = 1, fParMax = 100 });
             Global.MainParameters.ParameterCollection.Add(new Parameter { lNumber = 9, sName = "Torque", sFormat = "0", fNk = 1, fParMax = 100 });
             Global.MainDashboard = new Main();
             Global.MainDashboard.PageList.Add(page);
             panel = new DBPanel { Tag = page.Id };
+        }
+
+        public void Dispose()
+        {
+            Global.MainParameters = before;
         }
 
         [Fact]

@@ -39,10 +39,10 @@ namespace WinDashboard.PropertyForms
             double _origMin = _min;
             double _origMax = _max;
 
-            // The host converts the value back to the source parameter's raw units before storing
-            // (with no host it stays as entered). A null boundParameter passes parameter number 0.
-            _min = Global.MainParameters.ConvertValueToOrigin?.Invoke(_min, boundParameter?.lNumber ?? 0) ?? _min;
-            _max = Global.MainParameters.ConvertValueToOrigin?.Invoke(_max, boundParameter?.lNumber ?? 0) ?? _max;
+            // The value is converted back to the source parameter's raw units before storing. A
+            // null boundParameter passes parameter number 0 to the conversion.
+            _min = Global.MainParameters.ConvertValueToOrigin(_min, boundParameter?.lNumber ?? 0);
+            _max = Global.MainParameters.ConvertValueToOrigin(_max, boundParameter?.lNumber ?? 0);
 
             Pages currentPage = Functions.FindPageOfControl(CurrentObject);
             var activeControl = ((Control)CurrentObject);
@@ -77,7 +77,7 @@ namespace WinDashboard.PropertyForms
 
                 // The value name is the page entry's Name followed by the Id in parentheses, e.g.
                 // "Speed(7)" under the "DashBoard" section.
-                Global.MainParameters.SetRegistry?.Invoke("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
+                Global.MainParameters.SetRegistry("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
             }
 
             if (CurrentObject.GetType() == typeof(Gauge2))
@@ -98,7 +98,7 @@ namespace WinDashboard.PropertyForms
                                   intervalMarks2 + ";" +
                                   intervalLabels;
 
-                Global.MainParameters.SetRegistry?.Invoke("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
+                Global.MainParameters.SetRegistry("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
             }
 
             if (CurrentObject.GetType() == typeof(Gauge3))
@@ -119,7 +119,7 @@ namespace WinDashboard.PropertyForms
                                   intervalMarks2 + ";" +
                                   intervalLabels;
 
-                Global.MainParameters.SetRegistry?.Invoke("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
+                Global.MainParameters.SetRegistry("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
             }
 
             if (CurrentObject.GetType() == typeof(Gauge4))
@@ -140,7 +140,7 @@ namespace WinDashboard.PropertyForms
                                   intervalMarks2 + ";" +
                                   intervalLabels;
 
-                Global.MainParameters.SetRegistry?.Invoke("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
+                Global.MainParameters.SetRegistry("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
             }
 
             if (CurrentObject.GetType() == typeof(Gauge5))
@@ -161,7 +161,7 @@ namespace WinDashboard.PropertyForms
                                   intervalMarks2 + ";" +
                                   intervalLabels;
 
-                Global.MainParameters.SetRegistry?.Invoke("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
+                Global.MainParameters.SetRegistry("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
             }
 
             if (CurrentObject.GetType() == typeof(Gauge6))
@@ -182,7 +182,7 @@ namespace WinDashboard.PropertyForms
                                   intervalMarks2 + ";" +
                                   intervalLabels;
 
-                Global.MainParameters.SetRegistry?.Invoke("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
+                Global.MainParameters.SetRegistry("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
             }
 
             if (CurrentObject.GetType() == typeof(Gauge7))
@@ -203,7 +203,7 @@ namespace WinDashboard.PropertyForms
                                   intervalMarks2 + ";" +
                                   intervalLabels;
 
-                Global.MainParameters.SetRegistry?.Invoke("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
+                Global.MainParameters.SetRegistry("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
             }
 
             if (CurrentObject.GetType() == typeof(Gauge9))
@@ -224,7 +224,7 @@ namespace WinDashboard.PropertyForms
                                   intervalMarks2 + ";" +
                                   intervalLabels;
 
-                Global.MainParameters.SetRegistry?.Invoke("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
+                Global.MainParameters.SetRegistry("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
             }
 
             if (CurrentObject.GetType() == typeof(Gauge10))
@@ -245,7 +245,7 @@ namespace WinDashboard.PropertyForms
                                   intervalMarks2 + ";" +
                                   intervalLabels;
 
-                Global.MainParameters.SetRegistry?.Invoke("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
+                Global.MainParameters.SetRegistry("DashBoard", control.Name + "(" + id + ")", ref valueToRegistry);
             }
             #endregion
 
