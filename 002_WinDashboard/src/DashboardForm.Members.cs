@@ -115,7 +115,8 @@ namespace WinDashboard
         }
 
         /// <summary>
-        /// Reads the version (config.ini) of the open dashboard again and applies its edition.
+        /// Reads the version record (config.ini in the work folder) of the open dashboard into
+        /// Global.VersionDB again, then sets the mode and buttons for the form's VersionStatus.
         /// </summary>
         private void LoadVersion()
         {

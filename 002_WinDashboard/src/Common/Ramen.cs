@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 
 namespace WinDashboard.Common
@@ -10,15 +9,8 @@ namespace WinDashboard.Common
     internal class Ramen : UserControl
     {
         /// <summary>
-        /// When set, a move rebuilds the handle so the frame is painted anew at the new place.
+        /// Set by the combo box; nothing here reads it.
         /// </summary>
         internal bool DoRecreateHandle { get; set; }
-
-        protected override void OnMove(EventArgs e)
-        {
-            if (DoRecreateHandle)
-                RecreateHandle();
-            base.OnMove(e);
-        }
     }
 }
