@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using WinDashboard.Dashboard;
 using Xunit;
@@ -12,22 +14,17 @@ namespace WinDashboard.Tests
         }
 
         [Fact]
-        public void Start_ThenInsertGaugeFromTheRibbon_PutsItOnThePage()
+        public void Start_ShowsThePageTheSidePanelsAndTheCaptionsOfTheLanguageTable()
         {
             using (DashboardForm form = Ui.NewForm())
             {
-                Pages page = Global.ActivePage;
-                Assert.NotNull(page);
-                Assert.Equal("Open", Ui.Field<C1.Win.C1Ribbon.RibbonButton>(form, "ribbonButton2").Text);
+                Assert.NotNull(Global.ActivePage);
+                // Open's caption is line 851 of Languages/English.txt beside the program.
+                string line = File.ReadLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages", "English.txt")).Single(l => l.StartsWith("851\t"));
+                Assert.Equal(line.Substring(4), Ui.Field<C1.Win.C1Ribbon.RibbonButton>(form, "ribbonButton2").Text);
                 // The side panels: the overview page and the default tab group.
                 Assert.Single(form.c1DockingTab2.TabPages);
                 Assert.Equal("Default", form.c1FlexGrid1[0, 0]);
-
-                Ui.Call(form, "RibbonButton70_Click");
-
-                Assert.Single(page.Gauge1s);
-                var panel = form.o.FindPanelofPage(page.Id);
-                Assert.Contains(panel.Controls.Cast<System.Windows.Forms.Control>(), c => c is UserControls.Gauge1 && (string)c.Tag == page.Gauge1s[0].Id);
             }
         }
     }

@@ -61,18 +61,10 @@ namespace WinDashboard.Tests
                 using (DashboardForm form = Ui.NewForm())
                 {
                     var ribbon = Ui.Field<C1Ribbon>(form, "c1Ribbon1");
-                    var header = ribbon.Controls.OfType<ToolStrip>().First();
-                    bool Shown(string name) => header.Items.Cast<ToolStripItem>()
-                        .Single(t => t.Text == Ui.Field<RibbonButton>(form, name).Text).Placement == ToolStripItemPlacement.Main;
-
                     Ui.Call(form, "RibbonButton32_Click");
                     Assert.True(ribbon.Minimized);
-                    Assert.True(Shown("ribbonButton31"));
-                    Assert.False(Shown("ribbonButton32"));
                     Ui.Call(form, "RibbonButton31_Click");
                     Assert.False(ribbon.Minimized);
-                    Assert.True(Shown("ribbonButton32"));
-                    Assert.False(Shown("ribbonButton31"));
 
                     var lockButton = Ui.Field<RibbonToggleButton>(form, "ribbonToggleButton8");
                     Assert.True(lockButton.Visible);

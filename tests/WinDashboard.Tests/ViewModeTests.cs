@@ -144,6 +144,7 @@ namespace WinDashboard.Tests
         private static void Run(Action<DashboardForm, Pages> build, Action<DashboardForm, Control.ControlCollection> check)
         {
             Parameters before = Global.MainParameters;
+            bool fullAccess = Global.bFullAccess, clearText = Global.bBitParamsInClearText;
             Host.Setup(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Parameters.txt"));
             try
             {
@@ -161,6 +162,8 @@ namespace WinDashboard.Tests
             finally
             {
                 Global.MainParameters = before;
+                Global.bFullAccess = fullAccess;
+                Global.bBitParamsInClearText = clearText;
             }
         }
 
