@@ -134,6 +134,13 @@ namespace WinDashboard.Tests
             }
         }
 
+        /// <summary>A rule of the page for the element's visibility, as the conditions dialog stores it.</summary>
+        internal static void AddVisibleRule(Pages page, string name)
+        {
+            page.ConditionHeads.Add(new ConditionHead { ControlName = name, Hid = 1, ControlProperty = "Visible" });
+            page.Conditions.Add(new Condition { ControlName = name, Hid = 1, Cid = 1, Sign = "=", ControlProperty = "Visible" });
+        }
+
         /// <summary>The raster and mode are program-wide: the next form starts without them.</summary>
         internal static void Reset()
         {
@@ -305,8 +312,7 @@ namespace WinDashboard.Tests
                     var r = Edit.EditModeWithRectangles(form, 1);
                     Pages page = Global.ActivePage;
                     string name = Edit.Model(r[0]).ControlName;
-                    page.ConditionHeads.Add(new ConditionHead { ControlName = name, Hid = 1, ControlProperty = "Visible" });
-                    page.Conditions.Add(new Condition { ControlName = name, Hid = 1, Cid = 1, Sign = "=", ControlProperty = "Visible" });
+                    Edit.AddVisibleRule(page, name);
 
                     Edit.Click(form, r[0]);
                     Ui.Call(form, "RibbonButton40_Click");

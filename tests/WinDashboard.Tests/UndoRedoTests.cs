@@ -145,8 +145,7 @@ namespace WinDashboard.Tests
 
                     // A renamed element keeps its conditions.
                     string name = Edit.Model(r).ControlName;
-                    page.ConditionHeads.Add(new ConditionHead { ControlName = name, Hid = 1, ControlProperty = "Visible" });
-                    page.Conditions.Add(new Condition { ControlName = name, Hid = 1, Cid = 1, Sign = "=", ControlProperty = "Visible" });
+                    Edit.AddVisibleRule(page, name);
                     Edit.Click(form, r);
                     Ui.SetProperty(form, "ControlName", "Pump1");
                     Assert.Equal("Pump1", page.ConditionHeads.Single().ControlName);
@@ -194,8 +193,7 @@ namespace WinDashboard.Tests
                     var r = Edit.EditModeWithRectangles(form, 1)[0];
                     Pages page = Global.ActivePage;
                     string name = Edit.Model(r).ControlName;
-                    page.ConditionHeads.Add(new ConditionHead { ControlName = name, Hid = 1, ControlProperty = "Visible" });
-                    page.Conditions.Add(new Condition { ControlName = name, Hid = 1, Cid = 1, Sign = "=", ControlProperty = "Visible" });
+                    Edit.AddVisibleRule(page, name);
                     Edit.Click(form, r);
                     Ui.Call(form, "RibbonButton40_Click");
                     Ui.Call(form, "RibbonButton63_Click");
