@@ -68,6 +68,7 @@ namespace WinDashboard.Tests
         [DllImport("libXtst.so.6")] private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, UIntPtr delay);
         [DllImport("libXtst.so.6")] private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
         [DllImport("libX11.so.6")] private static extern int XSync(IntPtr display, bool discard);
+        [DllImport("libX11.so.6")] private static extern int XAutoRepeatOff(IntPtr display);
 
         /// <summary>
         /// A real Ctrl+click through the X server: the selection reads the keyboard and mouse
@@ -92,6 +93,8 @@ namespace WinDashboard.Tests
         {
             IntPtr d = XOpenDisplay(IntPtr.Zero);
             uint ctrl = XKeysymToKeycode(d, (UIntPtr)0xffe3);
+            // A slow pump must not let the X server repeat a held key (a second Ctrl+Y).
+            XAutoRepeatOff(d);
             for (int i = 0; i < text.Length; i++)
             {
                 bool withCtrl = text[i] == '^';
