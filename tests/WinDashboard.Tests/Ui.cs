@@ -17,7 +17,9 @@ namespace WinDashboard.Tests
     {
         internal static DashboardForm NewForm()
         {
-            if (Global.sLanguage == null)
+            // The plain start, unless a host (Host.Setup) has set up the parameters: an earlier
+            // test may have loaded the language table and put back parameters that never started.
+            if (Global.MainParameters.GetRegistry == null)
                 Program.StartWithoutHost();
             // A process runs one form; what an earlier test's form left (dashboard, mode, selection,
             // page kind) goes back to its start values.
