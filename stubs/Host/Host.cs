@@ -22,6 +22,11 @@ namespace HostStandIn
         /// </summary>
         public static readonly Dictionary<int, double> DeviceValues = new Dictionary<int, double>();
         public static readonly Dictionary<int, string> DeviceTexts = new Dictionary<int, string>();
+        /// <summary>
+        /// What the host was asked to do by the dashboard's buttons (open a curve, map or trace
+        /// window, reset the control unit), one line each, as printed on standard output.
+        /// </summary>
+        public static readonly List<string> Calls = new List<string>();
 
         private static readonly HashSet<int> errorNumbers = new HashSet<int>();
         // The device answers on the host's message loop, after the write has returned.
@@ -63,6 +68,7 @@ namespace HostStandIn
             DeviceValues.Clear();
             DeviceTexts.Clear();
             errorNumbers.Clear();
+            Calls.Clear();
             foreach (string line in File.ReadAllLines(dataFile))
             {
                 if (line.Length == 0 || line.StartsWith("#")) continue;
@@ -83,6 +89,10 @@ namespace HostStandIn
             parameters.DelRegistryValue = DelRegistryValue;
             parameters.LockUnlockWindow = LockUnlockWindow;
             parameters.ShowModalWindow = form => form.ShowDialog();
+            // The host's curve, map and trace windows are not rebuilt: the stand-in says what it was asked.
+            parameters.LoadCurveOrMap = (name, table) => Tell("curve or map window: " + name + " (" + table + ")");
+            parameters.LoadFrmT = (trace, monitor) => Tell("trace window: trace " + string.Join(", ", trace.Where(n => !string.IsNullOrEmpty(n))) + "; monitor " + string.Join(", ", monitor.Where(n => !string.IsNullOrEmpty(n))));
+            parameters.ResetControlUnit = (bAutoReset, sMsgText1, sMsgText2) => Tell("control unit reset");
             // The host's own shortcut keys open host windows, which the stand-in has none of.
             parameters.GlobalKeyHandler = (KeyEventArgs e, out Form form) => form = Form.ActiveForm;
             parameters.IsErrorNumber = number => errorNumbers.Contains(number);
@@ -96,6 +106,12 @@ namespace HostStandIn
             // The user at the stand-in has the full access level, and bits show their clear texts.
             Global.bFullAccess = true;
             Global.bBitParamsInClearText = true;
+        }
+
+        private static void Tell(string call)
+        {
+            Calls.Add(call);
+            Console.WriteLine(call);
         }
 
         private static Parameter ReadParameter(string[] f)

@@ -49,14 +49,17 @@ namespace WinDashboard.Tests
             Application.DoEvents();
         }
 
-        /// <summary>Right-clicks the element (or page) at the point and clicks the item of its menu.</summary>
-        internal static void Menu(Control c, SidebarType type, int x = 5, int y = 5)
+        /// <summary>
+        /// Right-clicks the element (or page) at the point and clicks the item of its menu (or of a
+        /// sub menu) that has the tag.
+        /// </summary>
+        internal static void Menu(Control c, object tag, int x = 5, int y = 5)
         {
             ContextMenuStrip menu = c.ContextMenuStrip;
             Press(c, new Point(x, y), 3, false);
             Assert.True(menu.Visible);
             var items = menu.Items.OfType<ToolStripMenuItem>();
-            items.Concat(items.SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>())).First(i => Equals(i.Tag, type)).PerformClick();
+            items.Concat(items.SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>())).First(i => Equals(i.Tag, tag)).PerformClick();
             menu.Close();
             Application.DoEvents();
         }
@@ -111,7 +114,7 @@ namespace WinDashboard.Tests
             XCloseDisplay(d);
         }
 
-        private static void Press(Control c, Point at, uint button, bool ctrl)
+        internal static void Press(Control c, Point at, uint button, bool ctrl)
         {
             IntPtr d = XOpenDisplay(IntPtr.Zero);
             uint key = XKeysymToKeycode(d, (UIntPtr)0xffe3);

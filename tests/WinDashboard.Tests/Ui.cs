@@ -55,16 +55,21 @@ namespace WinDashboard.Tests
         /// </summary>
         internal static void SetProperty(DashboardForm form, string name, object value)
         {
-            PropertyGrid grid = form.userPropertyGrid.propertyGrid1;
-            GridItem root = grid.SelectedGridItem;
-            while (root.Parent != null) root = root.Parent;
-            Func<GridItem, GridItem> find = null;
-            find = g => g.PropertyDescriptor != null && g.PropertyDescriptor.Name == name ? g : g.GridItems.Cast<GridItem>().Select(find).FirstOrDefault(f => f != null);
-            GridItem row = find(root);
-            grid.SelectedGridItem = row;
+            GridItem row = Row(form, name);
+            form.userPropertyGrid.propertyGrid1.SelectedGridItem = row;
             object[] args = { value, null };
             row.GetType().GetMethod("SetValue", new[] { typeof(object), typeof(string).MakeByRefType() }).Invoke(row, args);
             Application.DoEvents();
+        }
+
+        /// <summary>The row of the property panel that shows the property, or null.</summary>
+        internal static GridItem Row(DashboardForm form, string name)
+        {
+            GridItem root = form.userPropertyGrid.propertyGrid1.SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            Func<GridItem, GridItem> find = null;
+            find = g => g.PropertyDescriptor != null && g.PropertyDescriptor.Name == name ? g : g.GridItems.Cast<GridItem>().Select(find).FirstOrDefault(f => f != null);
+            return find(root);
         }
 
         internal static T Field<T>(object target, string name)

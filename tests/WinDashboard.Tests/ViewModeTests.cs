@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using HostStandIn;
 using HwParameters;
 using WinDashboard.Dashboard;
+using WinDashboard.PropertyForms.Enums;
 using Xunit;
 using C1ComboBox = C1.Win.C1Input.C1ComboBox;
 using C1CheckBox = C1.Win.C1Input.C1CheckBox;
@@ -134,6 +135,31 @@ namespace WinDashboard.Tests
                 Assert.False(tab.TabVisible);
                 Update(200, 0);
                 Assert.True(tab.TabVisible);
+            });
+        }
+
+        [Fact]
+        public void ButtonsAskTheHostForItsCurveMapAndTraceWindows_AndForAReset()
+        {
+            Run((form, page) =>
+            {
+                Ui.Call(form, "RibbonButton46_Click");
+                page.Buttons[0].TraceParams[0] = "100";
+                page.Buttons[0].MonitorParams[1] = "102";
+            }, (form, c) =>
+            {
+                var button = c.OfType<UserControls.Button>().Single();
+                // The curve and map items of the button's sub menus have their table as their tag.
+                foreach (object item in new object[] { "K1", "M1", SidebarType.CurveTime, SidebarType.Reset })
+                {
+                    Ui.SetEditMode(form, true);
+                    Edit.Menu(button, item);
+                    if (Equals(item, "K1"))
+                        Assert.Equal("Heating curve", Ui.Row(form, "FuncNameDisplay").Value);
+                    Ui.SetEditMode(form, false);
+                    Edit.Press(button, new System.Drawing.Point(5, 5), 1, false);
+                }
+                Assert.Equal(new[] { "curve or map window: Heating curve (K1)", "curve or map window: Speed map (M1)", "trace window: trace 100; monitor 102", "control unit reset" }, Host.Calls);
             });
         }
 

@@ -40,7 +40,6 @@ namespace WinDashboard.Dashboard
         public string FuncName { get; set; }
         [Category("Function")]
         [ReadOnly(true)]
-        [DisplayName("Function")]
         public string FuncNameDisplay { get; set; }
         [Browsable(false)]
         public string FuncParams { get; set; }
