@@ -292,6 +292,11 @@ namespace WinDashboard.Tests
                     Assert.NotEqual(r[1].Size, r[0].Size);
                     Ui.Call(form, "RibbonButton49_Click");
                     Assert.Equal(new[] { width, width }, r.Select(x => ((DrawObject)Edit.Model(x)).LineWidth));
+                    // A shared height of 10 to 19, which the single element takes too, goes to each one.
+                    Ui.SetProperty(form, "Size", new Size(80, 15));
+                    Assert.Equal(new[] { 15, 15 }, r.Select(x => x.Height));
+                    Assert.Equal(new[] { 15, 15 }, r.Select(x => Edit.Model(x).Size.Height));
+                    Ui.Call(form, "RibbonButton49_Click");
 
                     // The larger rectangle is right-clicked where the other does not cover it.
                     Edit.Click(form, panel);

@@ -411,10 +411,10 @@ namespace WinDashboard.Dashboard
 								Size s = this.Size;
 								if (item.Value != null)
 								{
-									// Width and height are only taken when at least 20; smaller or
-									// null values keep this object's own size.
+									// Width is only taken when at least 20 and height when at least 10;
+									// smaller or null values keep this object's own size.
 									if (((Size)item.Value).Width >= 20) s.Width = ((Size)item.Value).Width;
-									if (((Size)item.Value).Height >= 20) s.Height = ((Size)item.Value).Height;
+									if (((Size)item.Value).Height >= 10) s.Height = ((Size)item.Value).Height;
 								}
 								info = this.GetType().GetProperty(item.Name);
 								info.SetValue(this, s, null);
