@@ -114,7 +114,7 @@ namespace WinDashboard.Dashboard
             // New lists replace the old ones, so any list another object captured earlier keeps
             // its previous contents.
             CurrentPagesId = new List<string>();
-            HwParameters.Parameters MainParameters = new HwParameters.Parameters();
+            MainParameters = new HwParameters.Parameters();
             genObject = new GeneralObject();
             nodeSelected = HelperControls.Enums.PosSizableRect.None;
             Global.SelectedControls = new List<System.Windows.Forms.Control>();
