@@ -286,7 +286,7 @@ namespace WinDashboard.Tests
         }
 
         [Fact]
-        public void TopHandleDraggedUpOnTheRaster_GrowsTheControlFromTheFirstMove()
+        public void HandlesDraggedOnTheRaster_TopGrowsTheControlFromTheFirstMove_LeftStopsAtTheMinimum()
         {
             using (var boxes = new Ui.Boxes(DialogResult.OK))
             using (DashboardForm form = Ui.NewForm())
@@ -315,6 +315,16 @@ namespace WinDashboard.Tests
 
                         Assert.Equal(top - 20, label.Top);
                     }
+
+                    // The left handle dragged past the right edge in one move stops at the 20 px minimum.
+                    Control field = Global.SelectedControls[0];
+                    var page = (UserControls.DBPanel)field.Parent;
+                    Control left = page.Controls.Find("Label " + HelperControls.Enums.PosSizableRect.LeftMiddle, true).First();
+                    Mouse(page, left, "ResizeFrameMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    Cursor.Position = page.PointToScreen(new System.Drawing.Point(field.Right + 30, field.Top + 5));
+                    Mouse(page, left, "MouseOverResizeFrame", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    Mouse(page, left, "ResizeFrameMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    Assert.Equal(20, field.Width);
                 }
                 finally
                 {

@@ -480,9 +480,8 @@ namespace WinDashboard.Dashboard
 				int oldLeft = Global.SelectedControls[0].Left;
 				if (cursorPoint.X >= Global.SelectedControls[0].Left + (Global.RasterPixel / 2))
 				{
-					// This check subtracts one grid cell from the width instead of testing the
-					// snapped cursor, unlike MoveTop.
-					if (width - Global.RasterPixel < 20)
+					// This check tests the snapped cursor against the right edge, like MoveTop.
+					if (oldLeft + width - Convert.ToInt32(Global.RasterPixel * Math.Ceiling(xValue / rasterPixel)) < 20)
 					{
 						isChanged = true;
 						width = 20;
