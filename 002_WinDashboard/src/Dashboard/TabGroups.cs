@@ -38,12 +38,12 @@ namespace WinDashboard.Dashboard
                 if (MessageBox.Show(Global.sLanguage[1847], Global.sLanguage[847], MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     var indGroups = 0;
-                    group = Global.MainDashboard.TabGroups.Where(x => x.ControlName == "Default").FirstOrDefault();
                     foreach (Pages pg in pages)
                     {
                         // The page is removed first, so the index found next does not count it.
                         Global.MainDashboard.PageList.Remove(pg);
                         var ind = Global.MainDashboard.PageList.IndexOf(Global.MainDashboard.PageList.Where(x => x.GroupName == "Default").FirstOrDefault());
+                        if (ind < 0) ind = Global.MainDashboard.PageList.Count;
                         pg.GroupName = "Default";
                         Global.MainDashboard.PageList.Insert(ind, pg);//insert page before the first page of the default group
                         var page = form.c1DockingTab1.Controls.OfType<C1DockingTabPage>().Where(x => x.Tag.ToString() == pg.Id).FirstOrDefault();
