@@ -181,6 +181,7 @@ namespace WinDashboard
                 }
                 else
                 {
+                    Languages.saveCaption(Global.MainDashboard.TabGroups[indx], c1FlexGrid1[indx, 0].ToString(), "");
                     userPropertyGrid.RefreshPG();
 
                     c1DockingTabPage1.CaptionText = ""; 

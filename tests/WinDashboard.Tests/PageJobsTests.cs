@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1Command;
@@ -54,6 +56,17 @@ namespace WinDashboard.Tests
                 Ui.Call(form, "toolStripButton1_Click");
                 Assert.Same(group, Global.MainDashboard.TabGroups[0]);
                 Assert.Equal(0, grid.RowSel);
+                // A rename ended by a click on another row keeps the typed name as well.
+                C1DockingTab side = Ui.Field<C1DockingTab>(form, "c1DockingTab3");
+                System.Drawing.Rectangle groupsTab = Ui.Field<Dictionary<C1DockingTabPage, System.Drawing.Rectangle>>(side, "_tabs")[Ui.Field<C1DockingTabPage>(form, "c1DockingTabPage5")];
+                Edit.Press(side, groupsTab.Location + new Size(5, 5), 1, false);
+                Func<int, Point> rowPoint = r => new Point(5, Enumerable.Range(0, grid.Height).First(y => grid.HitTest(5, y).Row == r) + 3);
+                Edit.Press(grid, rowPoint(0), 1, false);
+                Ui.Call(form, "toolStripButton5_Click");
+                Edit.Keys("fans");
+                Edit.Press(grid, rowPoint(1), 1, false);
+                Assert.Equal("fans", group.English);
+                Assert.Equal("fans [" + group.ControlName + "]", grid[0, 0]);
 
                 // Switching shows each group's pages, also on coming back to one.
                 C1DockingTabPage firstTab = Tabs(form).Single(t => (string)t.Tag == first.Id);
