@@ -349,6 +349,10 @@ namespace WinDashboard
             }
             catch (Exception err)
             {
+                s.SetVisualSelection(true);
+                Global.MainParameters.ParameterToHost = _parRemember.ParameterToHost;
+                Global.MainParameters.ParameterToDashboard = _parRemember.ParameterToDashboard;
+                Global.MainParameters.ActiveParametersToHost = _parRemember.ActiveParametersToHost;
                 Global.ErrorMessageBox(err);
             }
         }

@@ -121,6 +121,12 @@ namespace WinDashboard.Tests
                     Ui.Call(form, "RibbonButton69_Click");
                     Assert.Equal(102, page.Labels.Single().Parameter.lNumber);
                     Assert.Empty(boxes.Texts);
+
+                    // A save that fails shows its error and leaves the links to the host in place.
+                    Global.CurrentFile = Path.Combine(dsh + "_gone", "b.dsh");
+                    Ui.Call(form, "RibbonButton3_Click");
+                    Assert.Single(boxes.Texts);
+                    Assert.NotNull(Global.MainParameters.ParameterToHost);
                 }
             }
             finally
