@@ -234,6 +234,7 @@ namespace WinDashboard
 
                 foreach (C1DockingTabPage tp in c1DockingTab2.TabPages)
                 {
+                    if (tp.Tag == null) continue;
                     foreach (Control ctrl in tp.Controls[0].Controls)
                     {
                         var page = MainDashboard.PageList.Where(m => m.Id == tp.Tag.ToString()).FirstOrDefault();
