@@ -627,8 +627,8 @@ namespace WinDashboard
 
                 #region Textboxes
 
-                // Each matched Textbox must have a ParameterTextBox with its Id on t, because uc
-                // is used without a null check.
+                // A matched Textbox with no ParameterTextBox of its Id on t only has its stored
+                // parameter updated.
                 foreach (Dashboard.Textbox h in v3)
                 {
                     h.Parameter.fValue = par.fValue;
@@ -637,12 +637,15 @@ namespace WinDashboard
                     h.ParameterMax = par.fParMax.ToString(par.sFormat);
                     h.ParameterMin = par.fParMin.ToString(par.sFormat);
                     UserControls.ParameterTextBox uc = t.Controls.OfType<UserControls.ParameterTextBox>().Where(u => u.Tag.ToString() == h.Id).FirstOrDefault();
-                    uc.DashObject.Parameter.fValue = par.fValue;
-                    // The value must reach the control's own DashObject before SetControlText, and
-                    // the stored Text is read back afterwards. This keeps the page text identical
-                    // to what the control formatted.
-                    uc.SetControlText();
-                    h.Text = uc.TextUC;
+                    if (uc != null)
+                    {
+                        uc.DashObject.Parameter.fValue = par.fValue;
+                        // The value must reach the control's own DashObject before SetControlText, and
+                        // the stored Text is read back afterwards. This keeps the page text identical
+                        // to what the control formatted.
+                        uc.SetControlText();
+                        h.Text = uc.TextUC;
+                    }
                 }
 
                 #endregion
