@@ -68,6 +68,9 @@ namespace WinDashboard
             // The same steps run for the second docking tab.
             foreach (C1DockingTabPage tp in c1DockingTab2.TabPages)
             {
+                if (tp.Tag == null)
+                    continue;
+
                 Pages pg = Global.MainDashboard.PageList.Where(m => m.Id == tp.Tag.ToString()).FirstOrDefault();
 
                 if (Global.MainParameters.ActivePageParameters == null)
@@ -111,7 +114,7 @@ namespace WinDashboard
                         c.SetConditions(panel, pg, 0);
                 }
 
-            if (c1DockingTab2.TabPages.Count > 0)
+            if (c1DockingTab2.TabPages.Count > 0 && c1DockingTab2.TabPages[c1DockingTab2.SelectedIndex].Tag != null)
             {
                 Pages pg = Global.MainDashboard.PageList.Where(n => n.Id == c1DockingTab2.TabPages[c1DockingTab2.SelectedIndex].Tag.ToString()).FirstOrDefault();
                 DBPanel panel = (DBPanel)c1DockingTab2.SelectedTab.Controls[0];
@@ -251,10 +254,10 @@ namespace WinDashboard
                         Pages pg = Global.MainDashboard.PageList.Where(x => x.Id == pageId).FirstOrDefault();
                         DBPanel panel = actPanels.Where(x => x.Tag != null && x.Tag.ToString() == pageId).FirstOrDefault();
 
-                        // A page missing from the dictionary stops all remaining pages, while a
-                        // page with an empty list only skips itself.
+                        // A page missing from the dictionary, or with an empty list, only skips
+                        // itself.
                         if (!Global.MainParameters.ActivePageParameters.ContainsKey(pageId))
-                            return;
+                            continue;
 
                         if (Global.MainParameters.ActivePageParameters[pageId].Count == 0)
                             continue;
