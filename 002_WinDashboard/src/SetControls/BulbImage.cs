@@ -103,7 +103,7 @@ namespace WinDashboard.SetControls
 									newImageObj.Location = ctrl.PointToClient(activePanel.PointToScreen(pastePoint));
 								}
 							}
-							else
+							else if (ctrl != null)
 							{
 								// ctrl is the parent image located in the first loop; this branch
 								// relies on that search having found it.
@@ -175,7 +175,7 @@ namespace WinDashboard.SetControls
 						}
 						else if (!bFromMenu)
 						{
-							if (dashObjCopy.Parent != null && dashObjCopy.Parent.GetType() == typeof(Dashboard.Image))
+							if (dashObjCopy.Parent != null && dashObjCopy.Parent.GetType() == typeof(Dashboard.Image) && ctrl != null)
 							{
 								ctrl.Controls.Add(newImage);
 								newImageObj.Parent = dashObjCopy.Parent;
