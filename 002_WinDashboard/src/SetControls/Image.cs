@@ -97,6 +97,14 @@ namespace WinDashboard.SetControls
                     File.Copy(Path.Combine(Global.TempFolder, fileName), Path.Combine(Global.TempFolder, newImageFilename), true);
                     dashObj.File = newImageFilename;
                     dashObj.FilePath = Global.TempFolder;
+                    if (dashObj.FileImage == null)
+                    {
+                        using (FileStream fs = new FileStream(Path.Combine(Global.TempFolder, newImageFilename), FileMode.Open, FileAccess.Read))
+                        using (Bitmap loaded = new Bitmap(fs))
+                        {
+                            dashObj.FileImage = new Bitmap(loaded);
+                        }
+                    }
                     dashObj.FileImage.Tag = Path.Combine(Global.TempFolder, newImageFilename);
                 }
 
