@@ -280,10 +280,10 @@ namespace WinDashboard.SetControls
                 // written back to the record so both stay consistent.
                 if (newNumericUpDown.Height != n.Size.Height)
                 {
-                    // Two pixels are added to width and height in both branches, so each reload
-                    // grows the size by 2 unless the height is reset.
+                    // Two pixels are added to width and height in both branches; the record keeps
+                    // the size without that margin.
+                    n.Size = new Size(n.Size.Width, newNumericUpDown.Height);
                     newNumericUpDown.Size = new Size(n.Size.Width + 2, newNumericUpDown.Height + 2);
-                    n.Size = newNumericUpDown.Size;
                 }
                 else
                 {
