@@ -332,6 +332,12 @@ namespace WinDashboard.UserControls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (timer != null))
+            {
+                timer.Stop();
+                timer.Elapsed -= TimerOnTick;
+                timer.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
