@@ -6,6 +6,7 @@ namespace WinDashboard.Dashboard
     internal static class NativeConstants
     {
         internal const int HWND_TOPMOST = -1;
+        internal const int HWND_BOTTOM = 1;
         internal const int SWP_NOSIZE = 0x1;
         internal const int SWP_NOMOVE = 0x2;
         internal const int SWP_NOACTIVATE = 0x10;

@@ -638,7 +638,7 @@ namespace WinDashboard.UserControls
                 if (IsWindows8 || _ownerForm == null)
                     SendToBack();
                 else if (_innerVisible)
-                    NativeMethods.SetWindowPos(Handle, _ownerForm.TopMost ? new IntPtr(NativeConstants.HWND_TOPMOST) : IntPtr.Zero, _x, _y, _width, _height, NativeConstants.SWP_NOSIZE | NativeConstants.SWP_NOMOVE | NativeConstants.SWP_NOACTIVATE | NativeConstants.SWP_NOOWNERZORDER);
+                    NativeMethods.SetWindowPos(Handle, new IntPtr(NativeConstants.HWND_BOTTOM), _x, _y, _width, _height, NativeConstants.SWP_NOSIZE | NativeConstants.SWP_NOMOVE | NativeConstants.SWP_NOACTIVATE | NativeConstants.SWP_NOOWNERZORDER);
             }
         }
 
@@ -1025,7 +1025,7 @@ namespace WinDashboard.UserControls
 
         private void HandleVisibleChanged(object sender, EventArgs e)
         {
-            if (!IsDisposed && _hostParent.Visible != _innerVisible)
+            if (!IsDisposed && (_hostParent.Visible && Visible) != _innerVisible)
                 UpdateVisible(!_innerVisible);
         }
 
