@@ -122,10 +122,10 @@ namespace WinDashboard
                         }
                     }
                 }
-                // On the second tab control the page is looked up by Tag for each control, and
-                // there is no Tag null check first.
                 foreach (C1DockingTabPage tp in c1DockingTab2.TabPages)
                 {
+                    if (tp.Tag == null)
+                        continue;
                     foreach (Control c in tp.Controls[0].Controls)
                     {
                         Dashboard.Pages page = Global.MainDashboard.PageList.Where(m => m.Id == tp.Tag.ToString()).FirstOrDefault();
