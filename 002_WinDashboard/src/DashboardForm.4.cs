@@ -486,7 +486,7 @@ namespace WinDashboard
             o.FillCurrentPagesId();
             foreach (var pageId in CurrentPagesId)
             {
-                if (pageId != null)
+                if (pageId != null && MainParameters.ActivePageParameters.ContainsKey(pageId))
                 {
                     var pg = MainDashboard.PageList.Where(x => x.Id == pageId).FirstOrDefault();
 
