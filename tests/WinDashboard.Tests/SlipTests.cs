@@ -9,7 +9,7 @@ using Xunit;
 namespace WinDashboard.Tests
 {
     /// <summary>
-    /// First-commit slips seen to give a wrong result on a job's path (issue 14).
+    /// First-commit slips seen to give a wrong result on a job's path.
     /// </summary>
     public class SlipTests
     {
