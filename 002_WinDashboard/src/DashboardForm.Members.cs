@@ -248,11 +248,6 @@ namespace WinDashboard
             return Enums.ItemStatus.ParameterValueWrong;
         }
 
-        private bool oi(Parameter p)
-        {
-            return IsParameterChanged(p);
-        }
-
         internal void SetPageButtonsEnabled(bool enabled)
         {
             ribbonButton6.Enabled = enabled;

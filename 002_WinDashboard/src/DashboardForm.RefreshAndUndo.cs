@@ -345,7 +345,7 @@ namespace WinDashboard
                 }
                 // A checkbox is also listed when its parameter is neither a bit nor a hex value.
                 // Checkboxes, OnOffs and FlowLayoutPanels pass true to SetItemStatus.
-                foreach (Checkbox item in pg.Checkboxes.Where(x => oi(x.Parameter) || (!x.Parameter.bBit && !x.Parameter.bHexValue)).ToList())
+                foreach (Checkbox item in pg.Checkboxes.Where(x => IsParameterChanged(x.Parameter) || (!x.Parameter.bBit && !x.Parameter.bHexValue)).ToList())
                 {
                     AddNewNode(item.Id, item.Name, item.Type.ToString(), bActivePage, SetItemStatus(item.Parameter, true), ref lstTreeNodes);
                     if (item.Selected == true)
@@ -358,7 +358,7 @@ namespace WinDashboard
                 // A gauge with AddScale is also listed when Parameter2Number is null or not in
                 // MainParameters. The null test runs first, so Convert.ToInt32 never sees null.
                 // Such gauges get their status from SetItemStatusAddScale.
-                foreach (Gauge1 g in pg.Gauge1s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Gauge1 g in pg.Gauge1s.Where(x => IsParameterChanged(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -366,7 +366,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Gauge2 g in pg.Gauge2s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Gauge2 g in pg.Gauge2s.Where(x => IsParameterChanged(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -374,7 +374,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Gauge3 g in pg.Gauge3s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Gauge3 g in pg.Gauge3s.Where(x => IsParameterChanged(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -382,7 +382,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Gauge4 g in pg.Gauge4s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Gauge4 g in pg.Gauge4s.Where(x => IsParameterChanged(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -390,7 +390,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Gauge5 g in pg.Gauge5s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                foreach (Gauge5 g in pg.Gauge5s.Where(x => IsParameterChanged(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -399,7 +399,7 @@ namespace WinDashboard
                     }
                 }
                 // Gauge6 has no AddScale test and is listed only by oi.
-                foreach (Gauge6 g in pg.Gauge6s.Where(x => oi(x.Parameter)).ToList())
+                foreach (Gauge6 g in pg.Gauge6s.Where(x => IsParameterChanged(x.Parameter)).ToList())
                 {
                     AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                     if (g.Selected == true)
@@ -412,7 +412,7 @@ namespace WinDashboard
                 // Textboxes, Listboxes, Comboboxes and Labels are enumerated without that check.
                 if (pg.Gauge7s != null)
                 {
-                    foreach (Gauge7 g in pg.Gauge7s.Where(x => oi(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
+                    foreach (Gauge7 g in pg.Gauge7s.Where(x => IsParameterChanged(x.Parameter) || (x.AddScale && (x.Parameter2Number == null || !Global.MainParameters.NumberExist(Convert.ToInt32(x.Parameter2Number))))).ToList())
                     {
                         AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, g.AddScale ? g.SetItemStatusAddScale() : SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                         if (g.Selected == true)
@@ -423,7 +423,7 @@ namespace WinDashboard
                 }
                 if (pg.Gauge9s != null)
                 {
-                    foreach (Gauge9 g in pg.Gauge9s.Where(x => oi(x.Parameter)).ToList())
+                    foreach (Gauge9 g in pg.Gauge9s.Where(x => IsParameterChanged(x.Parameter)).ToList())
                     {
                         AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                         if (g.Selected == true)
@@ -434,7 +434,7 @@ namespace WinDashboard
                 }
                 if (pg.Gauge10s != null)
                 {
-                    foreach (Gauge10 g in pg.Gauge10s.Where(x => oi(x.Parameter)).ToList())
+                    foreach (Gauge10 g in pg.Gauge10s.Where(x => IsParameterChanged(x.Parameter)).ToList())
                     {
                         AddNewNode(g.Id, g.Name, g.Type.ToString(), bActivePage, SetItemStatus(g.Parameter, false), ref lstTreeNodes);
                         if (g.Selected == true)
@@ -444,7 +444,7 @@ namespace WinDashboard
                     }
                 }
                 // An OnOff is also listed when its parameter is not a bit.
-                foreach (Dashboard.OnOff temp in pg.OnOffs.Where(x => oi(x.Parameter) || !x.Parameter.bBit).ToList())
+                foreach (Dashboard.OnOff temp in pg.OnOffs.Where(x => IsParameterChanged(x.Parameter) || !x.Parameter.bBit).ToList())
                 {
                     AddNewNode(temp.Id, temp.Name, temp.Type.ToString(), bActivePage, SetItemStatus(temp.Parameter, true), ref lstTreeNodes);
                     if (temp.Selected == true)
@@ -452,7 +452,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Textbox o in pg.Textboxes.Where(x => oi(x.Parameter)).ToList())
+                foreach (Textbox o in pg.Textboxes.Where(x => IsParameterChanged(x.Parameter)).ToList())
                 {
                     AddNewNode(o.Id, o.Name, o.Type.ToString(), bActivePage, SetItemStatus(o.Parameter, false), ref lstTreeNodes);
                     if (o.Selected == true)
@@ -460,7 +460,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Listbox o in pg.Listboxes.Where(x => oi(x.Parameter)).ToList())
+                foreach (Listbox o in pg.Listboxes.Where(x => IsParameterChanged(x.Parameter)).ToList())
                 {
                     AddNewNode(o.Id, o.Name, o.Type.ToString(), bActivePage, SetItemStatus(o.Parameter, false), ref lstTreeNodes);
                     if (o.Selected == true)
@@ -468,7 +468,7 @@ namespace WinDashboard
                         selectedNode = lstTreeNodes[lstTreeNodes.Count - 1];
                     }
                 }
-                foreach (Combobox o in pg.Comboboxes.Where(x => oi(x.Parameter)).ToList())
+                foreach (Combobox o in pg.Comboboxes.Where(x => IsParameterChanged(x.Parameter)).ToList())
                 {
                     AddNewNode(o.Id, o.Name, o.Type.ToString(), bActivePage, SetItemStatus(o.Parameter, false), ref lstTreeNodes);
                     if (o.Selected == true)
@@ -477,7 +477,7 @@ namespace WinDashboard
                     }
                 }
                 // A label is listed only when oi flags it and its ParameterDisplay is not Freetext.
-                foreach (Dashboard.Label la in pg.Labels.Where(x => oi(x.Parameter) && x.ParameterDisplay != Enums.ParameterDisplay.Freetext).ToList())
+                foreach (Dashboard.Label la in pg.Labels.Where(x => IsParameterChanged(x.Parameter) && x.ParameterDisplay != Enums.ParameterDisplay.Freetext).ToList())
                 {
                     AddNewNode(la.Id, la.Name, la.Type.ToString(), bActivePage, SetItemStatus(la.Parameter, false), ref lstTreeNodes);
                     if (la.Selected == true)
@@ -487,7 +487,7 @@ namespace WinDashboard
                 }
                 if (pg.NumericUpDowns != null)
                 {
-                    foreach (Dashboard.NumericUpDown o in pg.NumericUpDowns.Where(x => oi(x.Parameter)).ToList())
+                    foreach (Dashboard.NumericUpDown o in pg.NumericUpDowns.Where(x => IsParameterChanged(x.Parameter)).ToList())
                     {
                         AddNewNode(o.Id, o.Name, o.Type.ToString(), bActivePage, SetItemStatus(o.Parameter, false), ref lstTreeNodes);
                         if (o.Selected == true)
@@ -498,7 +498,7 @@ namespace WinDashboard
                 }
                 if (pg.FlowLayoutPanels != null)
                 {
-                    foreach (Dashboard.FlowLayoutPanel item in pg.FlowLayoutPanels.Where(x => oi(x.Parameter) || !x.Parameter.bBit).ToList())
+                    foreach (Dashboard.FlowLayoutPanel item in pg.FlowLayoutPanels.Where(x => IsParameterChanged(x.Parameter) || !x.Parameter.bBit).ToList())
                     {
                         AddNewNode(item.Id, item.Name, item.Type.ToString(), bActivePage, SetItemStatus(item.Parameter, true), ref lstTreeNodes);
                         if (item.Selected == true)
@@ -541,7 +541,7 @@ namespace WinDashboard
                 }
                 if (pg.LTLcontainers != null)
                 {
-                    foreach (LTLcontainer o in pg.LTLcontainers.Where(x => oi(x.Parameter)).ToList())
+                    foreach (LTLcontainer o in pg.LTLcontainers.Where(x => IsParameterChanged(x.Parameter)).ToList())
                     {
                         AddNewNode(o.Id, o.Name, o.Type.ToString(), bActivePage, SetItemStatus(o.Parameter, false), ref lstTreeNodes);
                         if (o.Selected == true)
@@ -552,7 +552,7 @@ namespace WinDashboard
                 }
                 if (pg.LNLcontainers != null)
                 {
-                    foreach (LNLcontainer o in pg.LNLcontainers.Where(x => oi(x.Parameter)).ToList())
+                    foreach (LNLcontainer o in pg.LNLcontainers.Where(x => IsParameterChanged(x.Parameter)).ToList())
                     {
                         AddNewNode(o.Id, o.Name, o.Type.ToString(), bActivePage, SetItemStatus(o.Parameter, false), ref lstTreeNodes);
                         if (o.Selected == true)

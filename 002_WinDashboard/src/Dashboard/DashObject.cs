@@ -386,7 +386,7 @@ namespace WinDashboard.Dashboard
 				PropertyInfo info;
 				// Set once UnitWidth has adjusted Size, so that a later Size entry in the same
 				// pass does not overwrite it.
-				bool ucWidthNoseLocationquestion = false;
+				bool unitWidthSetSize = false;
 				if(Global.SelectedControls.Count>1)
 				{
 					foreach (var item in Global.genObject)
@@ -406,7 +406,7 @@ namespace WinDashboard.Dashboard
 							info.SetValue(this, l, null);
 							break;
 							case "Size":
-							if (!ucWidthNoseLocationquestion)
+							if (!unitWidthSetSize)
 							{
 								Size s = this.Size;
 								if (item.Value != null)
@@ -427,7 +427,7 @@ namespace WinDashboard.Dashboard
 							// to 50 on width 120 gives 140, and the result is written back to the
 							// shared Size entry.
 							ss = new Size(this.Size.Width + ((int)item.Value - (int)info.GetValue(this, null)), ss.Height);
-							ucWidthNoseLocationquestion = true;
+							unitWidthSetSize = true;
 							Global.genObject.GetProperty("Size").Value = ss;
 							this.Size = ss;
 							info.SetValue(this, item.Value, null);
