@@ -15,11 +15,11 @@ namespace WinDashboard
             // Null counts as changed and short-circuits, so no later lookup touches it;
             // NumberExist runs before Get, so Get only sees numbers present in the current set.
             return param == null ||
-                !Dashboard.Global.MainParameters.NumberExist(Convert.ToInt32(param.lNumber)) ||
-                Dashboard.Global.MainParameters.Get(Convert.ToInt32(param.lNumber)).sName != param.sName ||
-                Dashboard.Global.MainParameters.Get(Convert.ToInt32(param.lNumber)).sOriginalUnit != param.sOriginalUnit ||
-                Dashboard.Global.MainParameters.Get(Convert.ToInt32(param.lNumber)).fOriginalParMax != param.fOriginalParMax ||
-                !(Dashboard.Global.MainParameters.Get(Convert.ToInt32(param.lNumber)).fOriginalParMin == param.fOriginalParMin);
+                !Dashboard.Global.MainParameters.NumberExist(param.lNumber) ||
+                Dashboard.Global.MainParameters.Get(param.lNumber).sName != param.sName ||
+                Dashboard.Global.MainParameters.Get(param.lNumber).sOriginalUnit != param.sOriginalUnit ||
+                Dashboard.Global.MainParameters.Get(param.lNumber).fOriginalParMax != param.fOriginalParMax ||
+                !(Dashboard.Global.MainParameters.Get(param.lNumber).fOriginalParMin == param.fOriginalParMin);
         }
         #endregion
     }
