@@ -30,11 +30,11 @@ namespace WinDashboard.SetControls
                 var sMatchedLocation = Functions.SetMatchedLocation(activePage, ObjectType.Gauge1);
                 // Pasted gauges sit at the source location plus the paste offset; for example a
                 // source at (100,40) with an offset of (20,20) lands at (120,60).
-                var pasteBolocation = bPasteObject ? Point.Add((Point)dashObjCopy.Location,(Size)Global.pastePoint) : sMatchedLocation;
+                var gaugeLocation = bPasteObject ? Point.Add(dashObjCopy.Location,(Size)Global.pastePoint) : sMatchedLocation;
 
                 // bPaste is passed as true on both paths, so the computed location is always used
                 // and the fallback of (50,50) in setupGauge never applies here.
-                var newGauge = setupGauge(o, gaugeType, pasteBolocation, true);
+                var newGauge = setupGauge(o, gaugeType, gaugeLocation, true);
 
                 // The model object takes its Id from the control's Tag, which is what later
                 // lookups in Delete and Undo match on.

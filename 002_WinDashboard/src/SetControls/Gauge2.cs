@@ -28,10 +28,10 @@ namespace WinDashboard.SetControls
                 var sMatchedLocation = Functions.SetMatchedLocation(activePage, ObjectType.Gauge2);
                 // Example: a source at (100,40) with a paste offset of (20,20) is pasted at
                 // (120,60).
-                var pasteBolocation = bPasteObject ? Point.Add((Point)dashObjCopy.Location, (Size)Global.pastePoint) : sMatchedLocation;
+                var gaugeLocation = bPasteObject ? Point.Add(dashObjCopy.Location, (Size)Global.pastePoint) : sMatchedLocation;
 
                 // bPaste is true on both paths, so the default location of (50,50) is never used.
-                var newGauge = setupGauge(o, gaugeType, pasteBolocation,true);
+                var newGauge = setupGauge(o, gaugeType, gaugeLocation,true);
 
                 GaugeObject dashObject = setupObject(newGauge, gaugeType);
 
