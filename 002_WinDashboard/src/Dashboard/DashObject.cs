@@ -41,10 +41,10 @@ namespace WinDashboard.Dashboard
 			set
 			{
 				// Sizes are clamped to at least 20x10; for example 5x3 is stored as 20x10.
-				if (value.Height < 10)
-					value.Height = 10;
-				if (value.Width < 20)
-					value.Width = 20;
+				if (value.Height < Constants.MinSizeHeight)
+					value.Height = Constants.MinSizeHeight;
+				if (value.Width < Constants.MinSizeWidth)
+					value.Width = Constants.MinSizeWidth;
 				this._size = value;
 				// Width and Height are kept in step with _size so that the fallback above and any
 				// direct readers agree.
@@ -68,10 +68,10 @@ namespace WinDashboard.Dashboard
 			set
 			{
 				// Locations are clamped to at least (5,5), for example (2,40) becomes (5,40).
-				if (value.X < 5)
-					value.X = 5;
-				if (value.Y < 5)
-					value.Y = 5;
+				if (value.X < Constants.MinLocation)
+					value.X = Constants.MinLocation;
+				if (value.Y < Constants.MinLocation)
+					value.Y = Constants.MinLocation;
 				this._location = value;
 			}
 		}
@@ -399,8 +399,8 @@ namespace WinDashboard.Dashboard
 							// coordinate, so mixed selections keep their individual positions.
 							if (item.Value != null)
 							{
-								if (((Point)item.Value).X >= 5) l.X = ((Point)item.Value).X;
-								if (((Point)item.Value).Y >= 5) l.Y = ((Point)item.Value).Y;
+								if (((Point)item.Value).X >= Constants.MinLocation) l.X = ((Point)item.Value).X;
+								if (((Point)item.Value).Y >= Constants.MinLocation) l.Y = ((Point)item.Value).Y;
 							}
 							info = this.GetType().GetProperty(item.Name);
 							info.SetValue(this, l, null);
@@ -413,8 +413,8 @@ namespace WinDashboard.Dashboard
 								{
 									// Width is only taken when at least 20 and height when at least 10;
 									// smaller or null values keep this object's own size.
-									if (((Size)item.Value).Width >= 20) s.Width = ((Size)item.Value).Width;
-									if (((Size)item.Value).Height >= 10) s.Height = ((Size)item.Value).Height;
+									if (((Size)item.Value).Width >= Constants.MinSizeWidth) s.Width = ((Size)item.Value).Width;
+									if (((Size)item.Value).Height >= Constants.MinSizeHeight) s.Height = ((Size)item.Value).Height;
 								}
 								info = this.GetType().GetProperty(item.Name);
 								info.SetValue(this, s, null);
