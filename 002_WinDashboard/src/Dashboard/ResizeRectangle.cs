@@ -35,8 +35,7 @@ namespace WinDashboard.Dashboard
 		/// </summary>
 		private static System.Drawing.Rectangle CreateRectSizableNode(int x, int y)
 		{
-			System.Drawing.Rectangle rectSizableNode = new System.Drawing.Rectangle(x - 3, y - 3, 6, 6);
-			return rectSizableNode;
+			return new System.Drawing.Rectangle(x - 3, y - 3, 6, 6);
 		}
 
 		/// <summary>

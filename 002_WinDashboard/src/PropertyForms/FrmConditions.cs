@@ -952,8 +952,7 @@ namespace WinDashboard.PropertyForms
         {
             try
             {
-                int f = 0;
-                f = c1FlexGrid1.FindRow(chNumber, rowInd, 1, false, false, false);
+                int f = c1FlexGrid1.FindRow(chNumber, rowInd, 1, false, false, false);
                 if (f == -1)
                 {
                     return -1;

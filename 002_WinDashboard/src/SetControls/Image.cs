@@ -315,9 +315,7 @@ namespace WinDashboard.SetControls
         {
             try
             {
-                string fileName = "";
-
-                fileName = Path.Combine(Global.TempFolder, Path.GetFileName(b.File));
+                string fileName = Path.Combine(Global.TempFolder, Path.GetFileName(b.File));
 
                 UserControls.ImageBox newImage = setupImage(o, fileName);
 
