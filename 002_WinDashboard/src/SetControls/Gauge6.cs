@@ -246,7 +246,7 @@ namespace WinDashboard.SetControls
 
         /// <summary>
         /// Rebuilds a thermometer control from a stored object, restoring its value and background
-        /// color on a control with a new Tag.
+        /// color; SetGauge gives the control the object's Id as its Tag.
         /// </summary>
         internal UserControls.Gauge6 GetGauge(Dashboard.Gauge6 b, Helper o)
         {
