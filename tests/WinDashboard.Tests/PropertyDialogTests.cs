@@ -55,6 +55,20 @@ namespace WinDashboard.Tests
             Assert.Equal(new[] { 20.0, 180.0 }, new[] { gauge.CalcMinValue, gauge.CalcMaxValue });
             Assert.Equal(new[] { 20.0, 180.0 }, new[] { model.CalcMinValue, model.CalcMaxValue });
             Assert.Equal("Gauge1(g1)=20;180;10;1;10", stored);
+
+            // A minimum above the maximum is refused with a box, and the dialog stays open.
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
+            using (var dialog = new ConfigScala { CurrentObject = gauge, ShowInTaskbar = false })
+            {
+                dialog.Show();
+                Field<NumericUpDown>(dialog, "numericUpDown2").Value = 150;
+                Field<NumericUpDown>(dialog, "numericUpDown3").Value = 120;
+                Field<Button>(dialog, "c1Button2").PerformClick();
+                Assert.True(dialog.Visible);
+                Assert.Single(boxes.Texts);
+            }
+            Assert.Equal(new[] { 20.0, 180.0 }, new[] { gauge.CalcMinValue, gauge.CalcMaxValue });
+            Assert.Equal("Gauge1(g1)=20;180;10;1;10", stored);
         }
 
         [Fact]
@@ -96,6 +110,10 @@ namespace WinDashboard.Tests
                 return Global.MainParameters.ParameterCollection.Select(p => p.lNumber).Where(x => x > n).Min();
             };
 
+            Global.MainParameters.ParameterCollection.Add(new Parameter { lNumber = 7, sName = "Motor", sFormat = "0", fNk = 1, fParMax = 1, bBit = true });
+            Global.MainParameters.GetParamFormat = (n, v, clearText) => v.ToString();
+
+            using (var boxes = new Ui.Boxes(DialogResult.OK))
             using (var form = new Form { ShowInTaskbar = false })
             using (var dialog = new FrmControlConditions(page, "l1") { ShowInTaskbar = false })
             {
@@ -107,13 +125,26 @@ namespace WinDashboard.Tests
                 Edit(dialog.c1FlexGrid1, "Sign", ">");
                 Edit(dialog.c1FlexGrid1, "ParamValue", "10");
                 Edit(dialog.c1FlexGrid1, "PropValue", "False");
+                // The row copied onto the entry row; a bit rule given its property value before
+                // its value gets its partner row, and both values are typed then.
+                dialog.c1FlexGrid1.Select(1, 0, 1, dialog.c1FlexGrid1.Cols.Count - 1);
+                Ui.Call(dialog, "menuItemCopy_Click");
+                dialog.c1FlexGrid1.Select(2, 0, 2, dialog.c1FlexGrid1.Cols.Count - 1);
+                Ui.Call(dialog, "menuItemPaste_Click");
+                Edit(dialog.c1FlexGrid1, "ParamNumber", "7", 3);
+                Edit(dialog.c1FlexGrid1, "PropValue", "True", 3);
+                Assert.Equal(new object[] { "Visible", "False" }, new[] { dialog.c1FlexGrid1[4, "ControlProperty"], dialog.c1FlexGrid1[4, "PropValue"] });
+                Edit(dialog.c1FlexGrid1, "ParamValue", "1", 3);
+                Edit(dialog.c1FlexGrid1, "ParamValue", "0", 4);
                 Field<Button>(dialog, "cmdOk").PerformClick();
 
                 ConditionHead head = page.ConditionHeads.Single();
                 Assert.Equal(new[] { "Label1", "Visible" }, new[] { head.ControlName, head.ControlProperty });
-                Condition rule = page.Conditions.Single();
-                Assert.Equal(head.Hid, rule.Hid);
+                Assert.Equal(new[] { "5>10", "5>10", "7=1", "7=0" }, page.Conditions.Select(c => c.ParamNumber + c.Sign + c.ConvertParamValue));
+                Assert.All(page.Conditions, rule => Assert.Equal(head.Hid, rule.Hid));
+                Assert.Empty(boxes.Texts);
 
+                Global.MainParameters.Get(7).fValue = 1;
                 Global.MainParameters.Get(5).fValue = 10;
                 new Conditions().SetConditions(panel, page);
                 Assert.True(label.Visible);
@@ -123,9 +154,9 @@ namespace WinDashboard.Tests
             }
         }
 
-        private static void Edit(C1.Win.C1FlexGrid.C1FlexGrid grid, string column, string text)
+        private static void Edit(C1.Win.C1FlexGrid.C1FlexGrid grid, string column, string text, int row = 1)
         {
-            grid.StartEditing(1, grid.Cols[column].Index);
+            grid.StartEditing(row, grid.Cols[column].Index);
             var combo = grid.Editor as ComboBox;
             if (combo != null)
                 combo.SelectedItem = text;

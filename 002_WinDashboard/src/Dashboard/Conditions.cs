@@ -1156,7 +1156,7 @@ namespace WinDashboard.Dashboard
                         // The raw value from the user data is preferred. Without it, the shown
                         // text is converted back through setHexValue, which throws if the text is
                         // not numeric; the catch below then returns 0.
-                        c.ConvertParamValue = double.TryParse(flex.GetUserData(i, "ParamValue").ToString(), out t) ? t : System.Convert.ToDouble(setHexValue(System.Convert.ToInt32(flex[i, "ParamNumber"]),
+                        c.ConvertParamValue = double.TryParse(System.Convert.ToString(flex.GetUserData(i, "ParamValue")), out t) ? t : System.Convert.ToDouble(setHexValue(System.Convert.ToInt32(flex[i, "ParamNumber"]),
                                                                                     System.Convert.ToDouble(flex[i, "ParamValue"]), true, true));
                         c.ControlProperty = controlProperty;
                         c.PropValue = flex[i, "PropValue"];

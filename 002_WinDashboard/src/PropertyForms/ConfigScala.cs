@@ -264,6 +264,7 @@ namespace WinDashboard.PropertyForms
             // Field mapping: numericUpDown2 is min, 3 is max, 4 is the label interval, 5 is marks1
             // and 6 is marks2. The argument order puts the label interval before the two mark
             // intervals.
+            if (!checkMinMax((double)numericUpDown2.Value, (double)numericUpDown3.Value)) return;
             saveParameter(0, (double)numericUpDown2.Value, (double)numericUpDown3.Value, (double)numericUpDown4.Value, (double)numericUpDown5.Value, (double)numericUpDown6.Value, _originParameter);
             applyToModel();
             // The dialog closes only after the gauge is updated and the registry is written.

@@ -322,8 +322,8 @@ namespace WinDashboard.PropertyForms
                                     _newRow["ParamValue"] = this.c1FlexGrid1[row, "ParamValue"];
                                 }
                                 // Row + 1 is the inserted row. Its UserData gets the number, as
-                                // typed values do.
-                                this.c1FlexGrid1.SetUserData(this.c1FlexGrid1.Row + 1, "ParamValue", Convert.ToDouble(_newRow["ParamValue"].ToString()));
+                                // typed values do; an empty value gets none.
+                                if (!FGFunctions.isEmptyCell(_newRow["ParamValue"])) this.c1FlexGrid1.SetUserData(this.c1FlexGrid1.Row + 1, "ParamValue", Convert.ToDouble(_newRow["ParamValue"].ToString()));
                                 _newRow["ControlProperty"] = this.c1FlexGrid1[row, "ControlProperty"];
                                 _newRow["PropValue"] = this.c1FlexGrid1[row, "PropValue"].ToString() == "True" ? "False" : "True";
                                 _newRow["AndOr"] = this.c1FlexGrid1[row, "AndOr"];
