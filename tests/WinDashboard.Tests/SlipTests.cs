@@ -177,6 +177,14 @@ namespace WinDashboard.Tests
 
                 Assert.Equal(new[] { "B", "C", "A" }, page.ConditionHeads.Select(h => h.ControlName));
                 Assert.Equal(new[] { "B", "C", "A" }, Enumerable.Range(1, 3).Select(r => grid[r, "ControlName"]));
+                // The moved rule stays the one shown below, and Down is off on the last row.
+                Assert.Equal("A", Ui.Field<Control>(dialog, "c1SplitterPanel4").Text);
+                Assert.False(Ui.Field<ToolStripButton>(dialog, "toolStripButton2").Enabled);
+
+                // A copy of the first rule stands below it, in the grid and in the page's list.
+                grid.Select(1, 0, 1, grid.Cols.Count - 1);
+                Ui.Call(dialog, "toolStripButton6_Click");
+                Assert.Equal(Enumerable.Range(1, 4).Select(r => Convert.ToInt32(grid[r, "Id"])), page.ConditionHeads.Select(h => h.Hid));
                 Assert.True(boxes.Texts.Count == 0, string.Join("\n", boxes.Texts));
             }
         }

@@ -383,7 +383,7 @@ namespace WinDashboard.PropertyForms
                         conditionHeadNew.ControlName = "";
                         conditionHeadNew.ControlProperty = conditionHeadSelected.ControlProperty;
                         conditionHeadNew.Hid = Functions.GetNextConditionHeadIndex(currentPage);
-                        currentPage.ConditionHeads.Add(conditionHeadNew);
+                        currentPage.ConditionHeads.Insert(currentPage.ConditionHeads.IndexOf(conditionHeadSelected) + 1, conditionHeadNew);
                         // The copy's row goes directly below the selected row, and the selection
                         // then moves onto it.
                         this.c1FlexGrid2.Rows.Insert(this.c1FlexGrid2.RowSel + 1);
@@ -547,6 +547,9 @@ namespace WinDashboard.PropertyForms
                     c1flex.Rows.Insert(r2 - 1);
                     c1flex.Select(r2 - 1, 0, r2 - 1, c1flex.Cols.Count - 1, false);
                     c1flex.Clip = Convert.ToString(e.Data.GetData(typeof(string)));
+                    c.FillCurrentConditions(this.c1FlexGrid1, currentPage, Convert.ToInt16(c1FlexGrid2[c1FlexGrid2.RowSel, "Id"]), true);
+                    this.c1SplitterPanel4.Text = c1FlexGrid2[c1FlexGrid2.RowSel, "ControlName"].ToString().Length == 0 ? " " : c1FlexGrid2[c1FlexGrid2.RowSel, "ControlName"].ToString();
+                    setUpDownEnabled();
                 }
                 else
                 {
