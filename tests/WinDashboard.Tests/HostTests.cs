@@ -83,20 +83,38 @@ namespace WinDashboard.Tests
                     Ui.SetProperty(form, "ParameterNumber", "500");
                     Ui.Call(form, "RibbonButton35_Click");
                     Ui.SetProperty(form, "ParameterNumber", "102");
+                    // Rows on a clear-text parameter whose range goes past its last text, and a row
+                    // and a text field on a bit parameter that has no texts.
+                    Global.MainParameters.Get(400).fParMax = Global.MainParameters.Get(400).fOriginalParMax = 5;
+                    Global.MainParameters.Get(201).ClearTextValues = null;
+                    foreach (string element in new[] { "33:400", "33:201", "9:201" })
+                    {
+                        Ui.Call(form, "RibbonButton" + element.Split(':')[0] + "_Click");
+                        Ui.SetProperty(form, "ParameterNumber", element.Split(':')[1]);
+                    }
                     Ui.SetEditMode(form, false);
 
                     var panel = form.o.FindPanelofPage(page.Id);
-                    var text = panel.Controls.OfType<UserControls.ParameterTextBox>().Single();
+                    var text = panel.Controls.OfType<UserControls.ParameterTextBox>().Single(t => t.DashObject.Parameter.lNumber == 500);
                     Assert.Equal("Demo", text.TextUC);
                     text.TextUC = "Hello";
                     form.o.TextBoxLeave(text, EventArgs.Empty);
                     var row = panel.Controls.OfType<UserControls.LNLcontainer>().Single();
                     row.numericEdit1.Value = 3.5m;
                     form.o.NumericUpDownLeave(row.numericEdit1, EventArgs.Empty);
+                    var rows = panel.Controls.OfType<UserControls.LTLcontainer>().ToDictionary(r => r.DashObject.Parameter.lNumber);
+                    rows[400].TextUC = "4";
+                    form.o.TextBoxLeave(rows[400].textBox1, EventArgs.Empty);
+                    rows[201].TextUC = "0";
+                    form.o.TextBoxLeave(rows[201].textBox1, EventArgs.Empty);
                     Application.DoEvents();
 
                     Assert.Equal("Hello", Host.DeviceTexts[500]);
                     Assert.Equal(3.5, Host.DeviceValues[102]);
+                    Assert.Equal(2, Host.DeviceValues[400]);
+                    Assert.Equal(0, Host.DeviceValues[201]);
+                    Assert.Equal("0", rows[201].TextUC);
+                    Assert.Equal("0", panel.Controls.OfType<UserControls.ParameterTextBox>().Single(t => t.DashObject.Parameter.lNumber == 201).TextUC);
                     Assert.Empty(boxes.Texts);
                 }
             }

@@ -797,7 +797,7 @@ namespace WinDashboard.UserControls
                 if (_dashObject.Parameter.bBit || (_dashObject.Parameter.ClearTextValues != null && _dashObject.Parameter.ClearTextValues.Count > 0))
                 {
                     //ClearTextValue ausgeben, wenn bBitParamsInClearText gesetzt
-                    if (WinDashboard.Dashboard.Global.bBitParamsInClearText)
+                    if (WinDashboard.Dashboard.Global.bBitParamsInClearText && DashObject.Parameter.ClearTextValues != null && DashObject.Parameter.ClearTextValues.ContainsKey(Convert.ToInt32(Value)))
                     {
                         TextUC = DashObject.Parameter.ClearTextValues[Convert.ToInt32(Value)];
                     }
@@ -910,11 +910,12 @@ namespace WinDashboard.UserControls
                             if (WinDashboard.Dashboard.Global.bBitParamsInClearText && !(this.DashObject.Parameter.ClearTextValues == null || this.DashObject.Parameter.ClearTextValues.Count == 0))
                             {
                                 // When clear text is shown and the entry is not one of its keys,
-                                // the entry is replaced by the first listed key greater than it.
-                                // With keys listed as 0, 1, 2, 4, an entry of 3 becomes 4.
+                                // the entry is replaced by the first listed key greater than it,
+                                // or by the highest key when none is greater. With keys listed as
+                                // 0, 1, 2, 4, an entry of 3 becomes 4.
                                 if (!this.DashObject.Parameter.ClearTextValues.ContainsKey((int)Convert.ToInt16(dCurValue)))
                                 {
-                                    dCurValue = (from x in this.DashObject.Parameter.ClearTextValues where x.Key > dCurValue select x).FirstOrDefault().Key;
+                                    dCurValue = (from x in this.DashObject.Parameter.ClearTextValues where x.Key > dCurValue select x.Key).DefaultIfEmpty(this.DashObject.Parameter.ClearTextValues.Keys.Max()).First();
                                     Value = dCurValue;
                                 }
                                 else
