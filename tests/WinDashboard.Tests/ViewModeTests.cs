@@ -119,16 +119,21 @@ namespace WinDashboard.Tests
                 Insert(form, "70", "100");
                 Insert(form, "26", "200");
                 Ui.Call(form, "RibbonButton10_Click");
+                Ui.Call(form, "RibbonButton20_Click");
                 // The rules as the conditions dialog stores them: the label hides while the speed
-                // is below 50, the page while the motor is on.
+                // is below 50, the page while the motor is on; the lamp is on while the speed is
+                // below 0 or a parameter the host does not have (counted as 0) is 0.
                 AddRule(page, page.Labels[0].ControlName, 1, 100, "<", 50);
                 AddRule(page, page.ControlName, 2, 200, "=", 1);
+                AddRule(page, page.BulbImages[0].ControlName, 3, 100, "<", 0, "Activate", true);
+                page.Conditions.Add(new Condition { ControlName = page.BulbImages[0].ControlName, ControlProperty = "Activate", Hid = 3, Cid = 2, ParamNumber = 999, Sign = "=", PropValue = true });
             }, (form, c) =>
             {
                 var label = c.OfType<UserControls.Label>().Single();
                 var tab = (C1.Win.C1Command.C1DockingTabPage)c.Owner.Parent;
                 Update(100, 20);
                 Assert.False(label.Visible);
+                Assert.True(c.OfType<UserControls.BulbImage>().Single().On);
                 Update(100, 80);
                 Assert.True(label.Visible);
                 Update(200, 1);
@@ -209,10 +214,10 @@ namespace WinDashboard.Tests
             Ui.SetProperty(form, "ParameterNumber", number);
         }
 
-        private static void AddRule(Pages page, string controlName, int hid, int number, string sign, double value)
+        private static void AddRule(Pages page, string controlName, int hid, int number, string sign, double value, string property = "Visible", bool propValue = false)
         {
-            page.ConditionHeads.Add(new ConditionHead { ControlName = controlName, ControlProperty = "Visible", Hid = hid });
-            page.Conditions.Add(new Condition { ControlName = controlName, ControlProperty = "Visible", Hid = hid, Cid = 1, ParamNumber = number, Sign = sign, ParamValue = value, ConvertParamValue = value, PropValue = false });
+            page.ConditionHeads.Add(new ConditionHead { ControlName = controlName, ControlProperty = property, Hid = hid });
+            page.Conditions.Add(new Condition { ControlName = controlName, ControlProperty = property, Hid = hid, Cid = 1, ParamNumber = number, Sign = sign, ParamValue = value, ConvertParamValue = value, PropValue = propValue });
         }
     }
 }

@@ -293,7 +293,8 @@ namespace WinDashboard.Dashboard
                         // Unlike the other properties, a non-matching row writes the inverse
                         // value. The last row evaluated therefore decides On unless an earlier row
                         // matched.
-                        if (CompareParamValue(Global.MainParameters.Get(cnd.ParamNumber).fValue, cnd.ConvertParamValue, cnd.Sign) && !isChangedA)
+                        if (CompareParamValue(!Global.MainParameters.NumberExist(cnd.ParamNumber) ? 0
+                            : Global.MainParameters.Get(cnd.ParamNumber).fValue, cnd.ConvertParamValue, cnd.Sign) && !isChangedA)
                         {
                             (g as UserControls.BulbImage).On = System.Convert.ToBoolean(cnd.PropValue);
                             isChangedA = true;
@@ -780,7 +781,7 @@ namespace WinDashboard.Dashboard
         {
             foreach (var pages in Global.MainDashboard.PageList.Select(n => n).ToList())
             {
-                if (pages.Conditions == null) return;
+                if (pages.Conditions == null) continue;
                 foreach (Condition condition in pages.Conditions)
                 {
                     // The replacements are chained, so each line works on the result of the
