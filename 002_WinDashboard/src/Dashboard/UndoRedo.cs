@@ -222,9 +222,9 @@ namespace WinDashboard.Dashboard
                                 o.CurrentForm.userPropertyGrid.ChangeObjectNameCombobox(dashObjectToBeRedefined, dashObjectToBeRedefined.ControlName, c.propertyValue.ToString());
                             }
 
-                            // A property value that is null throws here; only Redo guards that
-                            // case.
-                            if (propControl.GetValue(dashObjectToBeRedefined, null).GetType() == typeof(ParameterCollection))
+                            // A property that is currently null cannot be a collection, so it is
+                            // written directly, as in Redo.
+                            if (propControl.GetValue(dashObjectToBeRedefined, null) != null && propControl.GetValue(dashObjectToBeRedefined, null).GetType() == typeof(ParameterCollection))
                             {
                                 ParameterCollection parameterCollection = new ParameterCollection();
                                 // The index is everything after '#', converted through Int16, so
@@ -245,7 +245,7 @@ namespace WinDashboard.Dashboard
                                 propControl.SetValue(dashObjectToBeRedefined, c.propertyValue, null);
                                 if (c.propertyName == "FileImage")
                                 {
-                                    if (((Bitmap)c.propertyValue).Tag != null)
+                                    if (c.propertyValue != null && ((Bitmap)c.propertyValue).Tag != null)
                                         ((Image)dashObjectToBeRedefined).File = Path.GetFileName(((Bitmap)c.propertyValue).Tag.ToString());
                                 }
                                 else if (c.propertyName == "NameWidth")
@@ -608,7 +608,7 @@ namespace WinDashboard.Dashboard
                                 propControl.SetValue(dashObjectToBeRedefined, c.propertyValue, null);
                                 // Image boxes without an image reach here with a null value; the
                                 // file name is taken from the bitmap tag when one is set.
-                                if ((c.propertyName == "FileImage") && (((Bitmap)c.propertyValue).Tag != null))  // for Imageboxes without any image
+                                if ((c.propertyName == "FileImage") && c.propertyValue != null && (((Bitmap)c.propertyValue).Tag != null))  // for Imageboxes without any image
                                 {
                                      ((Image)dashObjectToBeRedefined).File = Path.GetFileName(((Bitmap)c.propertyValue).Tag.ToString());
                                 }
@@ -951,11 +951,12 @@ namespace WinDashboard.Dashboard
             InsertObjectforUndoRedo(changeList);
         }
         /// <summary>
-        /// Only the undo history is cleared here; the redo history is kept.
+        /// Clears the undo and the redo history.
         /// </summary>
         internal void clearUnRedo()
         {
             this._UndoActionsCollection.Clear();
+            this._RedoActionsCollection.Clear();
         }
         internal DashObjectChange RedoInsert(DashObject dashObject, string pageId, string controlId, string parentId)
         {
