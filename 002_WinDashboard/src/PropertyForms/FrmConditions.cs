@@ -547,9 +547,9 @@ namespace WinDashboard.PropertyForms
                     c1flex.Rows.Insert(r2 - 1);
                     c1flex.Select(r2 - 1, 0, r2 - 1, c1flex.Cols.Count - 1, false);
                     c1flex.Clip = Convert.ToString(e.Data.GetData(typeof(string)));
-                    c.FillCurrentConditions(this.c1FlexGrid1, currentPage, Convert.ToInt16(c1FlexGrid2[c1FlexGrid2.RowSel, "Id"]), true);
-                    this.c1SplitterPanel4.Text = c1FlexGrid2[c1FlexGrid2.RowSel, "ControlName"].ToString().Length == 0 ? " " : c1FlexGrid2[c1FlexGrid2.RowSel, "ControlName"].ToString();
-                    setUpDownEnabled();
+                    // The row was still empty when the selection moved onto it, so the lower grid,
+                    // caption and Up/Down are refreshed now that it holds the rule.
+                    c1FlexGrid2_RowColChange(c1flex, EventArgs.Empty);
                 }
                 else
                 {

@@ -217,7 +217,7 @@ namespace WinDashboard.UserControls
             {
                 textBox1.MaxLength = 0;
                 if (par.bBit || (par.ClearTextValues != null && par.ClearTextValues.Count > 0))
-                    TextUC = Global.bBitParamsInClearText && par.ClearTextValues != null && par.ClearTextValues.ContainsKey(Convert.ToInt32(value, CultureInfo.InvariantCulture)) ? par.ClearTextValues[Convert.ToInt32(value, CultureInfo.InvariantCulture)] : value.ToString();
+                    TextUC = Global.bBitParamsInClearText && par.ClearTextValues != null && par.ClearTextValues.TryGetValue(Convert.ToInt32(value, CultureInfo.InvariantCulture), out string clearText) ? clearText : value.ToString();
                 else
                     TextUC = Global.MainParameters.GetParamFormat(par.lNumber, par.fValue, true);
             }
